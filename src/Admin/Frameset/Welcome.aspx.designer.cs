@@ -1,0 +1,7 @@
+namespace Mis.Web.Admin.Frameset
+{
+    public partial class Welcome
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

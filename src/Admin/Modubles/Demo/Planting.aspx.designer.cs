@@ -1,0 +1,47 @@
+namespace Mis.Web.Admin.Modubles.Demo
+{
+    public partial class Planting
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+
+        protected global::System.Web.UI.UpdatePanel UpdatePanel3;
+
+        protected global::System.Web.UI.WebControls.DropDownList DropDownList1;
+
+        protected global::System.Web.UI.WebControls.TextBox txtlogo;
+
+        protected global::System.Web.UI.WebControls.Button btnselect;
+
+        protected global::System.Web.UI.WebControls.Button btndel;
+
+        protected global::System.Web.UI.WebControls.Button btnexport;
+
+        protected global::System.Web.UI.UpdatePanel UpdatePanel2;
+
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl GridViewMsg;
+
+        protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+
+        protected global::System.Web.UI.WebControls.Label lbnow;
+
+        protected global::System.Web.UI.WebControls.Label lbcount;
+
+        protected global::System.Web.UI.WebControls.Label lbrowcount;
+
+        protected global::System.Web.UI.WebControls.LinkButton lkbfirst;
+
+        protected global::System.Web.UI.WebControls.LinkButton lkbback;
+
+        protected global::System.Web.UI.WebControls.LinkButton lkbnext;
+
+        protected global::System.Web.UI.WebControls.LinkButton lkbend;
+
+        protected global::System.Web.UI.WebControls.TextBox txtgo;
+
+        protected global::System.Web.UI.WebControls.LinkButton lkbgo;
+    }
+}

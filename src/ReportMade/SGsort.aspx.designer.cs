@@ -1,0 +1,11 @@
+namespace Mis.Web.ReportMade
+{
+    public partial class SGsort
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.DropDownList drpYear;
+        protected global::System.Web.UI.WebControls.Button btnSelect;
+        protected global::System.Web.UI.WebControls.RadioButtonList rd1;
+    }
+}
