@@ -16,7 +16,7 @@ namespace Mis.Web.code
             // The connection is created once and reused by every call until Dispose sets it back
             // to null.
             if (con == null)
-                con = new SqlConnection("server=172.21.1.15;database=MisDB;uid=fa;pwd=PASSWORD_PLACEHOLDER");
+                con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
             // A connection closed by Close is reopened here on the next command.
             if (con.State == ConnectionState.Closed)
                 con.Open();

@@ -16,7 +16,7 @@ namespace Mis.Web.Admin.Frameset
         {
             if(!SessionBox.CheckUserSession())
             {
-                Response.Redirect("~/WebManage/Default.aspx");
+                Response.Redirect("~/Admin/Login.aspx");
                 return;
             }
             try

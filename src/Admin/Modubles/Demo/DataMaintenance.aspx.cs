@@ -9,7 +9,7 @@ namespace Mis.Web.Admin.Modubles.Demo
 {
     public partial class DataMaintenance : System.Web.UI.Page
     {
-        SqlConnection con = new SqlConnection("server=172.21.1.15;database=MisDb;uid=fa;pwd=your_password");
+        SqlConnection con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
         public static bool flag = true;
         public static string te, tName;
         public static string txttype;

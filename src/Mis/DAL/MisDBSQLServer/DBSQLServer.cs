@@ -18,7 +18,7 @@ namespace Mis.DAL.MisDBSQLServer
         public void Open()
         {
             if (con == null)
-                con = new SqlConnection("server=203.0.113.10;database=MisDB;uid=YOUR_DB_USER;pwd=YOUR_DB_PASSWORD");
+                con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
 
             if (con.State == ConnectionState.Closed)
                 con.Open();

@@ -20,7 +20,7 @@ namespace Mis.DAL.MisDBSQLServer
             // Created on first use and reopened when closed. Close keeps the object reusable,
             // while Dispose makes the next Open build a new connection.
             if (con == null)
-                con = new SqlConnection("server=203.0.113.10;database=MisDB;uid=YOUR_DB_USER;pwd=YOUR_DB_PASSWORD");
+                con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
 
             if (con.State == ConnectionState.Closed)
                 con.Open();

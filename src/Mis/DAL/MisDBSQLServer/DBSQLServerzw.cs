@@ -19,7 +19,7 @@ namespace Mis.DAL.MisDBSQLServer
         {
             if (con == null)//没有连接
             {
-                con = new SqlConnection("server=172.21.1.15;database=MisDB;uid=fa;pwd=your_password");
+                con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
             }
             if (con.State == System.Data.ConnectionState.Closed)//连接已经关闭
             {

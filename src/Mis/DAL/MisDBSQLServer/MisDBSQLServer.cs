@@ -14,7 +14,7 @@ namespace Mis.DAL.MisDBSQLServer
         public void Open()
         {
             if (con == null)
-                con = new SqlConnection("server=172.21.1.15;database=MisDB;uid=YOUR_USER;pwd=YOUR_PASSWORD");
+                con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
             if (con.State == ConnectionState.Closed)
                 con.Open();
         }

@@ -1,0 +1,191 @@
+-- MisDB: schema and seed data of the food-safety ledger (T-SQL).
+
+CREATE TABLE data_map (
+    data_code int NOT NULL PRIMARY KEY,
+    data_name nvarchar(50) NOT NULL,
+    data_type int NOT NULL
+);
+
+CREATE TABLE en_info (
+    en_id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    en_name nvarchar(100) NOT NULL,
+    en_type_id int NOT NULL,
+    region_id int NOT NULL,
+    en_addr nvarchar(200) NULL,
+    en_principal nvarchar(50) NULL,
+    en_phone nvarchar(50) NULL,
+    business_scope nvarchar(200) NULL,
+    license_number nvarchar(50) NULL,
+    health_certificate nvarchar(10) NULL,
+    train_notes nvarchar(200) NULL,
+    spare1 nvarchar(50) NULL,
+    spare2 nvarchar(50) NULL,
+    child_num int NULL,
+    area nvarchar(50) NULL,
+    flag1 char(1) NULL,
+    flag2 char(1) NULL,
+    flag3 char(1) NULL,
+    remarks nvarchar(500) NULL,
+    spare3 nvarchar(50) NULL,
+    spare4 nvarchar(50) NULL,
+    archive_date datetime NOT NULL,
+    stars int NOT NULL
+);
+
+CREATE TABLE accident_info (
+    accident_id int NOT NULL PRIMARY KEY,
+    accident_name nvarchar(100) NULL,
+    en_id int NULL,
+    accident_nature nvarchar(50) NULL,
+    accident_type int NULL,
+    accident_reason nvarchar(200) NULL,
+    occur_place nvarchar(200) NULL,
+    occur_time datetime NULL,
+    injurant nvarchar(100) NULL,
+    Contaminated_food nvarchar(100) NULL,
+    disease_num int NULL,
+    deaths_num int NULL,
+    accident_level nvarchar(50) NULL,
+    rep_person nvarchar(50) NULL,
+    rep_time datetime NOT NULL,
+    dispose_detail nvarchar(500) NULL,
+    rec_perseon nvarchar(50) NULL,
+    rec_time datetime NOT NULL
+);
+
+CREATE TABLE detect_item (
+    item_id int NOT NULL PRIMARY KEY,
+    item_name nvarchar(50) NOT NULL
+);
+
+CREATE TABLE detect_task (
+    task_id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    item_id int NOT NULL,
+    detect_month datetime NOT NULL,
+    pass_rate decimal(5,2) NOT NULL
+);
+
+CREATE TABLE MIS_ModuleType (
+    ModuleTypeID int NOT NULL PRIMARY KEY,
+    ModuleTypeName nvarchar(50) NOT NULL
+);
+
+CREATE TABLE MIS_Modules (
+    ModuleID int NOT NULL PRIMARY KEY,
+    ModuleTypeID int NOT NULL,
+    ModuleName nvarchar(50) NOT NULL,
+    ModuleURL nvarchar(200) NOT NULL,
+    ModuleDescription nvarchar(200) NULL,
+    ModuleDisabled bit NOT NULL,
+    IsMenu bit NOT NULL
+);
+
+CREATE TABLE MIS_Users (
+    UserID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    LoginName nvarchar(50) NOT NULL,
+    Password nvarchar(50) NOT NULL,
+    IsLimit bit NOT NULL,
+    LoginTime datetime NULL
+);
+
+CREATE TABLE MIS_UserRights (
+    UserID int NOT NULL,
+    ModuleID int NOT NULL,
+    Tag nvarchar(20) NOT NULL
+);
+
+-- Regions: 1 -> 1001 (the city) -> districts -> towns -> villages
+INSERT INTO data_map VALUES (1, N'地区', 0);
+INSERT INTO data_map VALUES (1001, N'临江市', 1);
+INSERT INTO data_map VALUES (100101, N'东城区', 1001);
+INSERT INTO data_map VALUES (100102, N'西城区', 1001);
+INSERT INTO data_map VALUES (100103, N'南湖区', 1001);
+INSERT INTO data_map VALUES (10010101, N'城关镇', 100101);
+INSERT INTO data_map VALUES (10010102, N'新华镇', 100101);
+INSERT INTO data_map VALUES (10010201, N'河西镇', 100102);
+INSERT INTO data_map VALUES (1001010101, N'李家村', 10010101);
+INSERT INTO data_map VALUES (1001010102, N'王家村', 10010101);
+INSERT INTO data_map VALUES (1001010201, N'张庄村', 10010102);
+INSERT INTO data_map VALUES (1001020101, N'河西村', 10010201);
+-- Unit types: 2 -> categories -> types -> subtypes
+INSERT INTO data_map VALUES (2, N'单位类型', 0);
+INSERT INTO data_map VALUES (2001, N'种养殖', 2);
+INSERT INTO data_map VALUES (2002, N'食品生产', 2);
+INSERT INTO data_map VALUES (2003, N'食品流通', 2);
+INSERT INTO data_map VALUES (2004, N'餐饮消费', 2);
+INSERT INTO data_map VALUES (200101, N'种植', 2001);
+INSERT INTO data_map VALUES (200102, N'养殖', 2001);
+INSERT INTO data_map VALUES (200201, N'食品加工', 2002);
+INSERT INTO data_map VALUES (200202, N'食品生产', 2002);
+INSERT INTO data_map VALUES (20020101, N'粮油加工', 200201);
+INSERT INTO data_map VALUES (20020102, N'肉类加工', 200201);
+INSERT INTO data_map VALUES (200301, N'食品经营', 2003);
+INSERT INTO data_map VALUES (200302, N'酒类销售', 2003);
+INSERT INTO data_map VALUES (200303, N'农资经营', 2003);
+INSERT INTO data_map VALUES (20030101, N'超市', 200301);
+INSERT INTO data_map VALUES (20030102, N'便利店', 200301);
+INSERT INTO data_map VALUES (20030103, N'农贸市场', 200301);
+INSERT INTO data_map VALUES (200401, N'餐饮', 2004);
+INSERT INTO data_map VALUES (200402, N'小吃店', 2004);
+INSERT INTO data_map VALUES (200403, N'食堂', 2004);
+INSERT INTO data_map VALUES (200404, N'托幼机构', 2004);
+INSERT INTO data_map VALUES (200405, N'本地帮厨', 2004);
+INSERT INTO data_map VALUES (200406, N'农家乐', 2004);
+INSERT INTO data_map VALUES (20040101, N'大型餐馆', 200401);
+INSERT INTO data_map VALUES (20040102, N'中型餐馆', 200401);
+INSERT INTO data_map VALUES (20040103, N'小型餐馆', 200401);
+INSERT INTO data_map VALUES (20040104, N'快餐店', 200401);
+-- Accident categories (3) and accident kinds (4)
+INSERT INTO data_map VALUES (3, N'事故类别', 0);
+INSERT INTO data_map VALUES (3001, N'食物中毒', 3);
+INSERT INTO data_map VALUES (3002, N'食源性疾病', 3);
+INSERT INTO data_map VALUES (3003, N'食品污染', 3);
+INSERT INTO data_map VALUES (4, N'事故性质', 0);
+INSERT INTO data_map VALUES (4001, N'细菌性', 4);
+INSERT INTO data_map VALUES (4002, N'化学性', 4);
+INSERT INTO data_map VALUES (4003, N'有毒动植物', 4);
+
+-- Menu: module types and modules
+INSERT INTO MIS_ModuleType VALUES (1, N'系统管理');
+INSERT INTO MIS_ModuleType VALUES (2, N'台账管理');
+INSERT INTO MIS_ModuleType VALUES (3, N'统计报表');
+INSERT INTO MIS_Modules VALUES (101, 1, N'代码维护', N'~/Admin/Modubles/Demo/DataMaintenance.aspx', N'代码表维护', 1, 1);
+
+-- Users: admin sees every module; clerk holds browse rights on some
+INSERT INTO MIS_Users (LoginName, Password, IsLimit) VALUES (N'admin', N'admin123', 1);
+INSERT INTO MIS_Users (LoginName, Password, IsLimit) VALUES (N'clerk', N'clerk123', 0);
+
+-- Units
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'绿源蔬菜基地', 200101, 1001010101, N'李家村东', N'李明', N'13800000001', N'蔬菜种植', N'ZY-001', N'True', N'已培训', N'', '2025-03-10', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'丰达养猪场', 200102, 1001010102, N'王家村西', N'王强', N'13800000002', N'生猪养殖', N'ZY-002', N'True', N'已培训', N'', '2026-04-12', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'金穗面粉厂', 20020101, 10010101, N'城关镇工业路', N'赵刚', N'13800000003', N'食品生产', N'SC-001', N'True', N'', N'', '2025-05-20', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'华联超市', 20030101, 10010102, N'新华镇中街', N'孙丽', N'13800000004', N'食品销售', N'JY-001', N'True', N'', N'', '2026-06-01', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'老街小吃', 200402, 10010201, N'河西镇老街', N'周平', N'13800000005', N'小吃', N'CY-001', N'True', N'', N'', '2025-07-15', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'江边农家乐', 200406, 1001020101, N'河西村江边', N'吴芳', N'13800000006', N'餐饮住宿', N'NJL-001', N'True', N'', N'', '2026-08-08', 4);
+
+-- Ledgers and reports: menu rows (ModuleID = issue number * 100 + n, type 2 ledgers, 3 reports) and seed rows
+
+-- [4] 种养殖台账
+
+-- [5] 本地帮厨
+
+-- [6] 农家乐
+
+-- [7] 食品经营
+
+-- [8] 食堂
+
+-- [9] 餐饮
+
+-- [10] 酒类销售
+
+-- [11] 农资经营
+
+-- [12] 食品生产
+
+-- [13] 托幼机构
+
+-- [14] 安全事故
+
+-- [15] 统计报表
+
