@@ -188,4 +188,49 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 -- [14] 安全事故
 
 -- [15] 统计报表
+INSERT INTO MIS_Modules VALUES (1501, 3, N'年度数量对比', N'~/ReportMade/DataComparison.aspx', N'各类单位历年数量曲线', 1, 1);
+INSERT INTO MIS_Modules VALUES (1502, 3, N'检测合格率趋势', N'~/ReportMade/FoodSafetyInspectionQualifiedRateTrend.aspx', N'各检测项目每月合格率', 1, 1);
+INSERT INTO MIS_Modules VALUES (1503, 3, N'年度数量分析', N'~/ReportMade/LawReport.aspx', N'某年各行业单位数量', 1, 1);
+INSERT INTO MIS_Modules VALUES (1504, 3, N'管理区域统计', N'~/ReportMade/Management_area_statistics.aspx', N'各区域单位数量', 1, 1);
+INSERT INTO MIS_Modules VALUES (1505, 3, N'事故类别分析', N'~/ReportMade/Niandushiguleibiefenxitu.aspx', N'某年各类别事故数量', 1, 1);
+INSERT INTO MIS_Modules VALUES (1506, 3, N'事故性质分析', N'~/ReportMade/SGsort.aspx', N'某年各性质事故占比', 1, 1);
+INSERT INTO detect_item VALUES (1, N'蔬菜农药残留');
+INSERT INTO detect_item VALUES (2, N'肉类瘦肉精');
+INSERT INTO detect_item VALUES (3, N'水产品孔雀石绿');
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (1, '2025-01-15', 92.5);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (1, '2025-02-15', 94);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (1, '2025-03-15', 95.5);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (1, '2025-04-15', 96);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (1, '2025-05-15', 97.25);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (1, '2025-06-15', 98);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (2, '2025-01-15', 88);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (2, '2025-02-15', 90.5);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (2, '2025-03-15', 91);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (2, '2025-04-15', 93.75);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (2, '2025-05-15', 95);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (2, '2025-06-15', 96.5);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (3, '2025-01-15', 85.5);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (3, '2025-02-15', 87);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (3, '2025-03-15', 89.25);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (3, '2025-04-15', 90);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (3, '2025-05-15', 92.5);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (3, '2025-06-15', 94);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (1, '2026-01-15', 94.0);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (1, '2026-02-15', 95.5);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (1, '2026-03-15', 97.0);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (1, '2026-04-15', 97.5);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (1, '2026-05-15', 98.75);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (1, '2026-06-15', 99.5);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (2, '2026-01-15', 89.5);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (2, '2026-02-15', 92.0);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (2, '2026-03-15', 92.5);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (2, '2026-04-15', 95.25);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (2, '2026-05-15', 96.5);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (2, '2026-06-15', 98.0);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (3, '2026-01-15', 87.0);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (3, '2026-02-15', 88.5);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (3, '2026-03-15', 90.75);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (3, '2026-04-15', 91.5);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (3, '2026-05-15', 94.0);
+INSERT INTO detect_task (item_id, detect_month, pass_rate) VALUES (3, '2026-06-15', 95.5);
 

@@ -130,9 +130,9 @@ GROUP BY data_map.data_name";
                 sb.Append("series: [{name:'企业数量',data:[\r\n                 ");
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    // Values are written quoted, e.g. three rows 5, 12, 0 give '5','12','0'; the
+                    // Values are written as numbers, e.g. three rows 5, 12, 0 give 5,12,0; the
                     // comma is skipped after the last row, and an empty result gives data:[].
-                    sb.Append("'" + ds.Tables[0].Rows[i][1].ToString() + "'");
+                    sb.Append(ds.Tables[0].Rows[i][1].ToString());
                     if (i != ds.Tables[0].Rows.Count - 1)
                     {
                         sb.Append(",");
@@ -187,7 +187,7 @@ GROUP BY data_map.data_name";
 
         private string GetYmax()
         {
-            // Only MAX of the per-name sums is read, e.g. sums 5, 12 and 0 give '12' for the axis
+            // Only MAX of the per-name sums is read, e.g. sums 5, 12 and 0 give +'12' for the axis
             // max.
             string sql;switch ("1"){
                 case "1":
@@ -219,9 +219,9 @@ FROM         (SELECT     data_map.data_name, SUM(t.b) AS Expr1
             {
 
 
-                // The result has a single row, so the loop writes one quoted value; with no
-                // matching enterprises MAX yields NULL and this writes '' as the max.
-                sb.Append("'" + ds.Tables[0].Rows[0][0].ToString() + "'");
+                // The result has a single row, so the loop writes one value as a number (+'12');
+                // with no matching enterprises MAX yields NULL and this writes +'' (0) as the max.
+                sb.Append("+'" + ds.Tables[0].Rows[0][0].ToString() + "'");
                 if (i != ds.Tables[0].Rows.Count - 1)
                 {
                     sb.Append(",");

@@ -12,7 +12,7 @@ using Microsoft.Data.Sqlite;
 
 namespace MisDbServer
 {
-    enum Ty { Int4, Int8, Bit, Float, DateTime, NVarChar, NVarCharMax }
+    enum Ty { Int4, Int8, Bit, Float, Decimal, DateTime, NVarChar, NVarCharMax }
 
     /// <summary>The outcome of one statement: a result set (Names != null), a row count, or an error.</summary>
     class Result
@@ -147,7 +147,8 @@ namespace MisDbServer
                 else if (d.Contains("int")) t = Ty.Int4;
                 else if (d == "bit") t = Ty.Bit;
                 else if (d.Contains("date") || d.Contains("time")) t = Ty.DateTime;
-                else if (d.Contains("dec") || d.Contains("num") || d.Contains("float") || d.Contains("real") || d.Contains("money") || d.Contains("doub")) t = Ty.Float;
+                else if (d.Contains("dec") || d.Contains("num")) t = Ty.Decimal;
+                else if (d.Contains("float") || d.Contains("real") || d.Contains("money") || d.Contains("doub")) t = Ty.Float;
                 else if (d.Contains("char") || d.Contains("text") || d.Contains("clob")) t = Ty.NVarChar;
             }
             if (t == Ty.Int4 && rows.Any(r => r[i] is long l && (l > int.MaxValue || l < int.MinValue))) t = Ty.Int8;
@@ -161,6 +162,7 @@ namespace MisDbServer
             }
             if (t == Ty.NVarChar && rows.Any(r => r[i] is string s && s.Length > 4000)) t = Ty.NVarCharMax;
             foreach (var r in rows) { Convert(t.Value, r[i], out var v); r[i] = v; }
+            if (t == Ty.Decimal && rows.Any(r => r[i] is double x && Math.Abs(x) >= 1e16)) t = Ty.Float;
             return t.Value;
         }
 
@@ -189,6 +191,7 @@ namespace MisDbServer
                     if (s != null && bool.TryParse(s.Trim(), out var b)) { o = b; return true; }
                     if (s == "1" || s == "0") { o = s == "1"; return true; }
                     return false;
+                case Ty.Decimal:
                 case Ty.Float:
                     if (v is long || v is double) { o = System.Convert.ToDouble(v); return true; }
                     if (blank) { o = 0.0; return true; }

@@ -331,6 +331,7 @@ namespace MisDbServer
                     case Ty.Int8: w.Write((byte)0x26); w.Write((byte)8); break;
                     case Ty.Bit: w.Write((byte)0x68); w.Write((byte)1); break;
                     case Ty.Float: w.Write((byte)0x6D); w.Write((byte)8); break;
+                    case Ty.Decimal: w.Write((byte)0x6A); w.Write((byte)9); w.Write((byte)18); w.Write((byte)2); break; // decimal(18,2), as the schema's decimal columns
                     case Ty.DateTime: w.Write((byte)0x6F); w.Write((byte)8); break;
                     case Ty.NVarChar: w.Write((byte)0xE7); U16(8000); w.Write(Collation); break;
                     case Ty.NVarCharMax: w.Write((byte)0xE7); U16(0xFFFF); w.Write(Collation); break;
@@ -352,6 +353,11 @@ namespace MisDbServer
                     case Ty.Int8: if (v == null) w.Write((byte)0); else { w.Write((byte)8); w.Write((long)v); } break;
                     case Ty.Bit: if (v == null) w.Write((byte)0); else { w.Write((byte)1); w.Write((byte)((bool)v ? 1 : 0)); } break;
                     case Ty.Float: if (v == null) w.Write((byte)0); else { w.Write((byte)8); w.Write((double)v); } break;
+                    case Ty.Decimal:
+                        if (v == null) { w.Write((byte)0); break; }
+                        long units = (long)Math.Round((double)v * 100);
+                        w.Write((byte)9); w.Write((byte)(units < 0 ? 0 : 1)); w.Write(Math.Abs(units));
+                        break;
                     case Ty.DateTime:
                         if (v == null) { w.Write((byte)0); break; }
                         var d = (DateTime)v;
