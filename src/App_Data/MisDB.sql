@@ -172,6 +172,17 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 -- [6] 农家乐
 
 -- [7] 食品经营
+INSERT INTO MIS_Modules VALUES (701, 2, N'食品经营', N'~/Admin/Modubles/Demo/ShiPinJingYing.aspx?type=200301', N'食品经营单位台账', 1, 1);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'城关购物中心', 20030101, 1001010101, N'城关镇人民路8号', N'陈建国', N'13907110001', N'预包装食品、散装食品销售', N'JY14201010001', '2025-02-18', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'新华生鲜超市', 20030101, 1001010201, N'张庄村村委会旁', N'刘海燕', N'13907110002', N'生鲜、预包装食品销售', N'JY14201010002', '2026-01-09', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'河西惠民超市', 20030101, 1001020101, N'河西村主街12号', N'黄志强', N'13907110003', N'预包装食品销售', N'JY14201020003', '2025-09-23', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'李家村便利店', 20030102, 1001010101, N'李家村十字路口', N'李秀英', N'13907110004', N'预包装食品、饮料零售', N'JY14201010004', '2025-04-11', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'王家村便民店', 20030102, 1001010102, N'王家村东头', N'王建华', N'13907110005', N'预包装食品零售', N'JY14201010005', '2026-03-15', 2);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'张庄快捷便利', 20030102, 1001010201, N'张庄村南街3号', N'张伟', N'13907110006', N'预包装食品、乳制品零售', N'JY14201010006', '2025-11-02', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'河西24小时便利店', 20030102, 1001020101, N'河西村西街', N'赵敏', N'13907110007', N'预包装食品零售', N'JY14201020007', '2026-05-20', 1);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'城关农贸市场', 20030103, 1001010101, N'城关镇农贸路1号', N'孙国庆', N'13907110008', N'农产品集中交易', N'JY14201010008', '2025-06-30', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'新华农贸市场', 20030103, 1001010201, N'张庄村北', N'周红', N'13907110009', N'农副产品批发零售', N'JY14201010009', '2026-02-27', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'河西农贸市场', 20030103, 1001020101, N'河西村滨江路', N'吴光明', N'13907110010', N'农副产品零售', N'JY14201020010', '2025-08-14', 2);
 
 -- [8] 食堂
 

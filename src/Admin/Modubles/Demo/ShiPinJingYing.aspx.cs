@@ -264,7 +264,7 @@ namespace Mis.Web.Admin.Modubles.Demo
                 // The eight-digit yyyyMMdd stamp keeps one file name per day.
                 string filename = "农资经营单位台帐" + System.DateTime.Now.ToString("yyyyMMdd") + ".xls";
 
-                string sytlestr = "<style> .text { mso-number-format:/@; } </script> ";
+                string sytlestr = "<style> .text { mso-number-format:/@; } </style> ";
 
                 // Column visibility is set before bind() so the export only carries the chosen
                 // columns.

@@ -108,12 +108,12 @@ namespace Mis.Web.Admin.Modubles.Demo
                     }
                    
                 }
-                // The grandparent row supplies the values selected in the upper lists. Each step
+                // The parent and grandparent rows supply the values selected in the upper lists. Each step
                 // is guarded because a region near the top has no further parent.
                 DataSet ds4 = spjy.getRegionbycode(Convert.ToInt32(ds3.Tables[0].Rows[0]["data_type"]));
                 if (ds4.Tables[0].Rows.Count > 0)
                 {
-                    DropDownList3.SelectedValue = ds4.Tables[0].Rows[0]["data_code"].ToString();
+                    DropDownList3.SelectedValue = ds3.Tables[0].Rows[0]["data_code"].ToString();
                 }
                 if (ds4.Tables[0].Rows.Count > 0)
                 {

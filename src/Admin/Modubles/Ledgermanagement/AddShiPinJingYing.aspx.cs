@@ -132,7 +132,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             else
             {
                 DropDownList3.Visible = false;
-                DropDownList4.Visible = true;
+                DropDownList4.Visible = false;
             }
         }
 

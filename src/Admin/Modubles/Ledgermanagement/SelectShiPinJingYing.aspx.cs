@@ -17,6 +17,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         private Mis.BLL.ShiPinJingYing spjy = new Mis.BLL.ShiPinJingYing();
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (IsPostBack) return;
             Context.Response.Cache.SetCacheability(HttpCacheability.NoCache);//禁止客户端缓存 
             //取得湖北省信息
             DataSet ds0 = spjy.getRegionbytype(2003);
@@ -98,7 +99,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             DataSet ds9 = spjy.getRegionbycode(Convert.ToInt32(ds8.Tables[0].Rows[0]["data_type"]));
             if (ds9.Tables[0].Rows.Count > 0)
             {
-                DropDownList3.SelectedValue = ds9.Tables[0].Rows[0]["data_code"].ToString();
+                DropDownList3.SelectedValue = ds7.Tables[0].Rows[0]["data_code"].ToString();
             }
             if (ds9.Tables[0].Rows.Count > 0)
             {
