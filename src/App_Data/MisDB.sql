@@ -166,6 +166,13 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 -- Ledgers and reports: menu rows (ModuleID = issue number * 100 + n, type 2 ledgers, 3 reports) and seed rows
 
 -- [4] 种养殖台账
+INSERT INTO MIS_Modules VALUES (401, 2, N'种植', N'~/Admin/Modubles/Demo/Planting.aspx?type=200101', N'种植台账', 1, 1);
+INSERT INTO MIS_Modules VALUES (402, 2, N'养殖', N'~/Admin/Modubles/Demo/Planting.aspx?type=200102', N'养殖台账', 1, 1);
+INSERT INTO MIS_UserRights VALUES (2, 401, N'MIS_BROWSE');
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'河西果园', 200101, 1001020101, N'河西村北坡', N'陈建国', N'13800000411', N'水果种植', N'ZY-411', N'True', N'已培训', N'柑橘基地', '2025-09-18', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'张庄粮食合作社', 200101, 1001010201, N'张庄村南', N'张秀英', N'13800000412', N'粮食种植', N'ZY-412', N'True', N'', N'', '2026-02-26', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'城关家禽养殖场', 200102, 1001010101, N'李家村后山', N'刘卫东', N'13800000421', N'家禽养殖', N'ZY-421', N'True', N'已培训', N'', '2025-11-05', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'清水湾渔场', 200102, 1001010201, N'张庄村清水湾', N'黄海', N'13800000422', N'水产养殖', N'ZY-422', N'False', N'', N'', '2026-05-19', 2);
 
 -- [5] 本地帮厨
 

@@ -259,18 +259,18 @@ namespace Mis.Web.Admin.Modubles.Demo
                 if (DropDownList4.Visible == true)
                 {
                     datenow = sb.addSpeciesBreedinginfo(txtname.Text, Convert.ToInt32(Request.QueryString["type"]), Convert.ToInt32(DropDownList4.SelectedValue), txtaddres.Text, txtprincipal.Text,
-                      txtphone.Text, DropDownList5.SelectedValue.ToString(), txtlicense.Text, txtremark.Text, Convert.ToDateTime(DateTime.Now), Convert.ToInt32(DropDownList1.SelectedValue));
+                      txtphone.Text, DropDownList5.SelectedValue.ToString(), txtlicense.Text, txtremark.Text, Convert.ToDateTime(d12.Value), Convert.ToInt32(DropDownList1.SelectedValue));
                 }
                 else if (DropDownList3.Visible == true)
                 {
                     datenow = sb.addSpeciesBreedinginfo(txtname.Text, Convert.ToInt32(Request.QueryString["type"]), Convert.ToInt32(DropDownList3.SelectedValue), txtaddres.Text, txtprincipal.Text,
-                     txtphone.Text, DropDownList5.SelectedValue.ToString(), txtlicense.Text, txtremark.Text, Convert.ToDateTime(DateTime.Now), Convert.ToInt32(DropDownList1.SelectedValue));
+                     txtphone.Text, DropDownList5.SelectedValue.ToString(), txtlicense.Text, txtremark.Text, Convert.ToDateTime(d12.Value), Convert.ToInt32(DropDownList1.SelectedValue));
                 }
 
                 else if (DropDownList2.Visible == true)
                 {
                     datenow = sb.addSpeciesBreedinginfo(txtname.Text, Convert.ToInt32(Request.QueryString["type"]), Convert.ToInt32(DropDownList2.SelectedValue), txtaddres.Text, txtprincipal.Text,
-                     txtphone.Text, DropDownList5.SelectedValue.ToString(), txtlicense.Text, txtremark.Text, Convert.ToDateTime(DateTime.Now), Convert.ToInt32(DropDownList1.SelectedValue));
+                     txtphone.Text, DropDownList5.SelectedValue.ToString(), txtlicense.Text, txtremark.Text, Convert.ToDateTime(d12.Value), Convert.ToInt32(DropDownList1.SelectedValue));
                 }
 
 

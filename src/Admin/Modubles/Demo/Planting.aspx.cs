@@ -177,7 +177,7 @@ namespace Mis.Web.Admin.Modubles.Demo
         {
             DisableControls(GridView1);
             GridView1.AllowPaging = false;//屏蔽分页
-            BindData(plantingds);
+            GridView1.DataSource = plantingds; GridView1.DataBind();
             Response.ClearContent();
             Response.AppendHeader("Content-Disposition", "attachment;filename=" + HttpUtility.UrlEncode(fileName, System.Text.Encoding.UTF8).ToString());
             Response.ContentType = fileType;
