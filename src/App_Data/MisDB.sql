@@ -174,6 +174,19 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 -- [7] 食品经营
 
 -- [8] 食堂
+INSERT INTO MIS_Modules VALUES (801, 2, N'食堂', N'~/Admin/Modubles/Demo/shitangcaiwu.aspx?type=200403', N'食堂台账', 1, 1);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'临江市第一中学食堂', 200403, 1001010101, N'城关镇学府路8号', N'陈建国', N'13900000801', N'ST-2025-001', N'学生食堂，日供餐1200人', '2025-02-18', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'东城区人民医院职工食堂', 200403, 10010101, N'城关镇人民路21号', N'刘红', N'13900000802', N'ST-2025-002', N'', '2025-03-05', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'新华镇中心小学食堂', 200403, 1001010201, N'张庄村学校路1号', N'杨帆', N'13900000803', N'ST-2025-003', N'寄宿制学校', '2025-04-22', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'河西镇政府机关食堂', 200403, 1001020101, N'河西村政府街5号', N'郭敏', N'13900000804', N'ST-2025-004', N'', '2025-06-09', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'南湖区实验中学食堂', 200403, 100103, N'南湖区湖滨路66号', N'何静', N'13900000805', N'ST-2025-005', N'', '2025-08-30', 2);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'临江纺织厂职工食堂', 200403, 1001010102, N'王家村工业园3号', N'马超', N'13900000806', N'ST-2025-006', N'企业食堂', '2025-10-15', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'临江职业技术学院第二食堂', 200403, 10010102, N'新华镇大学城9号', N'林晓', N'13900000807', N'ST-2025-007', N'', '2025-11-27', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'城关镇敬老院食堂', 200403, 1001010101, N'李家村南街2号', N'黄丽', N'13900000808', N'ST-2026-001', N'养老机构', '2026-01-12', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'西城区公安分局食堂', 200403, 10010201, N'河西镇公安路17号', N'罗军', N'13900000809', N'ST-2026-002', N'', '2026-02-24', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'临江电厂职工食堂', 200403, 1001010102, N'王家村电厂路1号', N'谢涛', N'13900000810', N'ST-2026-003', N'', '2026-03-18', 2);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'南湖区第三小学食堂', 200403, 100103, N'南湖区育才路12号', N'唐雪', N'13900000811', N'ST-2026-004', N'', '2026-05-06', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'河西镇卫生院食堂', 200403, 1001020101, N'河西村卫生院内', N'韩磊', N'13900000812', N'ST-2026-005', N'', '2026-06-20', 1);
 
 -- [9] 餐饮
 

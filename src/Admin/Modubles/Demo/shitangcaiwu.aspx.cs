@@ -43,7 +43,7 @@ namespace Mis.Web.Admin.Modubles.Demo
 
         Mis.BLL.shitangcaiwu tyjg = new Mis.BLL.shitangcaiwu();
         StringBuilder strRanme = new StringBuilder();
-        string connection = "server=172.21.1.15;database=MisDB;uid=fa;pwd=your_password";
+        string connection = Mis.DBUtility.SqlServerHelper.connectionString;
         SqlConnection con;
         SqlCommand cmd;
         /// <summary>
@@ -258,6 +258,7 @@ namespace Mis.Web.Admin.Modubles.Demo
         {
 
             DataSet ds = tyjg.getRegionbycode(region_id);
+            if (region_id > 1001) { getRegionName(Convert.ToInt32(ds.Tables[0].Rows[0]["data_type"]), flag); strRanme.Append(ds.Tables[0].Rows[0]["data_name"]); }
             return ds;
         }
         protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
@@ -273,8 +274,7 @@ namespace Mis.Web.Admin.Modubles.Demo
         }
         /// <summary>
         /// The "dele" command deletes by the id given as the command argument, using a
-        /// parameterised statement, then rebinds through bind(). That path does not refresh the
-        /// session set the pager reads.
+        /// parameterised statement, then rebinds through BindData with the list read again.
         /// </summary>
         protected void GridView_Nongzi_RowCommand(object sender, GridViewCommandEventArgs e)
         {
@@ -292,7 +292,7 @@ namespace Mis.Web.Admin.Modubles.Demo
                     con.Open();
                     cmd.ExecuteNonQuery();
                     con.Close();
-                    bind();
+                    BindData(tyjg.getSpeciesBreedinginfo(Convert.ToInt32(Request.QueryString["type"])));
                 }
                 catch (Exception ex)
                 {

@@ -21,7 +21,7 @@ namespace Mis.Web.Admin.Modubles.Demo
         /// Region lookups and the insert both go through this one business-layer instance, created
         /// fresh for every request.
         /// </summary>
-        shitangcaiwu tyjg = new shitangcaiwu();
+        Mis.BLL.shitangcaiwu tyjg = new Mis.BLL.shitangcaiwu();
         protected void Page_Load(object sender, EventArgs e)
         {
             btnadd.Attributes.Add("onclick", "return check()");

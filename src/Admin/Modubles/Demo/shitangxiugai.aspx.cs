@@ -13,7 +13,7 @@ namespace Mis.Web.Admin.Modubles.Demo
 {
     public partial class shitangxiugai : System.Web.UI.Page
     {
-        shitangcaiwu tyjg = new shitangcaiwu();
+        Mis.BLL.shitangcaiwu tyjg = new Mis.BLL.shitangcaiwu();
         DateTime archive_date;
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -137,7 +137,7 @@ namespace Mis.Web.Admin.Modubles.Demo
             else
             {
                 DropDownList3.Visible = false;
-                DropDownList4.Visible = true;
+                DropDownList4.Visible = false;
             }
         }
         //市级

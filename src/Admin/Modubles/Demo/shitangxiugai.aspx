@@ -1,0 +1,35 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="shitangxiugai.aspx.cs" Inherits="Mis.Web.Admin.Modubles.Demo.shitangxiugai" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>修改食堂</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
+        <h3>修改食堂</h3>
+        <table>
+            <tr><td>名称：</td><td><asp:TextBox ID="txt_Name" runat="server" /></td></tr>
+            <tr><td>所属地区：</td><td>
+                <asp:DropDownList ID="DropDownList2" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DropDownList2_SelectedIndexChanged1" />
+                <asp:DropDownList ID="DropDownList3" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DropDownList3_SelectedIndexChanged" />
+                <asp:DropDownList ID="DropDownList4" runat="server" OnSelectedIndexChanged="DropDownList4_SelectedIndexChanged" /></td></tr>
+            <tr><td>地址：</td><td><asp:TextBox ID="txt_Address" runat="server" /></td></tr>
+            <tr><td>负责人：</td><td><asp:TextBox ID="txt_principal" runat="server" /></td></tr>
+            <tr><td>电话：</td><td><asp:TextBox ID="txt_phone" runat="server" /></td></tr>
+            <tr><td>许可证编号：</td><td><asp:TextBox ID="txt_license_number" runat="server" /></td></tr>
+            <tr><td>备注：</td><td><asp:TextBox ID="txtremarks" runat="server" TextMode="MultiLine" /></td></tr>
+            <tr><td>建档日期：</td><td><asp:TextBox ID="txt_archive_date" runat="server" /> (yyyy-MM-dd)</td></tr>
+            <tr><td>星级：</td><td><asp:DropDownList ID="ddlstars" runat="server">
+                <asp:ListItem Value="1" Text="☆" />
+                <asp:ListItem Value="2" Text="☆☆" />
+                <asp:ListItem Value="3" Text="☆☆☆" />
+                <asp:ListItem Value="4" Text="☆☆☆☆" />
+                <asp:ListItem Value="5" Text="☆☆☆☆☆" />
+            </asp:DropDownList></td></tr>
+        </table>
+        <asp:Button ID="btnEdit" runat="server" Text="保存" OnClick="btnEdit_Click" />
+    </form>
+</body>
+</html>
