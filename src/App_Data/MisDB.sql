@@ -168,6 +168,13 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 -- [4] 种养殖台账
 
 -- [5] 本地帮厨
+INSERT INTO MIS_Modules VALUES (501, 2, N'本地帮厨', N'~/Admin/Modubles/Demo/BenDiBangChu.aspx', N'本地帮厨人员台账', 1, 1);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'临江大酒店', 200401, 10010101, N'城关镇人民路8号', N'陈建国', N'13800000501', N'中餐', N'CY-501', N'True', N'', N'', '2025-04-18', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'东城一中食堂', 200403, 10010102, N'新华镇学府路1号', N'刘红', N'13800000502', N'集体用餐', N'CY-502', N'True', N'', N'', '2026-02-26', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'临江大酒店', 200405, 1001010101, N'三组12号', N'张桂兰', N'13900000511', N'', N'', N'True', N'2025年食品安全培训合格', N'', '2025-05-06', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'临江大酒店', 200405, 1001010102, N'五组3号', N'王德明', N'13900000512', N'', N'', N'False', N'', N'', '2025-09-15', 2);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'老街小吃', 200405, 1001020101, N'江边路27号', N'周小梅', N'13900000513', N'', N'', N'True', N'2026年春季帮厨培训', N'', '2026-03-20', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'东城一中食堂', 200405, 1001010201, N'一组6号', N'李秀英', N'13900000514', N'', N'', N'True', N'已培训', N'', '2026-05-11', 3);
 
 -- [6] 农家乐
 

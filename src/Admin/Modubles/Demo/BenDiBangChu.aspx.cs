@@ -12,7 +12,7 @@ namespace Mis.Web.Admin.Modubles.Demo
 {
     public partial class BenDiBangChu : System.Web.UI.Page
     {
-        SqlConnection con = new SqlConnection("Data Source=172.21.1.15;Initial Catalog=MisDB;Persist Security Info=True;User ID=YOUR_USER;Password=YOUR_PASSWORD");
+        SqlConnection con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
         Speciesbreeding1 sp = new Speciesbreeding1();
      
         protected void Page_Load(object sender, EventArgs e)
@@ -357,13 +357,13 @@ namespace Mis.Web.Admin.Modubles.Demo
         }
         public void export(string fileType, string fileName)
         {
+            GridView1.AllowPaging = false;
+            DataSet ds = sp.getSpeciesBreedinginfo(200405);
+            GridView1.DataSource = ds; GridView1.DataBind();
+
             // This replaces link buttons, drop-down lists and check boxes with Literal text so the
             // file holds plain values. It also hides columns 0, 7 and 8.
             DisableControls(GridView1);//excel导出控件设置
-
-            GridView1.AllowPaging = false;
-            DataSet ds = sp.getSpeciesBreedinginfo(200405);
-            BindData(ds);
 
             Response.ClearContent();
             Response.AppendHeader("Content-Disposition", "attachment;filename=" + HttpUtility.UrlEncode(fileName, System.Text.Encoding.UTF8).ToString());

@@ -17,7 +17,7 @@ namespace Mis.Web.Admin.Modubles.Demo
         /// connection instead.
         /// </summary>
         Speciesbreeding1 sp = new Speciesbreeding1();
-        SqlConnection con = new SqlConnection("Data Source=db-server.example;Initial Catalog=MisDB;Persist Security Info=True;User ID=YOUR_USER;Password=YOUR_PASSWORD");
+        SqlConnection con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
@@ -27,7 +27,7 @@ namespace Mis.Web.Admin.Modubles.Demo
 
 
                 // 1001 is passed as the parent type, so ddl1 is filled with the top level only;
-                // ddl2 and ddl3 stay empty until a region is chosen or a record is loaded.
+                // in add mode ddl2 and ddl3 follow its first item, else a loaded record fills them.
                 DataSet ds1 = sp.getRegionbytype(1001);
                 for (int i = 0; i < ds1.Tables[0].Rows.Count; i++)
                 {
@@ -36,6 +36,7 @@ namespace Mis.Web.Admin.Modubles.Demo
                     sx.Text = ds1.Tables[0].Rows[i][1].ToString();
                     ddl1.Items.Add(sx);
                 }
+                if (Request["Number"] == null && Request["Number1"] == null) ddl1_SelectedIndexChanged(ddl1, e);
 
                 // Edit mode. The stored region_id is the lowest level, so the code climbs the tree
                 // through data_type to refill and select all three lists, from the bottom up.
@@ -167,8 +168,8 @@ namespace Mis.Web.Admin.Modubles.Demo
             if (Request["Number"] != null)
             {
 
-                // Exeit1 compares en_principal against both the contact and the company name, so a
-                // match needs both texts to be equal.
+                // Exeit1 looks for another record with the same contact, company, address, phone
+                // and certificate.
                 int ed = Exeit1(txt_username.Text, txt_addr.Text, txt_enname.Text, txt_phone.Text, DropDownList1.SelectedItem.Value);
                 if (ed > 0)
                 {
@@ -178,11 +179,11 @@ namespace Mis.Web.Admin.Modubles.Demo
                 {
                     int s = EXenname(txt_enname.Text.Trim());
 
-                    // The alert is only a warning. The update below still runs, and both scripts
-                    // are registered under the same key "", so only the first one is emitted.
+                    // The alert is only a warning. The update below still runs, and its own
+                    // script, under another key, follows the warning.
                     if (s <= 0)
                     {
-                        ClientScript.RegisterStartupScript(ClientScript.GetType(), "", "<script>alert('你填的公司名称不存在！');</script>");
+                        ClientScript.RegisterStartupScript(ClientScript.GetType(), "w", "<script>alert('你填的公司名称不存在！');</script>");
                     }
                     // The update always keys on the URL id, never on a hidden field.
                     int s1 = Convert.ToInt32(Request["Number"].ToString());
@@ -220,7 +221,7 @@ namespace Mis.Web.Admin.Modubles.Demo
                         // is unknown.
                         if (s <= 0)
                         {
-                            ClientScript.RegisterStartupScript(ClientScript.GetType(), "", "<script>alert('你填的公司名称不存在！');</script>");
+                            ClientScript.RegisterStartupScript(ClientScript.GetType(), "w", "<script>alert('你填的公司名称不存在！');</script>");
                         }
 
                         // 200405 marks a kitchen helper row, the same type the load query filters
@@ -275,13 +276,14 @@ namespace Mis.Web.Admin.Modubles.Demo
         public int Exeit1(string name, string address, string enname, string phone, string heathy)
         {
             string sql = "SELECT count(*) FROM [en_info] WHERE ( [en_addr] =@address"
-                + " And [en_principal]=@name AND en_principal=@enname AND en_phone=@phone" + " and health_certificate=@heathy) ";
+                + " And [en_principal]=@name AND en_name=@enname AND en_phone=@phone" + " and health_certificate=@heathy and en_id<>@id) ";
             SqlCommand com = new SqlCommand(sql, con);
             com.Parameters.AddWithValue("@address", address ?? "");
             com.Parameters.AddWithValue("@name", name ?? "");
             com.Parameters.AddWithValue("@enname", enname ?? "");
             com.Parameters.AddWithValue("@phone", phone ?? "");
             com.Parameters.AddWithValue("@heathy", heathy ?? "");
+            com.Parameters.AddWithValue("@id", Convert.ToInt32(Request["Number"]));
             con.Open();
             int result = Convert.ToInt32(com.ExecuteScalar());
             con.Close();

@@ -15,7 +15,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
 {
     public partial class Banchumotai1 : System.Web.UI.Page
     {
-        SqlConnection con = new SqlConnection("Data Source=db-server.example;Initial Catalog=MisDB;Persist Security Info=True;User ID=YOUR_USER;Password=YOUR_PASSWORD");
+        SqlConnection con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
 
         /// <summary>
         /// Static, so it is shared by every user and request in the app domain. The paging buttons
@@ -24,13 +24,14 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         static DataSet plantingds = new System.Data.DataSet();
         protected void Page_Load(object sender, EventArgs e)
         {
-            // This runs on every postback, including after a search, so the search filter is reset
-            // before the click handlers run again.
+            if (!IsPostBack)
+            {
             string sql = "select * from en_info where en_type_id in(200401,200402,200403,200404)";
             SqlDataAdapter sda = new SqlDataAdapter(sql, con);
             DataSet ds = new DataSet();
             sda.Fill(ds);
             BindData(ds);
+            }
         }
 
         public void BindData(DataSet ds)
