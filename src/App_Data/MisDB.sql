@@ -170,6 +170,17 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 -- [5] 本地帮厨
 
 -- [6] 农家乐
+INSERT INTO MIS_Modules VALUES (601, 2, N'农家乐台账', N'~/Admin/Modubles/Demo/NonJiaLetaizhang.aspx?type=200406', N'农家乐台账：列表、查询、添加、修改、查看、删除、导出', 1, 1);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'农家小院', 200406, 1001010101, N'东城区城关镇李家村村口', N'李桂兰', N'13900010001', N'餐饮住宿', N'NJL-002', N'', '2025-04-18', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'桃花源山庄', 200406, 1001010102, N'东城区城关镇王家村桃林路8号', N'王建国', N'13900010002', N'餐饮住宿', N'NJL-003', N'', '2025-05-06', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'竹林人家', 200406, 1001010201, N'东城区新华镇张庄村竹林组', N'张秀英', N'13900010003', N'餐饮住宿', N'NJL-004', N'', '2025-06-21', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'渔家乐园', 200406, 1001020101, N'西城区河西镇河西村渡口', N'陈大海', N'13900010004', N'餐饮住宿', N'NJL-005', N'', '2025-08-09', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'果香农庄', 200406, 1001010101, N'东城区城关镇李家村果园路', N'李德福', N'13900010005', N'餐饮住宿', N'NJL-006', N'', '2025-09-15', 2);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'稻香村农家菜', 200406, 1001010201, N'东城区新华镇张庄村稻田边', N'赵玉梅', N'13900010006', N'餐饮住宿', N'NJL-007', N'', '2025-11-02', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'清泉山居', 200406, 1001010102, N'东城区城关镇王家村后山', N'王清泉', N'13900010007', N'餐饮住宿', N'NJL-008', N'', '2026-01-12', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'荷塘月色', 200406, 1001020101, N'西城区河西镇河西村荷塘', N'刘春花', N'13900010008', N'餐饮住宿', N'NJL-009', N'', '2026-03-03', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'老屋土菜馆', 200406, 1001010101, N'东城区城关镇李家村老街12号', N'李长生', N'13900010009', N'餐饮住宿', N'NJL-010', N'', '2026-04-27', 2);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'山里红农家乐', 200406, 1001010201, N'东城区新华镇张庄村山脚', N'张红', N'13900010010', N'餐饮住宿', N'NJL-011', N'', '2026-06-15', 4);
 
 -- [7] 食品经营
 

@@ -17,7 +17,7 @@ namespace Mis.Web.Admin.Modubles.Demo
 {
     public partial class NonJiaLetaizhang : System.Web.UI.Page
     {
-        static string strCon = "server=172.21.1.15;database=MisDB;uid=<user>;pwd=<password>";
+        static string strCon = Mis.DBUtility.SqlServerHelper.connectionString;
         private static DataSet plantingds = new DataSet();
         private Mis.BLL.NonJiaLetaizhang njltz = new Mis.BLL.NonJiaLetaizhang();
         private Mis.BLL.NonJiaLetaizhang sbobj = new Mis.BLL.NonJiaLetaizhang();
@@ -112,6 +112,7 @@ namespace Mis.Web.Admin.Modubles.Demo
         {
             string fileName = "本地农家乐报表" + DateTime.Now.ToString("yyyyMMdd") + ".xls";
             string style = @"<style> .text { mso-number-format:/@; } </style> ";// 输出Excel的格式
+            GridView1.DataSource = plantingds; GridView1.DataBind();
             DisableControls(this.GridView1);
             GridView1.AllowPaging = false;
             //当你点击导出时，浏览器会跳出一个  

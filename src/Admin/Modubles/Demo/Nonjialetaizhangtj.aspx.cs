@@ -14,15 +14,15 @@ namespace Mis.Web.Admin.Modubles.Demo
         /// used to fetch its child rows, and a row's data_type is the code of its parent.
         /// </summary>
         Mis.DAL.NonJiaLetaizhang sp = new Mis.DAL.NonJiaLetaizhang();
-        SqlConnection con = new SqlConnection("server=172.21.1.15;database=MisDB;uid=fa;pwd=YOUR_PASSWORD");
+        SqlConnection con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
             {
                 //添加：市，区
                 Labelt.Text = "添加农家乐信息";
-                // 1001 is the region type whose children fill the top list, DropDownList1. The
-                // lower lists start empty until a selection or an edit fills them.
+                // 1001 is the region type whose children fill the top list, DropDownList1. In add
+                // mode the lower lists are filled for its first entry; an edit or view fills them itself.
                 DataSet cityID = sp.getRegionbytype(1001);
                 for (int i = 0; i < cityID.Tables[0].Rows.Count; i++)
                 {
@@ -31,6 +31,7 @@ namespace Mis.Web.Admin.Modubles.Demo
                     li1.Text = cityID.Tables[0].Rows[i][1].ToString();
                     this.DropDownList1.Items.Add(li1);
                 }
+                if (Request["number"] == null && Request["number1"] == null) DropDownList1_SelectedIndexChanged(sender, e);
                 //修改
                 if (Request["number"] != null)
                 {
@@ -153,24 +154,19 @@ namespace Mis.Web.Admin.Modubles.Demo
             int insert1;
             if (Request["number"] != null)//修改单位
             {
-                // Arguments go in the order address, name, phone, principal. Exeit1 names its
-                // parameters (name, address, enname, phone), so the values land on differently
-                // named columns than the parameter names suggest.
-                exeitname = Exeit1(txt_addr.Text, txt_en_name.Text, Tex_phone.Text, txt_principal.Text);
+                // Exeit1 takes (principal, address, enterprise name, phone).
+                exeitname = Exeit1(txt_principal.Text, txt_addr.Text, txt_en_name.Text, Tex_phone.Text);
                 if (exeitname > 0)
                 {
-                    // The update is refused when a row matching all four fields already exists.
-                    // Saving without any change therefore always hits this branch, since the
-                    // record matches itself.
+                    // The update is refused when another row matching all four fields already exists.
                     Response.Write("<script>alert('该人员已存在！');</script>");
                 }
                 else
                 {
                     en_id = Convert.ToInt32(Request["number"].ToString());
-                    // The saved address is the city, district and town names joined directly with
-                    // the typed street, with no separators. The lowest list's value is stored as
-                    // the region.
-                    upen1 = sp.Updata_en_info(en_id, txt_en_name.Text, Convert.ToInt32(DropDownList3.SelectedItem.Value), DropDownList1.SelectedItem.Text + DropDownList2.SelectedItem.Text + DropDownList3.SelectedItem.Text + txt_addr.Text.ToString().Trim(), txt_principal.Text, Tex_phone.Text, Convert.ToInt32(DropDownList4.SelectedItem.Value), Convert.ToDateTime(TextBox1.Text));
+                    // The address box was loaded with the stored address, region names included, so
+                    // it is saved as typed. The lowest list's value is stored as the region.
+                    upen1 = sp.Updata_en_info(en_id, txt_en_name.Text, Convert.ToInt32(DropDownList3.SelectedItem.Value), txt_addr.Text.ToString().Trim(), txt_principal.Text, Tex_phone.Text, Convert.ToInt32(DropDownList4.SelectedItem.Value), Convert.ToDateTime(TextBox1.Text), txt_number.Text, txt_remarks.Text);
                     if (upen1 > 0)
                     {
                         ClientScript.RegisterStartupScript(ClientScript.GetType(), "", "<script>alert('修改成功！');window.close();window.returnValue=1</script>");
@@ -180,9 +176,8 @@ namespace Mis.Web.Admin.Modubles.Demo
             }
             else
             {
-                // Exeit checks the principal column against the first argument and the address
-                // against the second. Here the name is passed as principal.
-                exeitname = Exeit(txt_en_name.Text, txt_addr.Text);
+                // The name is checked against the stored unit names.
+                exeitname = EXenname(txt_en_name.Text);
                 if (exeitname > 0)
                 {
                     this.Page.ClientScript.RegisterStartupScript(this.GetType(), "", "<script>alert('该名称已存在！');</script>");
@@ -232,12 +227,13 @@ namespace Mis.Web.Admin.Modubles.Demo
         }
         public int Exeit1(string name, string address, string enname, string phone)
         {
-            string ssql = "SELECT count(*) FROM [en_info] WHERE ( [en_addr] =@en_addr And [en_principal]=@en_principal AND [en_name]=@en_name AND en_phone=@en_phone) ";
+            string ssql = "SELECT count(*) FROM [en_info] WHERE ( [en_addr] =@en_addr And [en_principal]=@en_principal AND [en_name]=@en_name AND en_phone=@en_phone AND en_id<>@en_id) ";
             SqlCommand com = new SqlCommand(ssql, con);
             com.Parameters.AddWithValue("@en_addr", address ?? "");
             com.Parameters.AddWithValue("@en_principal", name ?? "");
             com.Parameters.AddWithValue("@en_name", enname ?? "");
             com.Parameters.AddWithValue("@en_phone", phone ?? "");
+            com.Parameters.AddWithValue("@en_id", Convert.ToInt32(Request["number"]));
             con.Open();
             int count;
             count = Convert.ToInt32(com.ExecuteScalar());
