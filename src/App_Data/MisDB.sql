@@ -191,6 +191,10 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 -- [10] 酒类销售
 
 -- [11] 农资经营
+INSERT INTO MIS_Modules VALUES (1101, 2, N'农资经营', N'~/Admin/Modubles/Ledgermanagement/motaiAddNongzijingying.aspx?type=200303', N'添加农资经营单位', 1, 1);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'丰收农资店', 200303, 1001010101, N'城关镇李家村农资街3号', N'钱丰收', N'13600020001', N'化肥、农药、种子零售', N'定期检查', '2025-03-22', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'绿野种业', 200303, 1001010201, N'新华镇张庄村路口', N'孙绿野', N'13600020002', N'种子、种苗销售', N'', '2025-10-14', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'惠农农资超市', 200303, 1001020101, N'河西镇河西村集市', N'周惠农', N'13600020003', N'化肥、农膜、农机配件', N'新建档', '2026-02-28', 5);
 
 -- [12] 食品生产
 

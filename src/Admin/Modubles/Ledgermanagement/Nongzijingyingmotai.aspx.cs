@@ -14,7 +14,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
 {
     public partial class Nongzijingyingmotai : System.Web.UI.Page
     {
-        SqlConnection con = new SqlConnection("Data Source=dbserver.example;Initial Catalog=MisDB;Persist Security Info=True;User ID=<user>;Password=<password>");
+        SqlConnection con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
      Mis.BLL.Nongzijingying nzjy = new Nongzijingying();
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -45,7 +45,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             txtphone.Text = ds2.Tables[0].Rows[0]["en_phone"].ToString();
             txtbusiness_scope.Text = ds2.Tables[0].Rows[0]["business_scope"].ToString();
             txtremarks.Text = ds2.Tables[0].Rows[0]["remarks"].ToString();
-            ddlxingji.SelectedItem.Value=ds2.Tables[0].Rows[0]["stars"].ToString();
+            ddlxingji.SelectedValue=ds2.Tables[0].Rows[0]["stars"].ToString();
             archive_date.Text = ds2.Tables[0].Rows[0]["archive_date"].ToString();
             DataSet rid1 = nzjy.getRegionbycode(Convert.ToInt32(ds2.Tables[0].Rows[0]["region_id"]));
             DataSet qu = nzjy.getRegionbytype(Convert.ToInt32(rid1.Tables[0].Rows[0][2]));

@@ -26,6 +26,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                 txtphone.Text = ds.Tables[0].Rows[0]["en_phone"].ToString();
                 txtbusiness_scope.Text = ds.Tables[0].Rows[0]["business_scope"].ToString();
                 txtremarks.Text = ds.Tables[0].Rows[0]["remarks"].ToString();
+                ddlxingji.SelectedValue = ds.Tables[0].Rows[0]["stars"].ToString();
                 // The date is shown in the server's default DateTime format, not the picker's
                 // yyyy-MM-dd.
                 archive_date.Text = ds.Tables[0].Rows[0]["archive_date"].ToString();
