@@ -184,6 +184,17 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'东城一中食堂', 200405, 1001010201, N'一组6号', N'李秀英', N'13900000514', N'', N'', N'True', N'已培训', N'', '2026-05-11', 3);
 
 -- [6] 农家乐
+INSERT INTO MIS_Modules VALUES (601, 2, N'农家乐台账', N'~/Admin/Modubles/Demo/NonJiaLetaizhang.aspx?type=200406', N'农家乐台账：列表、查询、添加、修改、查看、删除、导出', 1, 1);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'农家小院', 200406, 1001010101, N'东城区城关镇李家村村口', N'李桂兰', N'13900010001', N'餐饮住宿', N'NJL-002', N'', '2025-04-18', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'桃花源山庄', 200406, 1001010102, N'东城区城关镇王家村桃林路8号', N'王建国', N'13900010002', N'餐饮住宿', N'NJL-003', N'', '2025-05-06', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'竹林人家', 200406, 1001010201, N'东城区新华镇张庄村竹林组', N'张秀英', N'13900010003', N'餐饮住宿', N'NJL-004', N'', '2025-06-21', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'渔家乐园', 200406, 1001020101, N'西城区河西镇河西村渡口', N'陈大海', N'13900010004', N'餐饮住宿', N'NJL-005', N'', '2025-08-09', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'果香农庄', 200406, 1001010101, N'东城区城关镇李家村果园路', N'李德福', N'13900010005', N'餐饮住宿', N'NJL-006', N'', '2025-09-15', 2);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'稻香村农家菜', 200406, 1001010201, N'东城区新华镇张庄村稻田边', N'赵玉梅', N'13900010006', N'餐饮住宿', N'NJL-007', N'', '2025-11-02', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'清泉山居', 200406, 1001010102, N'东城区城关镇王家村后山', N'王清泉', N'13900010007', N'餐饮住宿', N'NJL-008', N'', '2026-01-12', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'荷塘月色', 200406, 1001020101, N'西城区河西镇河西村荷塘', N'刘春花', N'13900010008', N'餐饮住宿', N'NJL-009', N'', '2026-03-03', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'老屋土菜馆', 200406, 1001010101, N'东城区城关镇李家村老街12号', N'李长生', N'13900010009', N'餐饮住宿', N'NJL-010', N'', '2026-04-27', 2);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'山里红农家乐', 200406, 1001010201, N'东城区新华镇张庄村山脚', N'张红', N'13900010010', N'餐饮住宿', N'NJL-011', N'', '2026-06-15', 4);
 
 -- [7] 食品经营
 INSERT INTO MIS_Modules VALUES (701, 2, N'食品经营', N'~/Admin/Modubles/Demo/ShiPinJingYing.aspx?type=200301', N'食品经营单位台账', 1, 1);
@@ -218,6 +229,10 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 -- [10] 酒类销售
 
 -- [11] 农资经营
+INSERT INTO MIS_Modules VALUES (1101, 2, N'农资经营', N'~/Admin/Modubles/Ledgermanagement/motaiAddNongzijingying.aspx?type=200303', N'添加农资经营单位', 1, 1);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'丰收农资店', 200303, 1001010101, N'城关镇李家村农资街3号', N'钱丰收', N'13600020001', N'化肥、农药、种子零售', N'定期检查', '2025-03-22', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'绿野种业', 200303, 1001010201, N'新华镇张庄村路口', N'孙绿野', N'13600020002', N'种子、种苗销售', N'', '2025-10-14', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'惠农农资超市', 200303, 1001020101, N'河西镇河西村集市', N'周惠农', N'13600020003', N'化肥、农膜、农机配件', N'新建档', '2026-02-28', 5);
 
 -- [12] 食品生产
 
