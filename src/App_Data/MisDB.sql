@@ -163,7 +163,7 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'老街小吃', 200402, 10010201, N'河西镇老街', N'周平', N'13800000005', N'小吃', N'CY-001', N'True', N'', N'', '2025-07-15', 3);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'江边农家乐', 200406, 1001020101, N'河西村江边', N'吴芳', N'13800000006', N'餐饮住宿', N'NJL-001', N'True', N'', N'', '2026-08-08', 4);
 
--- Ledgers and reports: menu rows (ModuleID = issue number * 100 + n, type 2 ledgers, 3 reports) and seed rows
+-- Ledgers and reports: menu rows (module type 2 ledgers, 3 reports) and seed rows
 
 -- [4] 种养殖台账
 INSERT INTO MIS_Modules VALUES (401, 2, N'种植', N'~/Admin/Modubles/Demo/Planting.aspx?type=200101', N'种植台账', 1, 1);
