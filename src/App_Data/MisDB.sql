@@ -176,6 +176,13 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 -- [8] 食堂
 
 -- [9] 餐饮
+INSERT INTO MIS_Modules VALUES (901, 2, N'餐饮台账', N'~/Admin/Modubles/Ledgermanagement/canyinye1.aspx', N'餐饮企业台账', 1, 1);
+INSERT INTO data_map VALUES (10010209, N'江南镇', 100102);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'同福小吃', 200402, 1001010102, N'王家村村口', N'郑红', N'13800000901', N'小吃', N'CY-901', N'True', N'已培训', N'早餐为主', '2026-02-18', 2);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'小城面馆', 20040101, 1001020101, N'河西村南路8号', N'陈晓', N'13800000902', N'面食', N'CY-902', N'True', N'已培训', N'', '2025-03-11', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'味香园饭店', 20040102, 1001010201, N'张庄村北街12号', N'刘伟', N'13800000903', N'中餐', N'CY-903', N'True', N'已培训', N'复查合格', '2025-09-03', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'一品轩酒家', 20040103, 1001010101, N'李家村东路66号', N'黄敏', N'13800000904', N'中餐、宴席', N'CY-904', N'True', N'已培训', N'', '2026-04-22', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'金港大酒店', 20040104, 1001010102, N'王家村滨江大道1号', N'杨帆', N'13800000905', N'中餐、西餐、宴席', N'CY-905', N'True', N'已培训', N'重点监管', '2026-05-27', 5);
 
 -- [10] 酒类销售
 

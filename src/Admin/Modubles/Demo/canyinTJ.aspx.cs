@@ -23,22 +23,9 @@ namespace Mis.Web.Admin.Modubles.Demo
                 // Region lists come from getRegionbytype, keyed by a parent value; column 0 of
                 // each row becomes an item's value and column 1 its text.
                 DataSet regions1 = cy.getRegionbytype(2004);
-                // The result of this and the call before it is never read, and DropDownList5 is
-                // filled from 2004 directly below. Each call still makes a round trip, and this
-                // one throws if the first query returns no rows.
+                // The result of this and the call before it is never read. Each call still makes a
+                // round trip, and this one throws if the first query returns no rows.
                 regions1 = cy.getRegionbytype(Convert.ToInt32(regions1.Tables[0].Rows[0][2]));
-                int dataid1 = Convert.ToInt32(2004);
-
-                DataSet regions2 = cy.getRegionbytype(dataid1);
-                // DropDownList5 is read twice on save, once as the first argument and once as the
-                // eighth, so its values must parse as Int32.
-                for (int i = 0; i < regions2.Tables[0].Rows.Count; i++)
-                {
-                    ListItem lt = new ListItem();
-                    lt.Value = regions2.Tables[0].Rows[i][0].ToString();
-                    lt.Text = regions2.Tables[0].Rows[i][1].ToString();
-                    DropDownList5.Items.Add(lt);
-                }
 
 
                 DataSet regions = cy.getRegionbytype(2);
@@ -80,22 +67,17 @@ namespace Mis.Web.Admin.Modubles.Demo
         }
 
 
-        /// <summary>
-        /// Both branches make the same call, and each reads DropDownList4.SelectedValue even when
-        /// the lists were hidden because a level had no children. In that case an empty value makes
-        /// Convert.ToInt32 throw.
-        /// </summary>
         protected void Button1_Click(object sender, EventArgs e)
         {
             int add = 0;
             if (DropDownList4.Visible == true)
             {
-                add = cy.addSpeciesBreedinginfo(Convert.ToInt32(DropDownList5.SelectedValue), txt_name.Text, Convert.ToInt32(DropDownList4.SelectedValue),
+                add = cy.addSpeciesBreedinginfo(Convert.ToInt32(DropDownList1.SelectedValue), txt_name.Text, Convert.ToInt32(DropDownList4.SelectedValue),
                txt_addr.Text, txtFZR.Text, txt_phone.Text, txt_bianhao.Text, Convert.ToInt32(DropDownList5.SelectedValue), txt_Rq.Text, txt_beizhu.Text);
             }
             else if (DropDownList3.Visible == true)
             {
-                add = cy.addSpeciesBreedinginfo(Convert.ToInt32(DropDownList5.SelectedValue), txt_name.Text, Convert.ToInt32(DropDownList4.SelectedValue),
+                add = cy.addSpeciesBreedinginfo(Convert.ToInt32(DropDownList1.SelectedValue), txt_name.Text, Convert.ToInt32(DropDownList3.SelectedValue),
                txt_addr.Text, txtFZR.Text, txt_phone.Text, txt_bianhao.Text, Convert.ToInt32(DropDownList5.SelectedValue), txt_Rq.Text, txt_beizhu.Text);
             }
 

@@ -116,22 +116,18 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         }
 
 
-        /// <summary>
-        /// The update is sent through addSpeciesBreedinginfo with the same arguments as on the add
-        /// page. The record's Number is not passed, and both branches are identical.
-        /// </summary>
         protected void Button1_Click(object sender, EventArgs e)
         {
             int add = 0;
 
             if (DropDownList4.Visible == true)
             {
-                add = sb.addSpeciesBreedinginfo(Convert.ToInt32(DropDownList5.SelectedValue), txt_name.Text, Convert.ToInt32(DropDownList4.SelectedValue),
+                add = sb.updSpeciesBreedinginfo(Convert.ToInt32(Request["Number"]), Convert.ToInt32(DropDownList1.SelectedValue), txt_name.Text, Convert.ToInt32(DropDownList4.SelectedValue),
                txt_addr.Text, txtFZR.Text, txt_phone.Text, txt_bianhao.Text, Convert.ToInt32(DropDownList5.SelectedValue), txt_Rq.Text, txt_beizhu.Text);
             }
             else
             {
-                add = sb.addSpeciesBreedinginfo(Convert.ToInt32(DropDownList5.SelectedValue), txt_name.Text, Convert.ToInt32(DropDownList4.SelectedValue),
+                add = sb.updSpeciesBreedinginfo(Convert.ToInt32(Request["Number"]), Convert.ToInt32(DropDownList1.SelectedValue), txt_name.Text, Convert.ToInt32(DropDownList3.SelectedValue),
                txt_addr.Text, txtFZR.Text, txt_phone.Text, txt_bianhao.Text, Convert.ToInt32(DropDownList5.SelectedValue), txt_Rq.Text, txt_beizhu.Text);
             }
             if (add > 0)

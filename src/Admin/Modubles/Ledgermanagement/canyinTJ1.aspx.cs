@@ -124,7 +124,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             else if (DropDownList3.Visible != false)
             {
                 i = sb.updSpeciesBreedinginfo(Convert.ToInt32(Request.QueryString["Number"]), Convert.ToInt32(DropDownList1.SelectedValue),
-                    txt_name.Text, Convert.ToInt32(DropDownList4.SelectedValue), txt_addr.Text, txtFZR.Text, txt_phone.Text, txt_bianhao.Text, Convert.ToInt32(DropDownList5.SelectedValue), txt_Rq.Text, txt_beizhu.Text);
+                    txt_name.Text, Convert.ToInt32(DropDownList3.SelectedValue), txt_addr.Text, txtFZR.Text, txt_phone.Text, txt_bianhao.Text, Convert.ToInt32(DropDownList5.SelectedValue), txt_Rq.Text, txt_beizhu.Text);
 
             }
 

@@ -32,6 +32,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         public void bind()
         {
             DataSet ds = cy.getSpeciesBreedinginfo(200402, 20040101, 20040102, 20040103, 20040104);
+            plantingds = ds;
             try
             {
                 GridView1.DataSource = ds;
@@ -280,6 +281,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             string setfontgod = "<style> .text { mso-number-format:/@; } </style> ";
             DisableControls(GridView1);
             GridView1.AllowPaging = false;
+            GridView1.DataSource = plantingds;
             this.DataBind();
             fileName = HttpUtility.UrlEncode(fileName, Encoding.UTF8);
             Response.Clear();
@@ -339,11 +341,11 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
         {
 
-            if (e.CommandName == "Delete")
+            if (e.CommandName == "Del")
             {
                 if (cy.delSpeciesBreedinginfo(Convert.ToInt32(e.CommandArgument)) > 0)
                 {
-                    Page.ClientScript.RegisterStartupScript(GetType(), "", "<script>alert('删除成功！');windows.returnValue=1;window.close();</script>");
+                    Page.ClientScript.RegisterStartupScript(GetType(), "", "<script>alert('删除成功！');window.returnValue=1;window.close();</script>");
                     bind();
                 }
             }
