@@ -26,7 +26,6 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                     items.Value = table1.Tables[0].Rows[i][0].ToString();
                     items.Text = table1.Tables[0].Rows[i][1].ToString();
                     DropDownList1.Items.Add(items);
-                    DropDownList1_SelectedIndexChanged(null, null);
                 }
                 int rid = Convert.ToInt32(DropDownList1.SelectedItem.Value);
                 DataSet table2 = jlxs.getRegionbytype(rid);
@@ -78,6 +77,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             DropDownList2.DataTextField = "data_name";
             DropDownList2.DataValueField = "data_code";
             DropDownList2.DataBind();
+            if (DropDownList2.Items.Count > 0) DropDownList2_SelectedIndexChanged(null, null); else DropDownList3.Items.Clear();
        
         }
         /// <summary>

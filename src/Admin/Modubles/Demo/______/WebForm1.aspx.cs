@@ -103,7 +103,7 @@ namespace Mis.Web.Admin.Modubles.Demo.酒类销售台账
             Response.ContentType = fileType;
             //解决EXCEL乱码
             Response.Charset = "GB2312";
-            Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
+            Response.ContentEncoding = System.Text.Encoding.GetEncoding("GB2312");
             EnableViewState = false;
             System.IO.StringWriter stringWriter = new System.IO.StringWriter();
             HtmlTextWriter htmlWriter = new HtmlTextWriter(stringWriter);
