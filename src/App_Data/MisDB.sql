@@ -187,6 +187,11 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 -- [11] 农资经营
 
 -- [12] 食品生产
+INSERT INTO MIS_Modules VALUES (1201, 2, N'食品生产台账', N'~/Admin/Modubles/Ledgermanagement/PackingHouse.aspx', N'食品生产单位台账', 1, 1);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'临江酱菜厂', 200202, 1001010102, N'东城区城关镇王家村酱园路6号', N'何志明', N'13700002001', N'食品生产', N'SC10633010200011', '2025-04-11', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'城关豆制品厂', 200202, 1001010101, N'东城区城关镇李家村豆坊街2号', N'孔丽华', N'13700002002', N'食品生产', N'SC11133010200027', '2026-01-15', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'新华粮油加工厂', 20020101, 1001010201, N'东城区新华镇张庄村粮站路18号', N'冯卫东', N'13700002003', N'食品生产', N'SC10233010200035', '2025-10-28', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'河西肉联厂', 20020102, 1001020101, N'西城区河西镇河西村屠宰场路1号', N'蒋大海', N'13700002004', N'食品生产', N'SC10433010200048', '2026-06-30', 2);
 
 -- [13] 托幼机构
 

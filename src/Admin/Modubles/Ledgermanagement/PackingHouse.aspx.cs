@@ -49,9 +49,9 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                 else if (s == "3")
                     return "☆☆☆";
                 else if (s == "4")
-                    return "☆☆☆";
+                    return "☆☆☆☆";
                 else if (s == "5")
-                    return "☆☆☆";
+                    return "☆☆☆☆☆";
             }
             else
                 return "";
@@ -163,7 +163,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                     if (bll.delPHinfo(Convert.ToInt32(e.CommandArgument)) > 0)
                     {
                         Page.ClientScript.RegisterStartupScript(GetType(), "", "<script>alert('删除成功！');</script>");
-                        bind();
+                        BindData(bll.getPHinfo(200202, 20020101, 20020102));
                     }
                 }
             }
@@ -191,7 +191,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                     Page.ClientScript.RegisterStartupScript(GetType(), "", "<script>alert('删除成功！');</script>");
                 }
             }
-            bind();
+            BindData(bll.getPHinfo(200202, 20020101, 20020102));
             if (num == 0)
             {
                 Page.ClientScript.RegisterStartupScript(GetType(), "", "<script>alert('请选择要删除的行！');</script>");

@@ -14,7 +14,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
 {
     public partial class PackingHouseAdd : System.Web.UI.Page
     {
-        SqlConnection con = new SqlConnection("server=dbserver.example;database=MisDb;uid=YOUR_USER;pwd=YOUR_PASSWORD");
+        SqlConnection con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
         PackingHouseInFo bll = new PackingHouseInFo();
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -88,15 +88,16 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             if (Request["Number"] != null)
             {
                 int id = Convert.ToInt32(Request["Number"].ToString());
-                // Editing writes only these six columns; region, archive date and stars keep their
-                // stored values.
+                // Editing writes these columns; the region keeps its stored value.
                 string str = "UPDATE [en_info] SET " +
                              "[en_name] = @en_name, " +
                              "[en_phone] = @en_phone, " +
                              "[en_addr] = @en_addr, " +
                              "[en_principal] = @en_principal, " +
                              "[en_type_id] = @en_type_id, " +
-                             "[license_number] = @license_number " +
+                             "[license_number] = @license_number, " +
+                             "[archive_date] = @archive_date, " +
+                             "[stars] = @stars " +
                              "WHERE [en_id] = @en_id";
                 SqlCommand cmd = new SqlCommand(str, con);
                 cmd.Parameters.Add(new SqlParameter("@en_name", txt_name.Text));
@@ -105,6 +106,8 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                 cmd.Parameters.Add(new SqlParameter("@en_principal", txt_principal.Text));
                 cmd.Parameters.Add(new SqlParameter("@en_type_id", ddl_typeid.SelectedItem.Value));
                 cmd.Parameters.Add(new SqlParameter("@license_number", txt_license.Text));
+                cmd.Parameters.Add(new SqlParameter("@archive_date", Convert.ToDateTime(txt_archive.Text)));
+                cmd.Parameters.Add(new SqlParameter("@stars", Convert.ToInt32(ddl_stars.SelectedItem.Value)));
                 cmd.Parameters.Add(new SqlParameter("@en_id", id));
                 con.Open();
                 int i = cmd.ExecuteNonQuery();

@@ -11,8 +11,8 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
 {
     public partial class PackingHouseShow : System.Web.UI.Page
     {
-        SqlConnection con = new SqlConnection("server=172.21.1.15;database=MisDb;uid=YOUR_DB_USER;pwd=YOUR_DB_PASSWORD");
-         PackingHouseInFo bll = new PackingHouseInFo();
+        SqlConnection con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
+         Mis.BLL.PackingHouseInFo bll = new Mis.BLL.PackingHouseInFo();
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
