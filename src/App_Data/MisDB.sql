@@ -234,6 +234,11 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'金港大酒店', 20040104, 1001010102, N'王家村滨江大道1号', N'杨帆', N'13800000905', N'中餐、西餐、宴席', N'CY-905', N'True', N'已培训', N'重点监管', '2026-05-27', 5);
 
 -- [10] 酒类销售
+INSERT INTO MIS_Modules VALUES (1001, 2, N'酒类销售台账', N'~/Admin/Modubles/Demo/______/WebForm1.aspx?type=200302', N'酒类销售单位台账', 1, 1);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'醉仙酒行', 200302, 1001010101, N'东城区城关镇李家村商业街12号', N'陈建国', N'13900001001', N'白酒、黄酒零售', N'', '2025-02-18', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'福源烟酒商行', 200302, 1001010201, N'东城区新华镇张庄村张庄路3号', N'刘海燕', N'13900001002', N'白酒、啤酒批发零售', N'持酒类流通备案登记', '2025-09-03', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'河西葡萄酒专卖', 200302, 1001020101, N'西城区河西镇河西村滨江路8号', N'郑晓东', N'13900001003', N'葡萄酒零售', N'', '2026-03-22', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'王家村便民酒铺', 200302, 1001010102, N'东城区城关镇王家村村口', N'王秀兰', N'13900001004', N'散装白酒零售', N'需整改散酒标签', '2026-07-09', 2);
 
 -- [11] 农资经营
 INSERT INTO MIS_Modules VALUES (1101, 2, N'农资经营', N'~/Admin/Modubles/Ledgermanagement/motaiAddNongzijingying.aspx?type=200303', N'添加农资经营单位', 1, 1);
@@ -242,6 +247,11 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'惠农农资超市', 200303, 1001020101, N'河西镇河西村集市', N'周惠农', N'13600020003', N'化肥、农膜、农机配件', N'新建档', '2026-02-28', 5);
 
 -- [12] 食品生产
+INSERT INTO MIS_Modules VALUES (1201, 2, N'食品生产台账', N'~/Admin/Modubles/Ledgermanagement/PackingHouse.aspx', N'食品生产单位台账', 1, 1);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'临江酱菜厂', 200202, 1001010102, N'东城区城关镇王家村酱园路6号', N'何志明', N'13700002001', N'食品生产', N'SC10633010200011', '2025-04-11', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'城关豆制品厂', 200202, 1001010101, N'东城区城关镇李家村豆坊街2号', N'孔丽华', N'13700002002', N'食品生产', N'SC11133010200027', '2026-01-15', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'新华粮油加工厂', 20020101, 1001010201, N'东城区新华镇张庄村粮站路18号', N'冯卫东', N'13700002003', N'食品生产', N'SC10233010200035', '2025-10-28', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'河西肉联厂', 20020102, 1001020101, N'西城区河西镇河西村屠宰场路1号', N'蒋大海', N'13700002004', N'食品生产', N'SC10433010200048', '2026-06-30', 2);
 
 -- [13] 托幼机构
 
