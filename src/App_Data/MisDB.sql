@@ -184,6 +184,18 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 -- [12] 食品生产
 
 -- [13] 托幼机构
+INSERT INTO MIS_Modules VALUES (1301, 2, N'托幼机构', N'~/Admin/Modubles/Ledgermanagement/Tuoyoujigou.aspx?type=200404', N'托幼机构单位台帐', 1, 1);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'阳光幼儿园', 200404, 1001010101, N'李家村村委旁', N'陈静', N'13900001301', 120, N'1200平方米', 'Y', 'Y', 'Y', N'', '2025-02-18', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'蓝天幼儿园', 200404, 1001010102, N'王家村学校路', N'刘芳', N'13900001302', 85, N'900平方米', 'Y', 'Y', 'N', N'留样柜待更换', '2025-04-09', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'新华镇中心幼儿园', 200404, 1001010201, N'张庄村新华路', N'杨梅', N'13900001303', 210, N'2500平方米', 'Y', 'Y', 'Y', N'', '2025-05-26', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'河西托儿所', 200404, 1001020101, N'河西村江堤路', N'黄丽', N'13900001304', 40, N'380平方米', 'N', 'Y', 'N', N'正在办理许可证', '2025-07-03', 2);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'童心幼儿园', 200404, 1001010101, N'李家村南街', N'许娜', N'13900001305', 96, N'1000平方米', 'Y', 'N', 'Y', N'', '2025-09-15', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'金色摇篮幼儿园', 200404, 1001010102, N'王家村村口', N'郑琳', N'13900001306', 150, N'1600平方米', 'Y', 'Y', 'Y', N'', '2025-11-20', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'小太阳托育中心', 200404, 1001010201, N'张庄村东路', N'何敏', N'13900001307', 35, N'300平方米', 'N', 'N', 'N', N'', '2026-01-12', 1);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'育英幼儿园', 200404, 1001020101, N'河西村学府路', N'马丽', N'13900001308', 130, N'1400平方米', 'Y', 'Y', 'Y', N'', '2026-03-02', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'彩虹幼儿园', 200404, 1001010101, N'李家村北路', N'罗燕', N'13900001309', 70, N'750平方米', 'Y', 'Y', 'N', N'', '2026-04-21', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'启明星幼儿园', 200404, 1001010102, N'王家村西街', N'谢红', N'13900001310', 110, N'1150平方米', 'Y', 'N', 'Y', N'', '2026-05-30', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'贝贝托儿所', 200404, 1001010201, N'张庄村北巷', N'唐慧', N'13900001311', 28, N'260平方米', 'N', 'Y', 'Y', N'', '2026-06-18', 2);
 
 -- [14] 安全事故
 

@@ -21,7 +21,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
     {
         Mis.BLL.Tuoyoujigou tyjg = new Mis.BLL.Tuoyoujigou();
         StringBuilder strRanme = new StringBuilder();
-        string connection = "server=dbserver.example;database=MisDB;uid=YOUR_USER;pwd=YOUR_PASSWORD";
+        string connection = Mis.DBUtility.SqlServerHelper.connectionString;
         SqlConnection con ;
         SqlCommand cmd;
         /// <summary>
@@ -455,7 +455,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                     con.Open();
                     cmd.ExecuteNonQuery();
                     con.Close();
-                    bind();
+                    BindData(tyjg.getSpeciesBreedinginfo(Convert.ToInt32(Request.QueryString["type"])));
                 }
                 catch (Exception ex)
                 {

@@ -38,7 +38,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         /// <summary>
         /// A single business object serves both the region lookups and the insert.
         /// </summary>
-        Tuoyoujigou tyjg = new Tuoyoujigou();
+        Mis.BLL.Tuoyoujigou tyjg = new Mis.BLL.Tuoyoujigou();
 
         protected void Page_Load(object sender, EventArgs e)
         {

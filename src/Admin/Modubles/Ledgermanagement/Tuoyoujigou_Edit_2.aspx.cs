@@ -9,7 +9,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
 {
     public partial class Tuoyoujigou_Edit_2 : System.Web.UI.Page
     {
-        Mis.BLL.Tuoyoujigou tyjg = new Tuoyoujigou();
+        Mis.BLL.Tuoyoujigou tyjg = new Mis.BLL.Tuoyoujigou();
         protected void Page_Load(object sender, EventArgs e)
         {
             // Lists and fields are filled only on the first request. Items are added without
