@@ -14,7 +14,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
     public partial class SafetyAccEidt : System.Web.UI.Page
     {
         accident_info tyjg = new accident_info();
-        SqlConnection con = new SqlConnection("server=172.21.1.15;database=MisDB;uid=fa;pwd=your_password;");
+        SqlConnection con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
         protected void Page_Load(object sender, EventArgs e)
         {
             // The browser cancels the submit when check() returns false, so btnEdit_Click runs
@@ -43,8 +43,8 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                 ddl_en_id.DataTextField = "en_id";
                 ddl_en_id.DataBind();
 
-                // This must come after DataBind, because bind_data writes to
-                // ddl_en_id.SelectedItem, which is null while the list is empty.
+                // This must come after DataBind, because bind_data selects the record's en_id
+                // among the bound items.
                 bind_data();
             }
         }
@@ -73,7 +73,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             // Only the date is shown, so saving the text back stores midnight.
             occur_time = Convert.ToDateTime(ds.Tables[0].Rows[0][7].ToString());
             txt_occur_time.Text = occur_time.ToString("yyyy-MM-dd");
-            ddl_en_id.SelectedItem.Text = ds.Tables[0].Rows[0][2].ToString();
+            ddl_en_id.SelectedValue = ds.Tables[0].Rows[0][2].ToString();
             txt_accident_nature.Text = ds.Tables[0].Rows[0][3].ToString();
             txt_accident_type.Text = ds.Tables[0].Rows[0][4].ToString();
             txt_accident_reason.Text = ds.Tables[0].Rows[0][5].ToString();

@@ -17,7 +17,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         /// comes from the connection below.
         /// </summary>
         Mis.BLL.accident_info tyjg = new Mis.BLL.accident_info();
-        SqlConnection con = new SqlConnection("server=172.21.1.15;database=MisDB;uid=fa;pwd=YOUR_PASSWORD;");
+        SqlConnection con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
        
         protected void Page_Load(object sender, EventArgs e)
         {

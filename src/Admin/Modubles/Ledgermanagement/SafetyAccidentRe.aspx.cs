@@ -31,7 +31,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
          /// Declared to match the other ledger page; nothing in this class appends to it.
          /// </summary>
          StringBuilder strRanme = new StringBuilder();
-         private string connection = "server=172.21.1.15;database=MisDB;uid=YOUR_USER;pwd=YOUR_PASSWORD";
+         private string connection = Mis.DBUtility.SqlServerHelper.connectionString;
          protected void Page_Load(object sender, EventArgs e)
         {
             
@@ -230,9 +230,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                      con.Open();
                      cmd.ExecuteNonQuery();
                      con.Close();
-                     // bind() fills the grid with all rows unpaged and leaves the paging source
-                     // unchanged.
-                     bind();
+                     BindData(tyjg.getSpeciesBreedinginfo(Convert.ToInt32(Request.QueryString["type"])));
                  }
                  catch (Exception e1)
                  {
@@ -301,7 +299,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
              // The eight-digit yyyyMMdd stamp keeps one file name per day.
              string filename = "安全事故台帐" + System.DateTime.Now.ToString("yyyyMMdd") + ".xls";
 
-             string sytlestr = "<style> .text { mso-number-format:/@; } </script> ";
+             string sytlestr = "<style> .text { mso-number-format:/@; } </style> ";
 
              // Column visibility is set before bind() so only columns 1 and 21 to 37 reach the
              // file. These indexes follow the column order in the markup.
