@@ -254,8 +254,33 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'河西肉联厂', 20020102, 1001020101, N'西城区河西镇河西村屠宰场路1号', N'蒋大海', N'13700002004', N'食品生产', N'SC10433010200048', '2026-06-30', 2);
 
 -- [13] 托幼机构
+INSERT INTO MIS_Modules VALUES (1301, 2, N'托幼机构', N'~/Admin/Modubles/Ledgermanagement/Tuoyoujigou.aspx?type=200404', N'托幼机构单位台帐', 1, 1);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'阳光幼儿园', 200404, 1001010101, N'李家村村委旁', N'陈静', N'13900001301', 120, N'1200平方米', 'Y', 'Y', 'Y', N'', '2025-02-18', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'蓝天幼儿园', 200404, 1001010102, N'王家村学校路', N'刘芳', N'13900001302', 85, N'900平方米', 'Y', 'Y', 'N', N'留样柜待更换', '2025-04-09', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'新华镇中心幼儿园', 200404, 1001010201, N'张庄村新华路', N'杨梅', N'13900001303', 210, N'2500平方米', 'Y', 'Y', 'Y', N'', '2025-05-26', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'河西托儿所', 200404, 1001020101, N'河西村江堤路', N'黄丽', N'13900001304', 40, N'380平方米', 'N', 'Y', 'N', N'正在办理许可证', '2025-07-03', 2);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'童心幼儿园', 200404, 1001010101, N'李家村南街', N'许娜', N'13900001305', 96, N'1000平方米', 'Y', 'N', 'Y', N'', '2025-09-15', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'金色摇篮幼儿园', 200404, 1001010102, N'王家村村口', N'郑琳', N'13900001306', 150, N'1600平方米', 'Y', 'Y', 'Y', N'', '2025-11-20', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'小太阳托育中心', 200404, 1001010201, N'张庄村东路', N'何敏', N'13900001307', 35, N'300平方米', 'N', 'N', 'N', N'', '2026-01-12', 1);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'育英幼儿园', 200404, 1001020101, N'河西村学府路', N'马丽', N'13900001308', 130, N'1400平方米', 'Y', 'Y', 'Y', N'', '2026-03-02', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'彩虹幼儿园', 200404, 1001010101, N'李家村北路', N'罗燕', N'13900001309', 70, N'750平方米', 'Y', 'Y', 'N', N'', '2026-04-21', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'启明星幼儿园', 200404, 1001010102, N'王家村西街', N'谢红', N'13900001310', 110, N'1150平方米', 'Y', 'N', 'Y', N'', '2026-05-30', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'贝贝托儿所', 200404, 1001010201, N'张庄村北巷', N'唐慧', N'13900001311', 28, N'260平方米', 'N', 'Y', 'Y', N'', '2026-06-18', 2);
 
 -- [14] 安全事故
+INSERT INTO MIS_Modules VALUES (1401, 2, N'安全事故', N'~/Admin/Modubles/Ledgermanagement/SafetyAccidentRe.aspx?type=0', N'食品安全事故台帐', 1, 1);
+INSERT INTO accident_info VALUES (1, N'学校周边小吃店食物中毒', 5, N'细菌性', 3001, N'凉拌菜存放时间过长', N'河西镇老街', '2025-03-12', N'河西中学学生', N'凉拌黄瓜', 12, 0, N'一般', N'周平', '2025-03-12', N'已停业整顿，病人治愈出院', N'张伟', '2025-03-13');
+INSERT INTO accident_info VALUES (2, N'农家乐聚餐腹泻', 6, N'细菌性', 3002, N'海鲜未烧熟', N'河西村江边', '2025-05-04', N'游客', N'炒海螺', 8, 0, N'一般', N'吴芳', '2025-05-05', N'责令整改，罚款', N'张伟', '2025-05-06');
+INSERT INTO accident_info VALUES (3, N'超市过期熟食', 4, N'化学性', 3003, N'防腐剂超标', N'新华镇中街', '2025-06-20', N'顾客', N'卤牛肉', 3, 0, N'一般', N'孙丽', '2025-06-21', N'下架销毁', N'李娜', '2025-06-22');
+INSERT INTO accident_info VALUES (4, N'面粉厂产品抽检不合格', 3, N'化学性', 4002, N'添加剂超量使用', N'城关镇工业路', '2025-08-15', N'', N'面粉', 0, 0, N'较大', N'赵刚', '2025-08-16', N'召回产品，暂停生产', N'李娜', '2025-08-18');
+INSERT INTO accident_info VALUES (5, N'养殖场病死猪流入市场', 2, N'有毒动植物', 4003, N'违规出售病死猪', N'王家村西', '2025-10-09', N'', N'猪肉', 5, 0, N'较大', N'王强', '2025-10-10', N'立案查处，无害化处理', N'张伟', '2025-10-12');
+INSERT INTO accident_info VALUES (6, N'蔬菜基地农药残留超标', 1, N'化学性', 4002, N'采摘间隔期不足', N'李家村东', '2025-11-23', N'', N'青菜', 2, 0, N'一般', N'李明', '2025-11-24', N'销毁问题蔬菜，加强培训', N'李娜', '2025-11-25');
+INSERT INTO accident_info VALUES (7, N'婚宴集体食物中毒', 6, N'细菌性', 3001, N'肉类加工不彻底', N'河西村江边', '2026-01-18', N'婚宴宾客', N'红烧肉', 26, 0, N'较大', N'吴芳', '2026-01-18', N'病人救治，立案调查', N'张伟', '2026-01-19');
+INSERT INTO accident_info VALUES (8, N'野生菌中毒', 5, N'有毒动植物', 4003, N'误食有毒野生菌', N'河西镇老街', '2026-03-07', N'店主家属', N'野生菌汤', 4, 1, N'重大', N'周平', '2026-03-07', N'宣传野生菌禁售', N'李娜', '2026-03-08');
+INSERT INTO accident_info VALUES (9, N'小吃店诺如病毒感染', 5, N'细菌性', 3002, N'从业人员带病上岗', N'河西镇老街', '2026-04-14', N'顾客', N'馄饨', 9, 0, N'一般', N'周平', '2026-04-15', N'消毒，员工体检', N'张伟', '2026-04-16');
+INSERT INTO accident_info VALUES (10, N'超市冷链食品污染', 4, N'细菌性', 4001, N'冷柜温度失控', N'新华镇中街', '2026-05-22', N'顾客', N'冷冻水饺', 6, 0, N'一般', N'孙丽', '2026-05-22', N'更换冷柜，下架', N'李娜', '2026-05-23');
+INSERT INTO accident_info VALUES (11, N'面粉霉变', 3, N'化学性', 3003, N'仓储受潮', N'城关镇工业路', '2026-07-30', N'', N'面粉', 0, 0, N'一般', N'赵刚', '2026-07-31', N'封存销毁', N'张伟', '2026-08-01');
+INSERT INTO accident_info VALUES (12, N'猪肉瘦肉精检出', 2, N'化学性', 4002, N'饲料违规添加', N'王家村西', '2026-09-11', N'', N'猪肉', 3, 0, N'较大', N'王强', '2026-09-12', N'移送公安', N'李娜', '2026-09-14');
 
 -- [15] 统计报表
 INSERT INTO MIS_Modules VALUES (1501, 3, N'年度数量对比', N'~/ReportMade/DataComparison.aspx', N'各类单位历年数量曲线', 1, 1);
