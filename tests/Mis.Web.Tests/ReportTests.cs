@@ -64,5 +64,30 @@ namespace Mis.Web.Tests
             var data = List(b.Html, @"data:\[\s*([^\]]*)\]");
             Assert.Equal(Count("select count(*) from en_info where region_id=10010201 or region_id in (select data_code from data_map where data_type=10010201)"), data[names.IndexOf("河西镇")]);
         }
+
+        [Fact]
+        public void AccidentCategoryChartCountsTheAccidentsOfTheChosenYearInEachKind()
+        {
+            var b = new Browser().Get("/ReportMade/Niandushiguleibiefenxitu.aspx");
+            b.Post("btnSelect", new Dictionary<string, string> { { "drpYear", "2025" } });
+            var names = List(b.Html, @"categories:\[([^\]]*)\]");
+            var data = List(b.Html, @"data: \[([^\]]*)\]");
+            Assert.Equal(Count("select count(*) from accident_info where accident_type=3001 and year(occur_time)=2025"), data[names.IndexOf("食物中毒")]);
+            b.Post("drpXZ", new Dictionary<string, string> { { "drpXZ", "2" } });
+            Assert.Contains("'pie'", b.Html);
+            b.Post("drpXZ", new Dictionary<string, string> { { "drpXZ", "4" } });
+            Assert.Contains("'line'", b.Html);
+        }
+
+        [Fact]
+        public void AccidentNatureChartSharesTheAccidentsOfEachNature()
+        {
+            var b = new Browser().Get("/ReportMade/SGsort.aspx");
+            b.Post("btnSelect", new Dictionary<string, string> { { "drpYear", "2025" } });
+            var slice = Regex.Match(b.Html, @"data:\[\['([^']*)',([\d.]+)\]");
+            decimal share = decimal.Parse(Count("select count(*) from accident_info a join data_map d on a.accident_type=d.data_code where d.data_name='" + slice.Groups[1].Value + "' and year(occur_time)=2025")) * 100
+                / decimal.Parse(Count("select count(*) from accident_info a join data_map d on a.accident_type=d.data_code where d.data_type=4"));
+            Assert.Equal(Math.Round(share, 1), decimal.Parse(slice.Groups[2].Value, CultureInfo.InvariantCulture));
+        }
     }
 }
