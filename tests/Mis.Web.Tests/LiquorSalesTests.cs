@@ -35,6 +35,7 @@ namespace Mis.Web.Tests
             Assert.Contains("2025-02-18", b.Html);
             Assert.Matches("第 <span id=\"lbnow\">1</span> / <span id=\"lbcount\">2</span>", b.Html);
             Assert.Contains("翻页酒行7", b.Click("下一页").Html);
+            Assert.Contains("翻页酒行7", List().Post("btnExport").Html);
             b.Post("btn_Select", new Dictionary<string, string> { { "ddl_choice", "en_addr" }, { "txt_Tag", "河西" } });
             Assert.Contains("河西葡萄酒专卖", b.Html);
             Assert.DoesNotContain("醉仙酒行", b.Html);

@@ -94,6 +94,7 @@ namespace Mis.Web.Admin.Modubles.Demo.酒类销售台账
         /// <param name="fileName">全称，如“test.xls”</param>
         public void Export(string fileType, string fileName)
         {
+            GridView1.DataSource = plantingds; GridView1.DataBind();
             DisableControls(this.GridView1);
 
             GridView1.AllowPaging = false;
