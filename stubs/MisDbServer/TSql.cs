@@ -149,7 +149,6 @@ namespace MisDbServer
                 (a == "ALTER" && sig.Any(x => x.U == "CONSTRAINT")))
                 return null;
             if (a == "CREATE" && b == "TABLE") return CreateTable(stmt, textParams);
-            if (a == "DROP" && b == "TABLE" && sig[2].U != "IF") return "DROP TABLE IF EXISTS " + Join(Rw(stmt.Skip(stmt.IndexOf(sig[2])).ToList(), textParams));
             return Join(Rw(stmt, textParams));
         }
 
@@ -211,21 +210,8 @@ namespace MisDbServer
 
         static readonly Dictionary<int, (string fmt, int len)> Styles = new Dictionary<int, (string, int)>
         {
-            [20] = ("%Y-%m-%d %H:%M:%S", 19), [120] = ("%Y-%m-%d %H:%M:%S", 19), [21] = ("%Y-%m-%d %H:%M:%f", 23),
-            [121] = ("%Y-%m-%d %H:%M:%f", 23), [23] = ("%Y-%m-%d", 10), [102] = ("%Y.%m.%d", 10),
-            [111] = ("%Y/%m/%d", 10), [112] = ("%Y%m%d", 8), [108] = ("%H:%M:%S", 8), [8] = ("%H:%M:%S", 8),
+            [20] = ("%Y-%m-%d %H:%M:%S", 19), [120] = ("%Y-%m-%d %H:%M:%S", 19),
         };
-        static readonly Dictionary<string, string> Parts = new Dictionary<string, string>
-        {
-            ["YEAR"] = "%Y", ["YY"] = "%Y", ["YYYY"] = "%Y", ["MONTH"] = "%m", ["MM"] = "%m", ["M"] = "%m",
-            ["DAY"] = "%d", ["DD"] = "%d", ["D"] = "%d", ["HOUR"] = "%H", ["HH"] = "%H", ["MINUTE"] = "%M",
-            ["MI"] = "%M", ["N"] = "%M", ["SECOND"] = "%S", ["SS"] = "%S", ["S"] = "%S", ["DAYOFYEAR"] = "%j", ["DY"] = "%j",
-        };
-        static readonly Dictionary<string, string> Units = new Dictionary<string, string>
-        {
-            ["%Y"] = "years", ["%m"] = "months", ["%d"] = "days", ["%j"] = "days", ["%H"] = "hours", ["%M"] = "minutes", ["%S"] = "seconds",
-        };
-
         static bool IsCharType(string u) => u.Contains("CHAR") || u.Contains("TEXT");
 
         /// <summary>CAST of a rewritten expression to a T-SQL type, as SQLite needs it.</summary>
@@ -242,8 +228,6 @@ namespace MisDbServer
             if (u.Contains("DATETIME")) return new Tok(K.Raw, $"({e})");
             return new Tok(K.Raw, $"CAST({e} AS {Join(type)})");
         }
-
-        static string Fmt(string part) => Parts.TryGetValue(part.Trim('\'').ToUpperInvariant(), out var f) ? f : "%d";
 
         /// <summary>A function call (name at t[i], '(' at t[open], ')' at t[close]) that needs
         /// rewriting, or null to keep it as it is.</summary>
@@ -283,24 +267,9 @@ namespace MisDbServer
                 case "YEAR": return new Tok(K.Raw, $"CAST(strftime('%Y', {A(0)}) AS INTEGER)");
                 case "MONTH": return new Tok(K.Raw, $"CAST(strftime('%m', {A(0)}) AS INTEGER)");
                 case "DAY": return new Tok(K.Raw, $"CAST(strftime('%d', {A(0)}) AS INTEGER)");
-                case "DATEPART": return new Tok(K.Raw, $"CAST(strftime('{Fmt(Join(args[0]))}', {A(1)}) AS INTEGER)");
-                case "DATEADD":
-                    return new Tok(K.Raw, $"datetime({A(2)}, ({A(1)}) || ' {Units[Fmt(Join(args[0]))]}')");
-                case "DATEDIFF":
-                    {
-                        string f = Fmt(Join(args[0])), x = A(1), y = A(2);
-                        string r = f == "%Y" ? $"(strftime('%Y', {y}) - strftime('%Y', {x}))"
-                            : f == "%m" ? $"((strftime('%Y', {y}) * 12 + strftime('%m', {y})) - (strftime('%Y', {x}) * 12 + strftime('%m', {x})))"
-                            : f == "%H" ? $"CAST(round((julianday({y}) - julianday({x})) * 24) AS INTEGER)"
-                            : f == "%M" ? $"CAST(round((julianday({y}) - julianday({x})) * 1440) AS INTEGER)"
-                            : f == "%S" ? $"CAST(round((julianday({y}) - julianday({x})) * 86400) AS INTEGER)"
-                            : $"CAST(julianday(date({y})) - julianday(date({x})) AS INTEGER)";
-                        return new Tok(K.Raw, r);
-                    }
                 case "GETDATE": return new Tok(K.Raw, "datetime('now','localtime')");
                 case "SCOPE_IDENTITY": return new Tok(K.Raw, "last_insert_rowid()");
                 case "LEN": return new Tok(K.Raw, $"LENGTH(RTRIM({A(0)}))");
-                case "CHARINDEX": return args.Count < 2 ? null : new Tok(K.Raw, $"INSTR({A(1)}, {A(0)})");
                 case "ISNULL":
                     {
                         bool text = args.Any(x => { var s = Sig(x); return s.Count == 1 && (s[0].K == K.Str || tp.Contains(s[0].S.ToLowerInvariant())); });
