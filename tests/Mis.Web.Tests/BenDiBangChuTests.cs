@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using Mis.DBUtility;
 using Xunit;
+using static Mis.Web.Tests.Browser;
 
 namespace Mis.Web.Tests
 {
@@ -11,13 +12,6 @@ namespace Mis.Web.Tests
     public class BenDiBangChuTests
     {
         const string List = "/Admin/Modubles/Demo/BenDiBangChu.aspx", Dialog = "/Admin/Modubles/Demo/Bnedichubangmotai.aspx";
-
-        static Dictionary<string, string> V(params string[] kv)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
-        }
 
         static DataTable Rows(string principal)
         {

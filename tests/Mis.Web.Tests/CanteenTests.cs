@@ -3,6 +3,7 @@ using System.Data;
 using System.Text.RegularExpressions;
 using Mis.DBUtility;
 using Xunit;
+using static Mis.Web.Tests.Browser;
 
 namespace Mis.Web.Tests
 {
@@ -20,13 +21,6 @@ namespace Mis.Web.Tests
         {
             SqlServerHelper.ExecuteSql("insert into en_info (en_name,en_type_id,region_id,archive_date,stars) values ('" + name + "',200403,1001010101,'2026-01-05',2)");
             return Rows("select en_id from en_info where en_name='" + name + "'").Rows[0][0].ToString();
-        }
-
-        static Dictionary<string, string> V(params string[] kv)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
         }
 
         [Fact]

@@ -7,6 +7,7 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using Mis.DBUtility;
 using Xunit;
+using static Mis.Web.Tests.Browser;
 
 namespace Mis.Web.Tests
 {
@@ -32,13 +33,6 @@ namespace Mis.Web.Tests
 
         static string GridRow(Browser b, string name) =>
             Regex.Matches(b.Html.Substring(0, b.Html.IndexOf(name)), "name=\"(GridView1\\$ctl\\d+)\\$CheckBox2\"").Cast<Match>().Last().Groups[1].Value;
-
-        static Dictionary<string, string> V(params string[] kv)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
-        }
 
         [Fact]
         public void ListShowsSearchesAndPagesTheUnits()

@@ -4,6 +4,7 @@ using System.Data;
 using System.Text.RegularExpressions;
 using Mis.DBUtility;
 using Xunit;
+using static Mis.Web.Tests.Browser;
 
 namespace Mis.Web.Tests
 {
@@ -22,13 +23,6 @@ namespace Mis.Web.Tests
         static string RowOf(Browser b, string name)
         {
             return Regex.Match(b.Html, @"GridView1_(ctl\d+)_lkbname_\d+""[^>]*>" + name + "<").Groups[1].Value;
-        }
-
-        static Dictionary<string, string> V(params string[] kv)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
         }
 
         [Fact]

@@ -84,6 +84,14 @@ namespace Mis.Web.Tests
             return Read(client.PostAsync(Url, content).Result);
         }
 
+        /// <summary>Form values from name, value pairs.</summary>
+        public static Dictionary<string, string> V(params string[] kv)
+        {
+            var d = new Dictionary<string, string>();
+            for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+            return d;
+        }
+
         /// <summary>Follows the postback link that shows the given text (LinkButton, TreeView node, pager).</summary>
         public Browser Click(string text)
         {

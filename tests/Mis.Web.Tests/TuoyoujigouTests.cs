@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Mis.DBUtility;
 using Xunit;
+using static Mis.Web.Tests.Browser;
 
 namespace Mis.Web.Tests
 {
@@ -26,13 +27,6 @@ namespace Mis.Web.Tests
         {
             var b = new Browser().LogIn();
             return b.Get(Regex.Match(b.Html, "href=\"([^\"]*Tuoyoujigou.aspx\\?type=200404)\"").Groups[1].Value);
-        }
-
-        static Dictionary<string, string> V(params string[] kv)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
         }
 
         [Fact]
