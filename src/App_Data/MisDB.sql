@@ -103,10 +103,15 @@ INSERT INTO data_map VALUES (100103, N'南湖区', 1001);
 INSERT INTO data_map VALUES (10010101, N'城关镇', 100101);
 INSERT INTO data_map VALUES (10010102, N'新华镇', 100101);
 INSERT INTO data_map VALUES (10010201, N'河西镇', 100102);
+INSERT INTO data_map VALUES (10010209, N'江南镇', 100102);
+INSERT INTO data_map VALUES (10010301, N'湖滨镇', 100103);
 INSERT INTO data_map VALUES (1001010101, N'李家村', 10010101);
 INSERT INTO data_map VALUES (1001010102, N'王家村', 10010101);
 INSERT INTO data_map VALUES (1001010201, N'张庄村', 10010102);
 INSERT INTO data_map VALUES (1001020101, N'河西村', 10010201);
+INSERT INTO data_map VALUES (1001020901, N'江南村', 10010209);
+INSERT INTO data_map VALUES (1001030101, N'湖滨村', 10010301);
+INSERT INTO data_map VALUES (1001030102, N'育才村', 10010301);
 -- Unit types: 2 -> categories -> types -> subtypes
 INSERT INTO data_map VALUES (2, N'单位类型', 0);
 INSERT INTO data_map VALUES (2001, N'种养殖', 2);
@@ -131,10 +136,10 @@ INSERT INTO data_map VALUES (200403, N'食堂', 2004);
 INSERT INTO data_map VALUES (200404, N'托幼机构', 2004);
 INSERT INTO data_map VALUES (200405, N'本地帮厨', 2004);
 INSERT INTO data_map VALUES (200406, N'农家乐', 2004);
-INSERT INTO data_map VALUES (20040101, N'大型餐馆', 200401);
-INSERT INTO data_map VALUES (20040102, N'中型餐馆', 200401);
-INSERT INTO data_map VALUES (20040103, N'小型餐馆', 200401);
-INSERT INTO data_map VALUES (20040104, N'快餐店', 200401);
+INSERT INTO data_map VALUES (20040101, N'小型餐饮服务企业', 200401);
+INSERT INTO data_map VALUES (20040102, N'中型餐饮服务企业', 200401);
+INSERT INTO data_map VALUES (20040103, N'大型餐饮服务企业', 200401);
+INSERT INTO data_map VALUES (20040104, N'特大型餐饮服务企业', 200401);
 -- Accident categories (3) and accident kinds (4)
 INSERT INTO data_map VALUES (3, N'事故类别', 0);
 INSERT INTO data_map VALUES (3001, N'食物中毒', 3);
@@ -158,9 +163,9 @@ INSERT INTO MIS_Users (LoginName, Password, IsLimit) VALUES (N'clerk', N'clerk12
 -- Units
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'绿源蔬菜基地', 200101, 1001010101, N'李家村东', N'李明', N'13800000001', N'蔬菜种植', N'ZY-001', N'True', N'已培训', N'', '2025-03-10', 4);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'丰达养猪场', 200102, 1001010102, N'王家村西', N'王强', N'13800000002', N'生猪养殖', N'ZY-002', N'True', N'已培训', N'', '2026-04-12', 3);
-INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'金穗面粉厂', 20020101, 10010101, N'城关镇工业路', N'赵刚', N'13800000003', N'食品生产', N'SC-001', N'True', N'', N'', '2025-05-20', 5);
-INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'华联超市', 20030101, 10010102, N'新华镇中街', N'孙丽', N'13800000004', N'食品销售', N'JY-001', N'True', N'', N'', '2026-06-01', 4);
-INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'老街小吃', 200402, 10010201, N'河西镇老街', N'周平', N'13800000005', N'小吃', N'CY-001', N'True', N'', N'', '2025-07-15', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'金穗面粉厂', 20020101, 1001010101, N'城关镇工业路', N'赵刚', N'13800000003', N'食品生产', N'SC-001', N'True', N'', N'', '2025-05-20', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'华联超市', 20030101, 1001010201, N'新华镇中街', N'孙丽', N'13800000004', N'食品销售', N'JY-001', N'True', N'', N'', '2026-06-01', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'老街小吃', 200402, 1001020101, N'河西镇老街', N'周平', N'13800000005', N'小吃', N'CY-001', N'True', N'', N'', '2025-07-15', 3);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'江边农家乐', 200406, 1001020101, N'河西村江边', N'吴芳', N'13800000006', N'餐饮住宿', N'NJL-001', N'True', N'', N'', '2026-08-08', 4);
 
 -- Ledgers and reports: menu rows (module type 2 ledgers, 3 reports) and seed rows
@@ -176,8 +181,8 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 
 -- [5] 本地帮厨
 INSERT INTO MIS_Modules VALUES (501, 2, N'本地帮厨', N'~/Admin/Modubles/Demo/BenDiBangChu.aspx', N'本地帮厨人员台账', 1, 1);
-INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'临江大酒店', 200401, 10010101, N'城关镇人民路8号', N'陈建国', N'13800000501', N'中餐', N'CY-501', N'True', N'', N'', '2025-04-18', 4);
-INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'东城一中食堂', 200403, 10010102, N'新华镇学府路1号', N'刘红', N'13800000502', N'集体用餐', N'CY-502', N'True', N'', N'', '2026-02-26', 3);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'临江大酒店', 200401, 1001010101, N'城关镇人民路8号', N'陈建国', N'13800000501', N'中餐', N'CY-501', N'True', N'', N'', '2025-04-18', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'东城一中食堂', 200403, 1001010201, N'新华镇学府路1号', N'刘红', N'13800000502', N'集体用餐', N'CY-502', N'True', N'', N'', '2026-02-26', 3);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'临江大酒店', 200405, 1001010101, N'三组12号', N'张桂兰', N'13900000511', N'', N'', N'True', N'2025年食品安全培训合格', N'', '2025-05-06', 4);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'临江大酒店', 200405, 1001010102, N'五组3号', N'王德明', N'13900000512', N'', N'', N'False', N'', N'', '2025-09-15', 2);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'老街小吃', 200405, 1001020101, N'江边路27号', N'周小梅', N'13900000513', N'', N'', N'True', N'2026年春季帮厨培训', N'', '2026-03-20', 5);
@@ -212,21 +217,20 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 -- [8] 食堂
 INSERT INTO MIS_Modules VALUES (801, 2, N'食堂', N'~/Admin/Modubles/Demo/shitangcaiwu.aspx?type=200403', N'食堂台账', 1, 1);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'临江市第一中学食堂', 200403, 1001010101, N'城关镇学府路8号', N'陈建国', N'13900000801', N'ST-2025-001', N'学生食堂，日供餐1200人', '2025-02-18', 5);
-INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'东城区人民医院职工食堂', 200403, 10010101, N'城关镇人民路21号', N'刘红', N'13900000802', N'ST-2025-002', N'', '2025-03-05', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'东城区人民医院职工食堂', 200403, 1001010101, N'城关镇人民路21号', N'刘红', N'13900000802', N'ST-2025-002', N'', '2025-03-05', 4);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'新华镇中心小学食堂', 200403, 1001010201, N'张庄村学校路1号', N'杨帆', N'13900000803', N'ST-2025-003', N'寄宿制学校', '2025-04-22', 3);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'河西镇政府机关食堂', 200403, 1001020101, N'河西村政府街5号', N'郭敏', N'13900000804', N'ST-2025-004', N'', '2025-06-09', 4);
-INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'南湖区实验中学食堂', 200403, 100103, N'南湖区湖滨路66号', N'何静', N'13900000805', N'ST-2025-005', N'', '2025-08-30', 2);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'南湖区实验中学食堂', 200403, 1001030101, N'南湖区湖滨路66号', N'何静', N'13900000805', N'ST-2025-005', N'', '2025-08-30', 2);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'临江纺织厂职工食堂', 200403, 1001010102, N'王家村工业园3号', N'马超', N'13900000806', N'ST-2025-006', N'企业食堂', '2025-10-15', 3);
-INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'临江职业技术学院第二食堂', 200403, 10010102, N'新华镇大学城9号', N'林晓', N'13900000807', N'ST-2025-007', N'', '2025-11-27', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'临江职业技术学院第二食堂', 200403, 1001010201, N'新华镇大学城9号', N'林晓', N'13900000807', N'ST-2025-007', N'', '2025-11-27', 4);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'城关镇敬老院食堂', 200403, 1001010101, N'李家村南街2号', N'黄丽', N'13900000808', N'ST-2026-001', N'养老机构', '2026-01-12', 3);
-INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'西城区公安分局食堂', 200403, 10010201, N'河西镇公安路17号', N'罗军', N'13900000809', N'ST-2026-002', N'', '2026-02-24', 5);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'西城区公安分局食堂', 200403, 1001020101, N'河西镇公安路17号', N'罗军', N'13900000809', N'ST-2026-002', N'', '2026-02-24', 5);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'临江电厂职工食堂', 200403, 1001010102, N'王家村电厂路1号', N'谢涛', N'13900000810', N'ST-2026-003', N'', '2026-03-18', 2);
-INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'南湖区第三小学食堂', 200403, 100103, N'南湖区育才路12号', N'唐雪', N'13900000811', N'ST-2026-004', N'', '2026-05-06', 4);
+INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'南湖区第三小学食堂', 200403, 1001030102, N'南湖区育才路12号', N'唐雪', N'13900000811', N'ST-2026-004', N'', '2026-05-06', 4);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'河西镇卫生院食堂', 200403, 1001020101, N'河西村卫生院内', N'韩磊', N'13900000812', N'ST-2026-005', N'', '2026-06-20', 1);
 
 -- [9] 餐饮
 INSERT INTO MIS_Modules VALUES (901, 2, N'餐饮台账', N'~/Admin/Modubles/Ledgermanagement/canyinye1.aspx', N'餐饮企业台账', 1, 1);
-INSERT INTO data_map VALUES (10010209, N'江南镇', 100102);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'同福小吃', 200402, 1001010102, N'王家村村口', N'郑红', N'13800000901', N'小吃', N'CY-901', N'True', N'已培训', N'早餐为主', '2026-02-18', 2);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'小城面馆', 20040101, 1001020101, N'河西村南路8号', N'陈晓', N'13800000902', N'面食', N'CY-902', N'True', N'已培训', N'', '2025-03-11', 3);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'味香园饭店', 20040102, 1001010201, N'张庄村北街12号', N'刘伟', N'13800000903', N'中餐', N'CY-903', N'True', N'已培训', N'复查合格', '2025-09-03', 4);

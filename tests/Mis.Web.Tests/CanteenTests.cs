@@ -56,7 +56,7 @@ namespace Mis.Web.Tests
         }
 
         [Fact]
-        public void EditSavesWhatWasTypedAndTheDistrictWithoutTowns()
+        public void EditSavesWhatWasTypedAndTheChosenRegion()
         {
             string id = Id("待修改食堂");
             var b = new Browser().Get("/Admin/Modubles/Demo/shitangxiugai.aspx?en_id=" + id);
@@ -65,7 +65,7 @@ namespace Mis.Web.Tests
             b.Post("btnEdit", V("txt_Name", "已修改食堂", "txt_phone", "13700000000", "ddlstars", "5"));
             Assert.Contains("修改成功", b.Html);
             var r = Rows("select * from en_info where en_id=" + id).Rows[0];
-            Assert.Equal("已修改食堂 100103 13700000000 5", string.Join(" ", r["en_name"], r["region_id"], r["en_phone"], r["stars"]));
+            Assert.Equal("已修改食堂 1001030101 13700000000 5", string.Join(" ", r["en_name"], r["region_id"], r["en_phone"], r["stars"]));
         }
 
         [Fact]

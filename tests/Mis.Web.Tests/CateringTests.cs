@@ -104,7 +104,7 @@ namespace Mis.Web.Tests
             {
                 Assert.Contains("添加成功", b.Html);
                 var r = Row("新开酒楼");
-                Assert.Equal(new object[] { 20040102, 10010209, "钱进", "CY-999", 4, new DateTime(2026, 11, 5) },
+                Assert.Equal(new object[] { 20040102, 1001020901, "钱进", "CY-999", 4, new DateTime(2026, 11, 5) },
                     new[] { r["en_type_id"], r["region_id"], r["en_principal"], r["license_number"], r["stars"], r["archive_date"] });
             }
             finally { Drop("新开酒楼"); }
@@ -133,7 +133,7 @@ namespace Mis.Web.Tests
                 b.Post("Button1", V("txt_name", "修改后餐馆", "DropDownList1", "20040103", "DropDownList5", "5", "txt_Rq", "2026-01-02"));
                 Assert.Contains("修改成功", b.Html);
                 var r = Row("修改后餐馆");
-                Assert.Equal(new object[] { id, 20040103, 10010209, 5, new DateTime(2026, 1, 2) },
+                Assert.Equal(new object[] { id, 20040103, 1001020901, 5, new DateTime(2026, 1, 2) },
                     new[] { r["en_id"], r["en_type_id"], r["region_id"], r["stars"], r["archive_date"] });
             }
             finally { Drop("修改"); }

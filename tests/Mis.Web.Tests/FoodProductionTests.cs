@@ -40,7 +40,7 @@ namespace Mis.Web.Tests
             for (int i = 0; i < 8; i++) Add("翻页食品厂" + i);
             var b = List();
             Assert.Contains("金穗面粉厂", b.Html);
-            Assert.Contains("临江市东城区城关镇<", b.Html);
+            Assert.Contains("东城区城关镇李家村<", b.Html);
             Assert.Contains("☆☆☆☆☆<", b.Html);
             Assert.Contains("翻页食品厂7", b.Click("下一页").Html);
             b.Post("BtnSelect", new Dictionary<string, string> { { "ddl_choice", "archive_date" }, { "txt_Tag", "2026-06" } });

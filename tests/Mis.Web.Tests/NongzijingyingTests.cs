@@ -34,11 +34,6 @@ namespace Mis.Web.Tests
             Assert.Equal("集市口", r["en_addr"]);
             Assert.Equal("化肥", r["business_scope"]);
             Assert.Equal(4, r["stars"]);
-
-            b.Get(b.Url).Post("DropDownList2", new Dictionary<string, string> { { "DropDownList2", "100103" } });
-            Assert.DoesNotContain("DropDownList3", b.Html);
-            b.Post("btn_baocun", Form("南湖农资站", "2"));
-            Assert.Equal(100103, Row("南湖农资站")["region_id"]);
         }
 
         [Fact]

@@ -62,7 +62,7 @@ namespace Mis.Web.Tests
             Assert.Contains("添加成功", b.Html);
             DataRow r = Row("南湖副食店");
             Assert.Equal(20030102, r["en_type_id"]);
-            Assert.Equal(100103, r["region_id"]);
+            Assert.Equal(1001030101, r["region_id"]);
             Assert.Equal(5, r["stars"]);
             Assert.Contains("南湖副食店", new Browser().Get(List).Click("尾页").Html);
         }
