@@ -4,6 +4,7 @@
 <head id="Head1" runat="server">
     <meta charset="utf-8" />
     <title>本地帮厨人员</title>
+    <script type="text/javascript" src="../dialog.js"></script>
     <script type="text/javascript">
         var currentcolor;
         function show1(id) { window.open('Bnedichubangmotai.aspx?Number=' + id); }

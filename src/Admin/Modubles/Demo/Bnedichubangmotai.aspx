@@ -4,6 +4,7 @@
 <head id="Head1" runat="server">
     <meta charset="utf-8" />
     <title>本地帮厨人员</title>
+    <script type="text/javascript" src="../dialog.js"></script>
     <script type="text/javascript">
         function check() {
             if (document.getElementById('txt_username').value == '') { alert('请填写姓名！'); return false; }
@@ -14,10 +15,6 @@
         }
         // 选择公司的对话框 (Banchumotai1) 关闭时送回公司名称
         function returned(v) { document.getElementById('txt_enname').value = v; }
-        // 本对话框以 window.returnValue 关闭时告知打开它的列表
-        window.addEventListener('pagehide', function () {
-            if (window.returnValue && window.opener && !window.opener.closed && window.opener.returned) window.opener.returned(window.returnValue);
-        });
     </script>
 </head>
 <body>

@@ -4,10 +4,13 @@
 <head id="Head1" runat="server">
     <meta charset="utf-8" />
     <title>农家乐台账</title>
+    <script type="text/javascript" src="../dialog.js"></script>
     <script type="text/javascript">
         var currentcolor;
         function show1(id) { window.open('Nonjialetaizhangtj.aspx?number=' + id); }
         function show2(id) { window.open('Nonjialetaizhangtj.aspx?number1=' + id); }
+        // 对话框保存后关闭时调用 (window.returnValue=1)：重新载入列表
+        function returned(v) { location.href = location.href; }
     </script>
 </head>
 <body>

@@ -4,6 +4,7 @@
 <head runat="server">
     <meta charset="utf-8" />
     <title>种养殖台账</title>
+    <script type="text/javascript" src="../dialog.js"></script>
     <script type="text/javascript">
         var currentcolor;
         var type = '<%= Convert.ToInt32(Request.QueryString["type"]) %>';
@@ -16,6 +17,8 @@
         function add() {
             window.open('ModifyPlanting.aspx?flag=add&type=' + type);
         }
+        // 对话框保存后关闭时调用 (window.returnValue=1)：重新载入列表
+        function returned(v) { location.href = location.href; }
     </script>
 </head>
 <body>

@@ -4,10 +4,13 @@
 <head runat="server">
     <meta charset="utf-8" />
     <title>食品经营台账</title>
+    <script type="text/javascript" src="../dialog.js"></script>
     <script type="text/javascript">
         function addnew() { window.open('../Ledgermanagement/AddShiPinJingYing.aspx'); }
         function edit(id) { window.open('alteShiPinJingYing.aspx?en_id=' + id + '&' + location.search.substring(1)); }
         function select(id) { window.open('../Ledgermanagement/SelectShiPinJingYing.aspx?en_id=' + id + '&' + location.search.substring(1)); }
+        // 对话框保存后关闭时调用 (window.returnValue=1)：重新载入列表
+        function returned(v) { location.href = location.href; }
     </script>
 </head>
 <body>

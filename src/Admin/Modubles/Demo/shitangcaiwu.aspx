@@ -4,10 +4,13 @@
 <head id="Head1" runat="server">
     <meta charset="utf-8" />
     <title>食堂台账</title>
+    <script type="text/javascript" src="../dialog.js"></script>
     <script type="text/javascript">
         function add() { window.open('shitangtianjia.aspx'); }
         function edit(id) { window.open('shitangxiugai.aspx?en_id=' + id); }
         function select(id) { window.open('../Ledgermanagement/shitanfcaiwuEideit1.aspx?en_id=' + id); }
+        // 对话框保存后关闭时调用 (window.returnValue=1)：重新载入列表
+        function returned(v) { location.href = location.href; }
     </script>
 </head>
 <body>

@@ -6,10 +6,6 @@
     <title>选择餐饮单位</title>
     <script type="text/javascript">
         var currentcolor;
-        // 选中后以 window.returnValue 关闭时把单位名称送回打开本页的对话框
-        window.addEventListener('pagehide', function () {
-            if (window.returnValue && window.opener && !window.opener.closed && window.opener.returned) window.opener.returned(window.returnValue);
-        });
     </script>
 </head>
 <body>

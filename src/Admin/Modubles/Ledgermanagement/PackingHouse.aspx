@@ -4,6 +4,7 @@
 <head runat="server">
     <meta charset="utf-8" />
     <title>食品生产台账</title>
+    <script type="text/javascript" src="../dialog.js"></script>
     <script type="text/javascript">
         function CheckAdd() {
             window.open('PackingHouseAdd.aspx');
@@ -15,6 +16,8 @@
         function show2(id) {
             window.open('PackingHouseShow.aspx?Number1=' + id);
         }
+        // 对话框保存后关闭时调用 (window.returnValue=1)：重新载入列表
+        function returned(v) { location.href = location.href; }
     </script>
 </head>
 <body>

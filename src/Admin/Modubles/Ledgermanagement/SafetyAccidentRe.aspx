@@ -4,11 +4,14 @@
 <head id="Head1" runat="server">
     <meta charset="utf-8" />
     <title>安全事故台帐</title>
+    <script type="text/javascript" src="../dialog.js"></script>
     <script type="text/javascript">
         var currentcolor;
         function edit(id) { window.open('SafetyAccEidt.aspx?accident_id=' + id); }
         function select(id) { window.open('SafetyAccidentEidt1.aspx?accident_id=' + id); }
         function add() { window.open('SafetyAccidentAdd.aspx'); }
+        // 对话框保存后关闭时调用 (window.returnValue=1)：重新载入列表
+        function returned(v) { location.href = location.href; }
     </script>
 </head>
 <body>

@@ -4,10 +4,13 @@
 <head id="Head1" runat="server">
     <meta charset="utf-8" />
     <title>餐饮企业台账</title>
+    <script type="text/javascript" src="../dialog.js"></script>
     <script type="text/javascript">
         var currentcolor;
         function canyinupdate(id) { window.open('canyinTJ1.aspx?Number=' + id); }
         function canyinxinxi(id) { window.open('CYxinxi.aspx?Number=' + id); }
+        // 对话框保存后关闭时调用 (window.returnValue=1)：重新载入列表
+        function returned(v) { location.href = location.href; }
     </script>
 </head>
 <body>

@@ -4,6 +4,7 @@
 <head runat="server">
     <meta charset="utf-8" />
     <title>酒类销售台账</title>
+    <script type="text/javascript" src="../../dialog.js"></script>
     <script type="text/javascript">
         function edit(id) {
             window.open('../../Ledgermanagement/ModitesDetails.aspx?en_id=' + id);
@@ -11,6 +12,8 @@
         function showDetail(id) {
             window.open('../../Ledgermanagement/ModitesDetails.aspx?en_id=' + id);
         }
+        // 对话框保存后关闭时调用 (window.returnValue=1)：重新载入列表
+        function returned(v) { location.href = location.href; }
     </script>
 </head>
 <body>
