@@ -203,11 +203,11 @@ GROUP BY b.data_type,b.data_name,a.archive_date
                      }
                  }
                  // This strips the leading comma, for example ",3,0,5" becomes "3,0,5". With no
-                 // years the string is empty and Remove(0,1) throws.
-                 A111 = A111.Remove(0, 1);
-                 A222 = A222.Remove(0, 1);
-                 A333 = A333.Remove(0, 1);
-                 A444 = A444.Remove(0, 1);
+                 // years the string stays empty.
+                 A111 = A111.TrimStart(',');
+                 A222 = A222.TrimStart(',');
+                 A333 = A333.TrimStart(',');
+                 A444 = A444.TrimStart(',');
         // For example: series: [{name:'种养殖',data:[3,0]},{name:'餐饮消费',data:[1,2]},...], one entry
         // per category in a1 order.
         FinishCount = "series: [{"+ A1 + "data:[" + A111 + "]},{" + A2 + "data:[" + A222

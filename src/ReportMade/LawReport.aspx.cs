@@ -154,7 +154,8 @@ FROM      data_map INNER JOIN
                 
                 for (int i = 0; i < lDs.Tables[0].Rows.Count; i++)
                 {
-                    ACount = Convert.ToString(lDs.Tables[0].Rows[0]["总数量"]);
+                    if (i == 0 || Convert.ToInt32(lDs.Tables[0].Rows[i]["总数量"]) > Convert.ToInt32(ACount))
+                        ACount = Convert.ToString(lDs.Tables[0].Rows[i]["总数量"]);
                     string decbsl = lDs.Tables[0].Rows[i]["总数量"].ToString();
 
                     if (i == 0)

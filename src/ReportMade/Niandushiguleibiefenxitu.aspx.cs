@@ -148,14 +148,14 @@ window.location.href='../Default.aspx?x='+x+'';
             #region 事故类别
             Title = drpYear.SelectedValue + "年度事故类别分析图";
             // The percentage is one category's count times 100, divided by the count of all type-3
-            // accidents across every year, then rounded to one decimal. For example, 5 of 40 gives
+            // accidents in the chosen year, then rounded to one decimal. For example, 5 of 40 gives
             // "12.5". The result is returned as text for the pie data.
             date = string.Format(@"SELECT distinct b.data_name AS 类别, COUNT(a.accident_id) AS 数量, CAST(CAST(CAST(COUNT(a.accident_type) * 100 AS decimal(10, 2)) 
                 / CAST
                     ((SELECT   COUNT(ai.accident_id) AS Expr1
                       FROM      accident_info AS ai INNER JOIN
                                       data_map AS dm ON ai.accident_type = dm.data_code
-                      WHERE   (dm.data_type = 3)) AS decimal(10, 2)) AS decimal(10, 1)) AS varchar(50)) AS '百分比'
+                      WHERE   (dm.data_type = 3) AND (SUBSTRING(CONVERT(varchar(50), ai.occur_time, 20), 1, 4) = '" + GetSafeYear() + @"')) AS decimal(10, 2)) AS decimal(10, 1)) AS varchar(50)) AS '百分比'
                     FROM      accident_info AS a INNER JOIN
                                     data_map AS b ON a.accident_type = b.data_code
                     WHERE   (b.data_type = 3) and (SUBSTRING(CONVERT(varchar(50),  occur_time, 20), 1, 4) = '" + GetSafeYear() + "')GROUP BY b.data_name ORDER BY 数量 DESC", filter);

@@ -106,8 +106,8 @@ namespace Mis.Web.ReportMade
             filter = GetFilter();
             GetStyleSrc(rd1.SelectedValue);
             Title = this.drpYear.SelectedValue + "年度事故性质分析图";
-            // Each type's share is its count × 100 divided by the subquery's count of all
-            // accident_info rows with a data_type 4 code, rounded to one decimal place. For
+            // Each type's share is its count × 100 divided by the subquery's count of the
+            // chosen year's accident_info rows with a data_type 4 code, rounded to one decimal place. For
             // example, 12 of 80 gives "15.0". Rows come back with the largest count first.
             strsql = string.Format(@"select b.data_name as 事故性质,count(accident_id) as 数量,
                                 cast
@@ -117,7 +117,7 @@ namespace Mis.Web.ReportMade
 				                                (
 					                                cast ((count(accident_type)*100) as decimal(10,2)) /
 					                                cast((select count(ai.accident_id) from accident_info ai,data_map dm 
-					                                where ai.accident_type=dm.data_code and data_type=4) as decimal(10,2))
+					                                where ai.accident_type=dm.data_code and data_type=4 {0}) as decimal(10,2))
 				                                ) as decimal(10,1)
 			                                )
 	                                ) as varchar(50)

@@ -50,6 +50,7 @@ namespace Mis.Web.code
             SqlCommand comm = new SqlCommand(sqlstr);
             DataSet ds = new DataSet();
             SqlDataAdapter sda = new SqlDataAdapter(comm);
+            Open();
             sda.SelectCommand.Connection = con;
 
             // Fill reads and discards the rows before the start record, so the query returns the

@@ -53,6 +53,7 @@ namespace Mis.Web.Tests
             var names = List(b.Html, @"categories:\[([^\]]*)\]");
             var data = List(b.Html, @"data: \[([^\]]*)\]");
             Assert.Equal(Count("select count(*) from en_info where en_type_id like '2001%' and year(archive_date)=2025"), data[names.IndexOf("种养殖")]);
+            Assert.Contains("max:" + (data.Max(int.Parse) + 100), b.Html);
         }
 
         [Fact]
@@ -75,6 +76,8 @@ namespace Mis.Web.Tests
             Assert.Equal(Count("select count(*) from accident_info where accident_type=3001 and year(occur_time)=2025"), data[names.IndexOf("食物中毒")]);
             b.Post("drpXZ", new Dictionary<string, string> { { "drpXZ", "2" } });
             Assert.Contains("'pie'", b.Html);
+            decimal shares = Regex.Matches(b.Html, @"\['[^']*',([\d.]+)\]").Cast<Match>().Sum(m => decimal.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture));
+            Assert.InRange(shares, 99.5m, 100.5m);
             b.Post("drpXZ", new Dictionary<string, string> { { "drpXZ", "4" } });
             Assert.Contains("'line'", b.Html);
         }
@@ -86,7 +89,7 @@ namespace Mis.Web.Tests
             b.Post("btnSelect", new Dictionary<string, string> { { "drpYear", "2025" } });
             var slice = Regex.Match(b.Html, @"data:\[\['([^']*)',([\d.]+)\]");
             decimal share = decimal.Parse(Count("select count(*) from accident_info a join data_map d on a.accident_type=d.data_code where d.data_name='" + slice.Groups[1].Value + "' and year(occur_time)=2025")) * 100
-                / decimal.Parse(Count("select count(*) from accident_info a join data_map d on a.accident_type=d.data_code where d.data_type=4"));
+                / decimal.Parse(Count("select count(*) from accident_info a join data_map d on a.accident_type=d.data_code where d.data_type=4 and year(occur_time)=2025"));
             Assert.Equal(Math.Round(share, 1), decimal.Parse(slice.Groups[2].Value, CultureInfo.InvariantCulture));
         }
     }

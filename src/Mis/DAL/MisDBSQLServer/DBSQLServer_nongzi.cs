@@ -73,6 +73,7 @@ namespace Mis.DAL.MisDBSQLServer
 
             SqlDataAdapter da = new SqlDataAdapter(comm);
 
+            Open();
             da.SelectCommand.Connection = con;
 
             // Fill skips beginIndex rows as it reads and keeps at most pageSize rows in table

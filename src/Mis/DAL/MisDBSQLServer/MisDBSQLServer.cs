@@ -56,8 +56,8 @@ namespace Mis.DAL.MisDBSQLServer
             SqlCommand cmd = new SqlCommand(strSql);
             DataSet ds = new DataSet();
             SqlDataAdapter sda = new SqlDataAdapter(cmd);
-            // con must already exist, so Open or CreateCommand has to be called first. Close
-            // afterwards shuts it, and the next Open reopens it.
+            // Open creates con when needed. Close afterwards shuts it, and the next Open reopens it.
+            Open();
             sda.SelectCommand.Connection = con;
             sda.Fill(ds, start, pageSize, "en_info");
             cmd.Dispose();
