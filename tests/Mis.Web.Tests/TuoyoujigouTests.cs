@@ -43,6 +43,14 @@ namespace Mis.Web.Tests
         }
 
         [Fact]
+        public void PagingKeepsEachUsersOwnList()
+        {
+            var b = List();
+            List().Post("Button1", V("DropDownList1", "en_principal", "txt_Tag", "马丽"));
+            Assert.Contains("lbnow\">2<", b.Post("lkbnext").Html);
+        }
+
+        [Fact]
         public void AddSavesTheInstitution()
         {
             var b = new Browser().Get(Dir + "Tuoyoujigou_Add.aspx").Post("ddl1", V("ddl1", "100102"));

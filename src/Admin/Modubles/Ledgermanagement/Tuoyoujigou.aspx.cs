@@ -25,10 +25,26 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         SqlConnection con ;
         SqlCommand cmd;
         /// <summary>
-        /// Static, so one DataSet serves every request in the application. The paging handlers
-        /// re-page whatever BindData stored last rather than querying again.
+        /// Kept in the user's session. The paging handlers re-page whatever BindData stored last
+        /// for this user rather than querying again.
         /// </summary>
-        static DataSet plantingds = new DataSet();
+        static DataSet plantingds
+        {
+            get
+            {
+                DataSet ds = HttpContext.Current.Session["Tuoyoujigou.plantingds"] as DataSet;
+                if (ds == null)
+                {
+                    ds = new DataSet();
+                    HttpContext.Current.Session["Tuoyoujigou.plantingds"] = ds;
+                }
+                return ds;
+            }
+            set
+            {
+                HttpContext.Current.Session["Tuoyoujigou.plantingds"] = value;
+            }
+        }
 
         protected void Page_Load(object sender, EventArgs e)
         {
