@@ -37,6 +37,26 @@ namespace Mis.Web.Tests
         }
 
         [Fact]
+        public void TheAddDialogSavesATownOrDistrictWithoutChildren()
+        {
+            try
+            {
+                foreach (var region in new[] { "10010100, N'新镇', 100101", "100100, N'新区', 1001" })
+                {
+                    SqlServerHelper.ExecuteSql("insert into data_map (data_code, data_name, data_type) values (" + region + ")");
+                    string code = region.Split(',')[0];
+                    new Browser().Get(Dir + "motaiAddNongzijingying.aspx?type=200303").Post("btn_baocun", Form("农资站" + code, "3"));
+                    Assert.Equal(int.Parse(code), Row("农资站" + code)["region_id"]);
+                }
+            }
+            finally
+            {
+                SqlServerHelper.ExecuteSql("delete from en_info where region_id in (10010100, 100100)");
+                SqlServerHelper.ExecuteSql("delete from data_map where data_code in (10010100, 100100)");
+            }
+        }
+
+        [Fact]
         public void EditShowsTheStoredStarsAndSavesWhatWasTyped()
         {
             var b = new Browser().Get(Dir + "Nongzijingyingmotai.aspx?type=200303&en_id=" + Row("丰收农资店")["en_id"]);

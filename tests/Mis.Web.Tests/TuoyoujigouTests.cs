@@ -51,6 +51,28 @@ namespace Mis.Web.Tests
         }
 
         [Fact]
+        public void AddSavesATownOrDistrictWithoutChildren()
+        {
+            var form = V("txt_child_num", "10", "RadioButtonList1", "Y", "RadioButtonList2", "Y", "RadioButtonList3", "Y", "ddlstars", "3", "txt_archive_date", "2026-07-01");
+            try
+            {
+                foreach (var region in new[] { "10010100, N'新镇', 100101", "100100, N'新区', 1001" })
+                {
+                    SqlServerHelper.ExecuteSql("insert into data_map (data_code, data_name, data_type) values (" + region + ")");
+                    string code = region.Split(',')[0];
+                    form["txt_Name"] = "幼儿园" + code;
+                    new Browser().Get(Dir + "Tuoyoujigou_Add.aspx").Post("btnadd", form);
+                    Assert.Equal(code, Scalar("select region_id from en_info where en_name=N'" + form["txt_Name"] + "'"));
+                }
+            }
+            finally
+            {
+                SqlServerHelper.ExecuteSql("delete from en_info where region_id in (10010100, 100100)");
+                SqlServerHelper.ExecuteSql("delete from data_map where data_code in (10010100, 100100)");
+            }
+        }
+
+        [Fact]
         public void AddSavesTheInstitution()
         {
             var b = new Browser().Get(Dir + "Tuoyoujigou_Add.aspx").Post("ddl1", V("ddl1", "100102"));

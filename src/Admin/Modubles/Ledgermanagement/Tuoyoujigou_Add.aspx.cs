@@ -61,8 +61,8 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
 
 
                 // On first load the second and third lists are seeded from whichever item each
-                // list selects by default, the first one. An empty first or second list leaves
-                // SelectedItem null and this line throws.
+                // list selects by default, the first one. An empty first list leaves SelectedItem
+                // null and this line throws; an empty lower list is hidden, as in the change handlers.
                 int id = Convert.ToInt32(ddl1.SelectedItem.Value);
                 DataSet ds1 = tyjg.getRegionbytype(id);
 
@@ -72,6 +72,12 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                     li.Value = ds1.Tables[0].Rows[i][0].ToString();
                     li.Text = ds1.Tables[0].Rows[i][1].ToString();
                     ddl2.Items.Add(li);
+                }
+                if (ddl2.Items.Count == 0)
+                {
+                    ddl2.Visible = false;
+                    ddl3.Visible = false;
+                    return;
                 }
 
                 int id1 = Convert.ToInt32(ddl2.SelectedItem.Value);
@@ -84,6 +90,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                     li.Text = ds2.Tables[0].Rows[i][1].ToString();
                     ddl3.Items.Add(li);
                 }
+                ddl3.Visible = ddl3.Items.Count > 0;
             }
 
         }

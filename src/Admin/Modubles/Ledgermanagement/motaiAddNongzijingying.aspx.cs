@@ -40,8 +40,8 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                     this.DropDownList2.Items.Add(li);
                 }
                 // Each lower list is filled from the first item of the list above it, because a
-                // newly filled list selects index 0. An empty upper list leaves SelectedItem null
-                // and throws.
+                // newly filled list selects index 0. An empty top list leaves SelectedItem null
+                // and throws; an empty lower list is hidden, as in the change handlers.
                 DataSet ds2 = nzjy.getRegionbytype(Convert.ToInt32(DropDownList2.SelectedItem.Value));
                 for (int i = 0; i < ds2.Tables[0].Rows.Count; i++)
                 {
@@ -49,6 +49,12 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                     li.Value = ds2.Tables[0].Rows[i][0].ToString();
                     li.Text = ds2.Tables[0].Rows[i][1].ToString();
                     this.DropDownList3.Items.Add(li);
+                }
+                if (DropDownList3.Items.Count == 0)
+                {
+                    DropDownList3.Visible = false;
+                    DropDownList4.Visible = false;
+                    return;
                 }
                 DataSet ds3 = nzjy.getRegionbytype(Convert.ToInt32(DropDownList3.SelectedItem.Value));
                 for (int i = 0; i < ds3.Tables[0].Rows.Count; i++)
@@ -58,7 +64,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                     li.Text = ds3.Tables[0].Rows[i][1].ToString();
                     this.DropDownList4.Items.Add(li);
                 }
-                
+                DropDownList4.Visible = DropDownList4.Items.Count > 0;
             }
         }
         /// <summary>
