@@ -111,6 +111,27 @@ namespace Mis.Web.Tests
         }
 
         [Fact]
+        public void DialogsSaveADistrictThatHasNoTowns()
+        {
+            SqlServerHelper.ExecuteSql("insert into data_map values (100109, N'新区', 1001)");
+            int id = Unit("新区餐馆");
+            try
+            {
+                foreach (var page in new[] { "/Admin/Modubles/Demo/canyinTJ.aspx", Pages + "canyinTJ1.aspx?Number=" + id, Pages + "CYxinxi.aspx?Number=" + id })
+                {
+                    SqlServerHelper.ExecuteSql("update en_info set region_id=1001010201 where en_id=@id", new SqlParameter("@id", id));
+                    string name = page.EndsWith("canyinTJ.aspx") ? "新区新店" : "新区餐馆";
+                    var b = new Browser().Get(page);
+                    b.Post("DropDownList2", V("DropDownList2", "100109"));
+                    b.Post("Button1", V("txt_name", name, "txt_addr", "新区1号", "txtFZR", "孙立", "txt_phone", "13900000002", "txt_bianhao", "CY-998", "txt_Rq", "2026-02-03", "txt_beizhu", "无"));
+                    Assert.Contains("成功", b.Html);
+                    Assert.Equal(100109, Row(name)["region_id"]);
+                }
+            }
+            finally { Drop("新区"); SqlServerHelper.ExecuteSql("delete from data_map where data_code=100109"); }
+        }
+
+        [Fact]
         public void AddPageRequiresItsFieldsInTheBrowser()
         {
             var client = new HttpClient();

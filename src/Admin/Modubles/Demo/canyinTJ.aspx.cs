@@ -75,9 +75,9 @@ namespace Mis.Web.Admin.Modubles.Demo
                 add = cy.addSpeciesBreedinginfo(Convert.ToInt32(DropDownList1.SelectedValue), txt_name.Text, Convert.ToInt32(DropDownList4.SelectedValue),
                txt_addr.Text, txtFZR.Text, txt_phone.Text, txt_bianhao.Text, Convert.ToInt32(DropDownList5.SelectedValue), txt_Rq.Text, txt_beizhu.Text);
             }
-            else if (DropDownList3.Visible == true)
+            else
             {
-                add = cy.addSpeciesBreedinginfo(Convert.ToInt32(DropDownList1.SelectedValue), txt_name.Text, Convert.ToInt32(DropDownList3.SelectedValue),
+                add = cy.addSpeciesBreedinginfo(Convert.ToInt32(DropDownList1.SelectedValue), txt_name.Text, Convert.ToInt32(DropDownList3.Visible ? DropDownList3.SelectedValue : DropDownList2.SelectedValue),
                txt_addr.Text, txtFZR.Text, txt_phone.Text, txt_bianhao.Text, Convert.ToInt32(DropDownList5.SelectedValue), txt_Rq.Text, txt_beizhu.Text);
             }
 

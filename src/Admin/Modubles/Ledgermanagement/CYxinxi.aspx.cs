@@ -99,12 +99,11 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             DropDownList3.SelectedValue = DS.Tables[0].Rows[0][2].ToString();
 
             // This looks up the row whose code equals the data_type of the first DropDownList3
-            // item. That code is then selected in DropDownList3 and also in DropDownList2, which
-            // replaces the selection made at the line above.
+            // item, the district, and that code is selected in DropDownList2.
             DS = sb.getRegionbycode(Convert.ToInt32(XZQH.Tables[0].Rows[0]["data_type"]));
             if (DS.Tables[0].Rows.Count > 0)
             {
-                DropDownList3.SelectedValue = DS.Tables[0].Rows[0]["data_code"].ToString();
+                DropDownList2.SelectedValue = DS.Tables[0].Rows[0]["data_code"].ToString();
             }
 
             if (DS.Tables[0].Rows.Count > 0)
@@ -127,7 +126,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             }
             else
             {
-                add = sb.updSpeciesBreedinginfo(Convert.ToInt32(Request["Number"]), Convert.ToInt32(DropDownList1.SelectedValue), txt_name.Text, Convert.ToInt32(DropDownList3.SelectedValue),
+                add = sb.updSpeciesBreedinginfo(Convert.ToInt32(Request["Number"]), Convert.ToInt32(DropDownList1.SelectedValue), txt_name.Text, Convert.ToInt32(DropDownList3.Visible ? DropDownList3.SelectedValue : DropDownList2.SelectedValue),
                txt_addr.Text, txtFZR.Text, txt_phone.Text, txt_bianhao.Text, Convert.ToInt32(DropDownList5.SelectedValue), txt_Rq.Text, txt_beizhu.Text);
             }
             if (add > 0)

@@ -93,7 +93,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             ds3 = sb.getRegionbycode(Convert.ToInt32(ds4.Tables[0].Rows[0]["data_type"]));
             if (ds3.Tables[0].Rows.Count > 0)
             {
-                DropDownList3.SelectedValue = ds3.Tables[0].Rows[0]["data_code"].ToString();
+                DropDownList2.SelectedValue = ds3.Tables[0].Rows[0]["data_code"].ToString();
             }
             //绑定镇
 
@@ -121,10 +121,10 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                     txt_name.Text, Convert.ToInt32(DropDownList4.SelectedValue), txt_addr.Text, txtFZR.Text, txt_phone.Text, txt_bianhao.Text, Convert.ToInt32(DropDownList5.SelectedValue), txt_Rq.Text, txt_beizhu.Text);
 
             }
-            else if (DropDownList3.Visible != false)
+            else
             {
                 i = sb.updSpeciesBreedinginfo(Convert.ToInt32(Request.QueryString["Number"]), Convert.ToInt32(DropDownList1.SelectedValue),
-                    txt_name.Text, Convert.ToInt32(DropDownList3.SelectedValue), txt_addr.Text, txtFZR.Text, txt_phone.Text, txt_bianhao.Text, Convert.ToInt32(DropDownList5.SelectedValue), txt_Rq.Text, txt_beizhu.Text);
+                    txt_name.Text, Convert.ToInt32(DropDownList3.Visible ? DropDownList3.SelectedValue : DropDownList2.SelectedValue), txt_addr.Text, txtFZR.Text, txt_phone.Text, txt_bianhao.Text, Convert.ToInt32(DropDownList5.SelectedValue), txt_Rq.Text, txt_beizhu.Text);
 
             }
 
