@@ -53,6 +53,9 @@ namespace Mis.Web.Tests
                 b.Post("Button1", V("ddlchaxuntiaojian", "archive_date", "txt_Tag", "2025-09"));
                 Assert.Contains("味香园饭店", b.Html);
                 Assert.DoesNotContain("金港大酒店", b.Html);
+                b.Click("首页"); // paging stays within the search result
+                Assert.Contains("味香园饭店", b.Html);
+                Assert.DoesNotContain("金港大酒店", b.Html);
             }
             finally { Drop("翻页餐馆"); }
         }

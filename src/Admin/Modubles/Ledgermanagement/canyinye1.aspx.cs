@@ -49,7 +49,23 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         private static DataSet das = new DataSet();
        
 
-        private static DataSet plantingds = new DataSet();
+        private static DataSet plantingds
+        {
+            get
+            {
+                DataSet ds = HttpContext.Current.Session["canyinye1.plantingds"] as DataSet;
+                if (ds == null)
+                {
+                    ds = new DataSet();
+                    HttpContext.Current.Session["canyinye1.plantingds"] = ds;
+                }
+                return ds;
+            }
+            set
+            {
+                HttpContext.Current.Session["canyinye1.plantingds"] = value;
+            }
+        }
 
         #endregion
 
@@ -163,8 +179,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             if (ddlchaxuntiaojian.SelectedItem.Text == "全部")
             {
                 dd1 = cy.fuzzyQuery("全部", txt_Tag.Text.ToString().Trim());
-                GridView1.DataSource = dd1;
-                GridView1.DataBind();
+                BindData(dd1);
             }
             else if (ddlchaxuntiaojian.SelectedItem.Text == "名称")
             {
@@ -176,8 +191,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                 else
                 {
                     dd1 = cy.fuzzyQuery("名称", txt_Tag.Text.ToString().Trim());
-                    GridView1.DataSource = dd1;
-                    GridView1.DataBind();
+                    BindData(dd1);
                 }
             }
 
@@ -191,8 +205,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                 else
                 {
                     dd1 = cy.fuzzyQuery("地址", txt_Tag.Text.ToString().Trim());
-                    GridView1.DataSource = dd1;
-                    GridView1.DataBind();
+                    BindData(dd1);
                 }
             }
 
@@ -205,8 +218,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                 else
                 {
                     dd1 = cy.fuzzyQuery("负责人", txt_Tag.Text.ToString().Trim());
-                    GridView1.DataSource = dd1;
-                    GridView1.DataBind();
+                    BindData(dd1);
                 }
             }
 
@@ -219,8 +231,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                 else
                 {
                     dd1 = cy.fuzzyQuery("许可证编号", txt_Tag.Text.ToString().Trim());
-                    GridView1.DataSource = dd1;
-                    GridView1.DataBind();
+                    BindData(dd1);
                 }
             }
 
@@ -234,8 +245,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                 else
                 {
                     dd1 = cy.fuzzyQuery("建档时间", txt_Tag.Text.ToString().Trim());
-                    GridView1.DataSource = dd1;
-                    GridView1.DataBind();
+                    BindData(dd1);
                 }
             }
 
@@ -248,8 +258,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                 else
                 {
                     dd1 = cy.fuzzyQuery("备注", txt_Tag.Text.ToString().Trim());
-                    GridView1.DataSource = dd1;
-                    GridView1.DataBind();
+                    BindData(dd1);
                 }
             }
 
@@ -306,6 +315,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             string name = String.Empty;
             for (int i = 0; i < gv.Controls.Count; i++)
             {
+                l = new Literal();
                 GridView1.Columns[0].Visible = false;
                 GridView1.Columns[9].Visible = false;
                 GridView1.Columns[10].Visible = false;
