@@ -53,6 +53,15 @@ namespace Mis.Web.Tests
         }
 
         [Fact]
+        public void PagingKeepsEachUsersOwnSearch()
+        {
+            var a = new Browser().Get(List);
+            a.Post("Button1", new Dictionary<string, string> { { "ddlchaxuntiaojian", "en_principal" }, { "txt_Tag", "刘海" } });
+            new Browser().Get(List);
+            Assert.DoesNotContain("城关购物中心", a.Click("首页").Html);
+        }
+
+        [Fact]
         public void AddSavesTheChosenSubtypeAndRegion()
         {
             var b = new Browser().Get("/Admin/Modubles/Ledgermanagement/AddShiPinJingYing.aspx");

@@ -23,11 +23,27 @@ namespace Mis.Web.Admin.Modubles.Demo
     {
 
         /// <summary>
-        /// Static field, so it outlives the request; every paging handler rebinds from it instead
-        /// of querying again, and BindData overwrites it with whatever set it is given, search
-        /// results included.
+        /// Kept in the user's session, so it outlives the request; every paging handler rebinds from
+        /// it instead of querying again, and BindData overwrites it with whatever set it is given,
+        /// search results included.
         /// </summary>
-        private static DataSet plantingds = new DataSet();
+        private static DataSet plantingds
+        {
+            get
+            {
+                DataSet ds = HttpContext.Current.Session["ShiPinJingYing.plantingds"] as DataSet;
+                if (ds == null)
+                {
+                    ds = new DataSet();
+                    HttpContext.Current.Session["ShiPinJingYing.plantingds"] = ds;
+                }
+                return ds;
+            }
+            set
+            {
+                HttpContext.Current.Session["ShiPinJingYing.plantingds"] = value;
+            }
+        }
         
          Mis.BLL.ShiPinJingYing spjy = new Mis.BLL.ShiPinJingYing();
          /// <summary>
@@ -241,7 +257,7 @@ namespace Mis.Web.Admin.Modubles.Demo
 
             /// <summary>
             /// Loads the full unpaged list straight into the grid for export. The local variable
-            /// hides the static field, so the paging source stays as it was.
+            /// hides the static property, so the paging source stays as it was.
             /// </summary>
             public void bind()
             {
