@@ -56,6 +56,23 @@ namespace Mis.Web.Tests
         }
 
         [Fact]
+        public void AddSavesTheTownWhenTheFirstTownHasNoVillages()
+        {
+            SqlServerHelper.ExecuteSql("insert into data_map values (10010100,'新镇',100101)");
+            try
+            {
+                var b = new Browser().Get("/Admin/Modubles/Demo/shitangtianjia.aspx");
+                b.Post("btnadd", V("txt_Name", "新镇食堂", "txt_archive_date", "2026-07-01", "ddlstars", "3"));
+                Assert.Contains("保存成功", b.Html);
+                Assert.Equal(10010100, Rows("select region_id from en_info where en_name='新镇食堂'").Rows[0][0]);
+            }
+            finally
+            {
+                SqlServerHelper.ExecuteSql("delete from en_info where en_name='新镇食堂'; delete from data_map where data_code=10010100");
+            }
+        }
+
+        [Fact]
         public void EditSavesWhatWasTypedAndTheChosenRegion()
         {
             string id = Id("待修改食堂");

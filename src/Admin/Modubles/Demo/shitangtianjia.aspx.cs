@@ -43,7 +43,6 @@ namespace Mis.Web.Admin.Modubles.Demo
 
                 }
                 // This throws if the top level comes back empty, since SelectedItem is then null.
-                // The same holds for ddl2 two steps later.
                 int type = System.Convert.ToInt32(ddl1.SelectedItem.Value);
                 DataSet ds2 = tyjg.getRegionbytype(type);
                 for (int i = 0; i < ds2.Tables[0].Rows.Count; i++)
@@ -53,17 +52,22 @@ namespace Mis.Web.Admin.Modubles.Demo
                     item.Text = ds2.Tables[0].Rows[i][1].ToString();
                     ddl2.Items.Add(item);
                 }
-                // The first load never hides ddl2 or ddl3, even when a level is empty. Only the
-                // change handlers toggle Visible.
-                int type3 = System.Convert.ToInt32(ddl2.SelectedItem.Value);
-                DataSet ds3 = tyjg.getRegionbytype(type3);
-                for (int i = 0; i < ds3.Tables[0].Rows.Count; i++)
+                // An empty level is hidden, as the change handlers do, so saving takes the region
+                // from the deepest list that has items.
+                if (ddl2.Items.Count > 0)
                 {
-                    ListItem item = new ListItem();
-                    item.Value = ds3.Tables[0].Rows[i][0].ToString();
-                    item.Text = ds3.Tables[0].Rows[i][1].ToString();
-                    ddl3.Items.Add(item);
+                    int type3 = System.Convert.ToInt32(ddl2.SelectedItem.Value);
+                    DataSet ds3 = tyjg.getRegionbytype(type3);
+                    for (int i = 0; i < ds3.Tables[0].Rows.Count; i++)
+                    {
+                        ListItem item = new ListItem();
+                        item.Value = ds3.Tables[0].Rows[i][0].ToString();
+                        item.Text = ds3.Tables[0].Rows[i][1].ToString();
+                        ddl3.Items.Add(item);
+                    }
                 }
+                ddl2.Visible = ddl2.Items.Count > 0;
+                ddl3.Visible = ddl3.Items.Count > 0;
 
                 
             }
