@@ -62,6 +62,23 @@ namespace Mis.Web.Tests
         }
 
         [Fact]
+        public void EditAndViewShowTheDistrictOfASecondCity()
+        {
+            SqlServerHelper.ExecuteSql("insert into data_map values (1002,'江北市',1); insert into data_map values (100201,'北区',1002); insert into data_map values (10020101,'北镇',100201); insert into data_map values (1002010101,'北村',10020101)");
+            try
+            {
+                new Mis.BLL.ShiPinJingYing().addSpeciesBreedinginfo("江北超市", 20030101, 1002010101, "", "", "", "", "", 3, new DateTime(2026, 1, 1));
+                string q = "?en_id=" + Row("江北超市")["en_id"] + "&type=200301";
+                Assert.Equal("100201", Selected(new Browser().Get("/Admin/Modubles/Demo/alteShiPinJingYing.aspx" + q), "DropDownList2"));
+                Assert.Equal("100201", Selected(new Browser().Get("/Admin/Modubles/Ledgermanagement/SelectShiPinJingYing.aspx" + q), "DropDownList2"));
+            }
+            finally
+            {
+                SqlServerHelper.ExecuteSql("delete from en_info where en_name='江北超市'; delete from data_map where data_code in (1002,100201,10020101,1002010101)");
+            }
+        }
+
+        [Fact]
         public void AddSavesTheChosenSubtypeAndRegion()
         {
             var b = new Browser().Get("/Admin/Modubles/Ledgermanagement/AddShiPinJingYing.aspx");

@@ -52,8 +52,8 @@ namespace Mis.Web.Admin.Modubles.Demo
                     DropDownList1.Items.Add(li);
                 }
 
-                // Until a selection is made, the second level shows the children of whichever
-                // top-level item is selected by default.
+                // The second level starts with the children of the default top-level item; the
+                // record's own top-level region refills it below.
                 int region_code = Convert.ToInt32(DropDownList1.SelectedItem.Value);
                 DataSet region = spjy.getRegionbytype(region_code);
                 for (int i = 0; i < region.Tables[0].Rows.Count; i++)
@@ -117,6 +117,16 @@ namespace Mis.Web.Admin.Modubles.Demo
                 }
                 if (ds4.Tables[0].Rows.Count > 0)
                 {
+                    // The grandparent's siblings, under the record's top-level region, fill DropDownList2.
+                    DropDownList2.Items.Clear();
+                    region = spjy.getRegionbytype(Convert.ToInt32(ds4.Tables[0].Rows[0][2]));
+                    for (int i = 0; i < region.Tables[0].Rows.Count; i++)
+                    {
+                        ListItem li = new ListItem();
+                        li.Value = region.Tables[0].Rows[i][0].ToString();
+                        li.Text = region.Tables[0].Rows[i][1].ToString();
+                        DropDownList2.Items.Add(li);
+                    }
                     DropDownList2.SelectedValue = ds4.Tables[0].Rows[0]["data_code"].ToString();
                     if (ds4.Tables[0].Rows.Count > 0)
                     {

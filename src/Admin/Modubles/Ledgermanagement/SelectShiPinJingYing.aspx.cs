@@ -103,6 +103,16 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             }
             if (ds9.Tables[0].Rows.Count > 0)
             {
+                DropDownList2.Items.Clear();
+                ds3 = spjy.getRegionbytype(Convert.ToInt32(ds9.Tables[0].Rows[0][2]));
+                for (i = 0; i < ds3.Tables[0].Rows.Count; i++)
+                {
+
+                    ListItem li = new ListItem();
+                    li.Value = ds3.Tables[0].Rows[i][0].ToString();
+                    li.Text = ds3.Tables[0].Rows[i][1].ToString();
+                    this.DropDownList2.Items.Add(li);
+                }
                 DropDownList2.SelectedValue = ds9.Tables[0].Rows[0]["data_code"].ToString();
             }
 
