@@ -89,7 +89,7 @@ namespace Mis.Web.Admin.Modubles.Demo
             ds5 = tyjg.getRegionbycode(Convert.ToInt32(ds4.Tables[0].Rows[0]["data_type"]));
             if (ds5.Tables[0].Rows.Count > 0)
             {
-                DropDownList3.SelectedValue = ds5.Tables[0].Rows[0]["data_code"].ToString();
+                DropDownList3.SelectedValue = ds2.Tables[0].Rows[0][2].ToString();
             }
             if (ds5.Tables[0].Rows.Count > 0)
             {
