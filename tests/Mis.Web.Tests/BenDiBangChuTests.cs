@@ -45,6 +45,8 @@ namespace Mis.Web.Tests
             b.Post("btnchaxun", V("ddlchaxuntiaojian", "en_name", "txt_Tag", "老街"));
             Assert.Contains("周小梅", b.Html);
             Assert.DoesNotContain("张桂兰", b.Html);
+            new Browser().LogIn().Get(List);
+            Assert.DoesNotContain("张桂兰", b.Click("首页").Html);
             try
             {
                 for (int i = 0; i < 8; i++) Make("翻页" + i);
@@ -145,6 +147,7 @@ namespace Mis.Web.Tests
                 Assert.Contains("导出7", sheet);
                 Assert.DoesNotContain("checkbox", sheet);
                 Assert.DoesNotContain("__doPostBack", sheet);
+                Assert.DoesNotContain("<input", sheet);
             }
             finally { Drop("导出%"); }
         }
@@ -154,6 +157,8 @@ namespace Mis.Web.Tests
         {
             var b = new Browser().LogIn().Get("/Admin/Modubles/Ledgermanagement/Banchumotai1.aspx");
             b.Post("btnchaxun", V("txt_Tag", "一中"));
+            new Browser().LogIn().Get("/Admin/Modubles/Ledgermanagement/Banchumotai1.aspx");
+            b.Click("首页");
             Assert.Contains("window.returnValue='东城一中食堂'", b.Click("选择").Html);
         }
     }

@@ -200,8 +200,7 @@ namespace Mis.Web.Admin.Modubles.Demo
         //分页
         public void BindData(DataSet ds)
         {
-            // The paging handlers rebind whatever is stored here. The field is static, so it holds
-            // the last set bound by any request in the application.
+            // The paging handlers rebind whatever is stored here, in the user's own session.
             plantingds = ds;
             this.lbrowcount.Text = ds.Tables[0].Rows.Count.ToString();
             PagedDataSource pp = new PagedDataSource();
@@ -362,7 +361,7 @@ namespace Mis.Web.Admin.Modubles.Demo
             GridView1.DataSource = ds; GridView1.DataBind();
 
             // This replaces link buttons, drop-down lists and check boxes with Literal text so the
-            // file holds plain values. It also hides columns 0, 7 and 8.
+            // file holds plain values. It also hides columns 0, 7, 8 and 10.
             DisableControls(GridView1);//excel导出控件设置
 
             Response.ClearContent();
@@ -402,6 +401,7 @@ namespace Mis.Web.Admin.Modubles.Demo
             GridView1.Columns[0].Visible = false;//序号
             GridView1.Columns[7].Visible = false;
             GridView1.Columns[8].Visible = false;
+            GridView1.Columns[10].Visible = false;
 
             // Each replacement goes back in at the same index i, so the loop index stays valid
             // without adjusting.
@@ -461,7 +461,23 @@ namespace Mis.Web.Admin.Modubles.Demo
 
         }
         #region 分页
-        private static DataSet plantingds = new DataSet();
+        private static DataSet plantingds
+        {
+            get
+            {
+                DataSet ds = HttpContext.Current.Session["BenDiBangChu.plantingds"] as DataSet;
+                if (ds == null)
+                {
+                    ds = new DataSet();
+                    HttpContext.Current.Session["BenDiBangChu.plantingds"] = ds;
+                }
+                return ds;
+            }
+            set
+            {
+                HttpContext.Current.Session["BenDiBangChu.plantingds"] = value;
+            }
+        }
 
         protected void lkbfirst_Click(object sender, EventArgs e)
         {

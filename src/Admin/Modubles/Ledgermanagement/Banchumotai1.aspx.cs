@@ -18,10 +18,25 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         SqlConnection con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
 
         /// <summary>
-        /// Static, so it is shared by every user and request in the app domain. The paging buttons
-        /// page whichever result set was bound last.
+        /// Kept in the user's own session, so the paging buttons page this user's last result set.
         /// </summary>
-        static DataSet plantingds = new System.Data.DataSet();
+        static DataSet plantingds
+        {
+            get
+            {
+                DataSet ds = HttpContext.Current.Session["Banchumotai1.plantingds"] as DataSet;
+                if (ds == null)
+                {
+                    ds = new DataSet();
+                    HttpContext.Current.Session["Banchumotai1.plantingds"] = ds;
+                }
+                return ds;
+            }
+            set
+            {
+                HttpContext.Current.Session["Banchumotai1.plantingds"] = value;
+            }
+        }
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
