@@ -22,6 +22,7 @@ namespace Mis.Web.Tests
             Assert.Contains("东城区", b.Html);
             b.Click("临江市");
             Assert.Equal("1001", b.Fields["TextBox1"]);
+            new Browser().Get("/Admin/Modubles/Demo/DataMaintenance.aspx").Post("DropDownList1", new Dictionary<string, string> { { "DropDownList1", "1" } }).Click("东城区");
             b.Post("Button1");
             Assert.Equal("1001", b.Fields["TextBox3"]);
             b.Post("Button4", new Dictionary<string, string> { { "TextBox1", "100109" }, { "TextBox2", "北湖区" } });
@@ -30,7 +31,7 @@ namespace Mis.Web.Tests
             Assert.Equal(1, Count("select * from data_map where data_code=100109 and data_type=1001"));
 
             b.Click("北湖区");
-            b.Post("Button2");
+            b.Post("Button2", new Dictionary<string, string> { { "TextBox1", "100199" } });
             Assert.Equal(0, Count("select * from data_map where data_code=100109"));
 
             b.Click("东城区");

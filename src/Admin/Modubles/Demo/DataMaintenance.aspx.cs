@@ -10,10 +10,11 @@ namespace Mis.Web.Admin.Modubles.Demo
     public partial class DataMaintenance : System.Web.UI.Page
     {
         SqlConnection con = new SqlConnection(Mis.DBUtility.SqlServerHelper.connectionString);
-        public static bool flag = true;
-        public static string te, tName;
+        public static bool flag { get { return HttpContext.Current.Session["DataMaintenance.flag"] as bool? ?? true; } set { HttpContext.Current.Session["DataMaintenance.flag"] = value; } }
+        public static string te { get { return HttpContext.Current.Session["DataMaintenance.te"] as string; } set { HttpContext.Current.Session["DataMaintenance.te"] = value; } }
+        public static string tName { get { return HttpContext.Current.Session["DataMaintenance.tName"] as string; } set { HttpContext.Current.Session["DataMaintenance.tName"] = value; } }
         public static string txttype;
-        private static int data = 0;
+        private int data = 0;
         protected void Page_Load(object sender, EventArgs e)
         {
             Page.MaintainScrollPositionOnPostBack = true;
@@ -198,7 +199,7 @@ namespace Mis.Web.Admin.Modubles.Demo
                 this.TextBox3.ReadOnly = false;
 
             }
-
+            con.Close();
         }
         //保存
         protected void Button4_Click(object sender, EventArgs e)
@@ -223,6 +224,7 @@ namespace Mis.Web.Admin.Modubles.Demo
                     sqlcom.Parameters.AddWithValue("@type", TextBox3.Text);
                     con.Open();
                     int result = sqlcom.ExecuteNonQuery();
+                    con.Close();
                     if (result > 0)
                     {
                         ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "", "alert('添加成功!')", true);
@@ -254,6 +256,7 @@ namespace Mis.Web.Admin.Modubles.Demo
             cc.Parameters.AddWithValue("@code", this.TextBox1.Text);
             con.Open();
             int i = (int)cc.ExecuteScalar();
+            con.Close();
             if (i > 0)
             {
                 if (te != this.TextBox1.Text)
@@ -271,6 +274,7 @@ namespace Mis.Web.Admin.Modubles.Demo
             cc.Parameters.AddWithValue("@name", this.TextBox2.Text);
             con.Open();
             int i = (int)cc.ExecuteScalar();
+            con.Close();
             if (i > 0)
             {
                 if (tName != this.TextBox2.Text)
@@ -303,16 +307,17 @@ namespace Mis.Web.Admin.Modubles.Demo
                         {
                             ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "", " <script language='javascript' >if(Confirm('是否删除?'))true;else false; </script>", true);
                             SqlCommand com = new SqlCommand("delete data_map where data_code=@code", con);
-                            com.Parameters.AddWithValue("@code", TextBox1.Text);
+                            com.Parameters.AddWithValue("@code", TreeView1.SelectedNode.Value);
                             con.Open();
                             com.ExecuteNonQuery();
+                            con.Close();
                             DropDownList1_SelectedIndexChanged(null, null);
                         }
                         else//有子节点
                         {
                             ScriptManager.RegisterStartupScript(this.UpdatePanel1, this.GetType(), "", " <script language='javascript' >if(Confirm(存在子节点，是否删除?'))true;else false; </script>", true);
 
-                            delete(int.Parse(TextBox1.Text.ToString()));
+                            delete(int.Parse(TreeView1.SelectedNode.Value));
                             DropDownList1_SelectedIndexChanged(null, null);
 
                         }
