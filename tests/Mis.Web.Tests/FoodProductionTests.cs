@@ -43,9 +43,12 @@ namespace Mis.Web.Tests
             Assert.Contains("东城区城关镇李家村<", b.Html);
             Assert.Contains("☆☆☆☆☆<", b.Html);
             Assert.Contains("翻页食品厂7", b.Click("下一页").Html);
+            var other = List();
             b.Post("BtnSelect", new Dictionary<string, string> { { "ddl_choice", "archive_date" }, { "txt_Tag", "2026-06" } });
             Assert.Contains("河西肉联厂", b.Html);
             Assert.DoesNotContain("金穗面粉厂", b.Html);
+            Assert.DoesNotContain("金穗面粉厂", b.Click("首页").Html);
+            Assert.Contains("金穗面粉厂", other.Click("首页").Html);
             Assert.Contains("请选择你要查询的类型", b.Post("BtnSelect", new Dictionary<string, string> { { "ddl_choice", "" } }).Html);
             SqlServerHelper.ExecuteSql("delete from en_info where en_name like '翻页食品厂%'");
             Assert.EndsWith("/Admin/Login.aspx", new Browser().Get(Page + "PackingHouse.aspx").Url);

@@ -259,6 +259,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             if (ddl_choice.SelectedIndex == 1)
             {
                 ds = bll.fuzzyQuery("en_name", txt_Tag.Text.ToString().Trim());
+                plantingds = ds;
                 GridView_PackingHouse.DataSource = ds;
                 GridView_PackingHouse.DataBind();
                 if (GridView_PackingHouse.Rows.Count == 0)
@@ -279,6 +280,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             else if (ddl_choice.SelectedIndex == 2)
             {
                 ds = bll.fuzzyQuery("en_addr", txt_Tag.Text.ToString().Trim());
+                plantingds = ds;
                 GridView_PackingHouse.DataSource = ds;
                 GridView_PackingHouse.DataBind();
                 if (GridView_PackingHouse.Rows.Count == 0)
@@ -300,6 +302,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             else if (ddl_choice.SelectedIndex == 3)
             {
                 ds = bll.fuzzyQuery("archive_date", txt_Tag.Text.ToString().Trim());
+                plantingds = ds;
                 GridView_PackingHouse.DataSource = ds;
                 GridView_PackingHouse.DataBind();
                 if (GridView_PackingHouse.Rows.Count == 0)
