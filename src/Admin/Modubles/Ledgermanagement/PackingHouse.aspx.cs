@@ -57,7 +57,23 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                 return "";
             return "";
         }
-        private static DataSet plantingds = new DataSet();
+        private static DataSet plantingds
+        {
+            get
+            {
+                DataSet ds = HttpContext.Current.Session["PackingHouse.plantingds"] as DataSet;
+                if (ds == null)
+                {
+                    ds = new DataSet();
+                    HttpContext.Current.Session["PackingHouse.plantingds"] = ds;
+                }
+                return ds;
+            }
+            set
+            {
+                HttpContext.Current.Session["PackingHouse.plantingds"] = value;
+            }
+        }
         public void BindData(DataSet ds)
         {
             plantingds = ds;
