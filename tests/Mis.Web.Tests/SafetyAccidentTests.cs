@@ -29,9 +29,11 @@ namespace Mis.Web.Tests
             Assert.Contains("婚宴集体食物中毒", b.Html);
             Assert.Contains("猪肉瘦肉精检出", b.Post("lkbnext").Html);
             Assert.Contains("不能超出总页面", b.Post("lkbgo", V("txtgo", "99")).Html);
+            var other = List();
             b.Post("Button1", V("DropDownList1", "Contaminated_food", "txt_Tag", "猪肉"));
             Assert.Contains("养殖场病死猪流入市场", b.Html);
             Assert.DoesNotContain("婚宴集体食物中毒", b.Html);
+            Assert.Contains("婚宴集体食物中毒", other.Post("lkbfirst").Html);
         }
 
         [Fact]

@@ -22,10 +22,26 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         SqlConnection con;
         SqlCommand cmd;
          /// <summary>
-         /// Static field, so it outlives the request; paging handlers rebind from it, and BindData
-         /// replaces it with whatever set it is given.
+         /// Kept in the user's session, so it outlives the request; paging handlers rebind from it,
+         /// and BindData replaces it with whatever set it is given.
          /// </summary>
-         private static DataSet plantingds = new DataSet();
+         private static DataSet plantingds
+         {
+             get
+             {
+                 DataSet ds = HttpContext.Current.Session["SafetyAccidentRe.plantingds"] as DataSet;
+                 if (ds == null)
+                 {
+                     ds = new DataSet();
+                     HttpContext.Current.Session["SafetyAccidentRe.plantingds"] = ds;
+                 }
+                 return ds;
+             }
+             set
+             {
+                 HttpContext.Current.Session["SafetyAccidentRe.plantingds"] = value;
+             }
+         }
          private Mis.BLL.accident_info tyjg = new Mis.BLL.accident_info();
          /// <summary>
          /// Declared to match the other ledger page; nothing in this class appends to it.
