@@ -20,6 +20,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             {
                 Context.Response.Cache.SetCacheability(System.Web.HttpCacheability.NoCache);
                 DataSet p = jlxs.getSpeciesBreedinginfoByEn_ID(Convert.ToInt32(Request.QueryString["en_id"]), 200302);
+                if (p.Tables[0].Rows.Count == 0) return;
                 txt_en_name.Text = p.Tables[0].Rows[0]["en_name"].ToString();
                 txt_en_addr.Text = p.Tables[0].Rows[0]["en_addr"].ToString();
                 DropDownList4.Text = p.Tables[0].Rows[0]["stars"].ToString();
@@ -109,6 +110,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             {
                 ListItem list = new ListItem("无数据", "0");
                 DropDownList3.Items.Add(list);
+                return;
             }
             int rid = Convert.ToInt32(DropDownList2.SelectedItem.Value);
             DataSet dss = jlxs.getRegionbytype(rid);

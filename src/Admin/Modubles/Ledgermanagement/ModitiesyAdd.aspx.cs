@@ -91,6 +91,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             {
                 ListItem list = new ListItem("无数据", "0");
                 DropDownList3.Items.Add(list);
+                return;
             }
             int rid = Convert.ToInt32(DropDownList2.SelectedItem.Value);
             DataSet dss = jlxs.getRegionbytype(rid);

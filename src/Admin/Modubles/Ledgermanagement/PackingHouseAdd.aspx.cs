@@ -172,6 +172,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                 ddl_addr3.Items.Clear();
                 ListItem li = new ListItem("无数据", "g");
                 ddl_addr3.Items.Add(li);
+                return;
             }
             ddl_addr3.DataSource = ds1;
             ddl_addr3.DataTextField = "data_name";
@@ -185,6 +186,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             {
                 ListItem li = new ListItem("无数据", "0");
                 ddl_addr3.Items.Add(li);
+                return;
             }
             int type = Convert.ToInt32(ddl_addr2.SelectedItem.Value);
             DataSet ds = bll.getRegionbytype(type);
