@@ -54,6 +54,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
 
             }
             DataSet dr = tyjg.getSpeciesBreedinginfoByEn_ID(Convert.ToInt32(Request["accident_id"]));
+            if (dr.Tables[0].Rows.Count == 0) return;
             txt_accident_name.Text = dr.Tables[0].Rows[0][1].ToString();
             txt_occur_place.Text = dr.Tables[0].Rows[0][6].ToString();
             occur_time = Convert.ToDateTime(dr.Tables[0].Rows[0][7].ToString());
