@@ -57,7 +57,23 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                 return "";
             return "";
         }
-        private static DataSet plantingds = new DataSet();
+        private static DataSet plantingds
+        {
+            get
+            {
+                DataSet ds = HttpContext.Current.Session["PackingHouse.plantingds"] as DataSet;
+                if (ds == null)
+                {
+                    ds = new DataSet();
+                    HttpContext.Current.Session["PackingHouse.plantingds"] = ds;
+                }
+                return ds;
+            }
+            set
+            {
+                HttpContext.Current.Session["PackingHouse.plantingds"] = value;
+            }
+        }
         public void BindData(DataSet ds)
         {
             plantingds = ds;
@@ -259,6 +275,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             if (ddl_choice.SelectedIndex == 1)
             {
                 ds = bll.fuzzyQuery("en_name", txt_Tag.Text.ToString().Trim());
+                plantingds = ds;
                 GridView_PackingHouse.DataSource = ds;
                 GridView_PackingHouse.DataBind();
                 if (GridView_PackingHouse.Rows.Count == 0)
@@ -279,6 +296,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             else if (ddl_choice.SelectedIndex == 2)
             {
                 ds = bll.fuzzyQuery("en_addr", txt_Tag.Text.ToString().Trim());
+                plantingds = ds;
                 GridView_PackingHouse.DataSource = ds;
                 GridView_PackingHouse.DataBind();
                 if (GridView_PackingHouse.Rows.Count == 0)
@@ -300,6 +318,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             else if (ddl_choice.SelectedIndex == 3)
             {
                 ds = bll.fuzzyQuery("archive_date", txt_Tag.Text.ToString().Trim());
+                plantingds = ds;
                 GridView_PackingHouse.DataSource = ds;
                 GridView_PackingHouse.DataBind();
                 if (GridView_PackingHouse.Rows.Count == 0)
