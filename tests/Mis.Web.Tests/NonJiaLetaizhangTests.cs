@@ -43,6 +43,8 @@ namespace Mis.Web.Tests
             b.Post("Button1", new Dictionary<string, string> { { "ddlchaxuntiaojian", "en_principal" }, { "txt_Tag", "王建国" } });
             Assert.Contains("桃花源山庄", b.Html);
             Assert.DoesNotContain("江边农家乐", b.Html);
+            new Browser().Get(List);
+            Assert.DoesNotContain("江边农家乐", b.Click("首页").Html);
         }
 
         [Fact]

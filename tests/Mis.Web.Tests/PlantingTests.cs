@@ -36,6 +36,8 @@ namespace Mis.Web.Tests
             b.Post("btnselect", V("txtlogo", "张秀"));
             Assert.Contains("张庄粮食合作社", b.Html);
             Assert.DoesNotContain("河西果园", b.Html);
+            var lost = new Browser { Url = b.Url, Html = b.Html, Fields = new Dictionary<string, string>(b.Fields) };
+            Assert.Contains("河西果园", lost.Click("首页").Html);
             var clerk = new Browser().LogIn("clerk", "clerk123");
             Assert.Contains("Planting.aspx?type=200101", clerk.Html);
             Assert.DoesNotContain("Planting.aspx?type=200102", clerk.Html);

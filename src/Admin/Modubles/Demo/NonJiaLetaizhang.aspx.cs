@@ -18,7 +18,23 @@ namespace Mis.Web.Admin.Modubles.Demo
     public partial class NonJiaLetaizhang : System.Web.UI.Page
     {
         static string strCon = Mis.DBUtility.SqlServerHelper.connectionString;
-        private static DataSet plantingds = new DataSet();
+        private static DataSet plantingds
+        {
+            get
+            {
+                DataSet ds = HttpContext.Current.Session["NonJiaLetaizhang.plantingds"] as DataSet;
+                if (ds == null)
+                {
+                    ds = new Mis.BLL.NonJiaLetaizhang().getSpeciesBreedinginfo(Convert.ToInt32(HttpContext.Current.Request.QueryString["type"]));
+                    HttpContext.Current.Session["NonJiaLetaizhang.plantingds"] = ds;
+                }
+                return ds;
+            }
+            set
+            {
+                HttpContext.Current.Session["NonJiaLetaizhang.plantingds"] = value;
+            }
+        }
         private Mis.BLL.NonJiaLetaizhang njltz = new Mis.BLL.NonJiaLetaizhang();
         private Mis.BLL.NonJiaLetaizhang sbobj = new Mis.BLL.NonJiaLetaizhang();
 

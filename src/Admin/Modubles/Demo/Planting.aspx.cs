@@ -384,7 +384,7 @@ namespace Mis.Web.Admin.Modubles.Demo
                 DataSet ds = HttpContext.Current.Session["Planting.plantingds"] as DataSet;
                 if (ds == null)
                 {
-                    ds = new DataSet();
+                    ds = new Spaciesbreeding().getSpeciesBreedinginfo(Convert.ToInt32(HttpContext.Current.Request.QueryString["type"]));
                     HttpContext.Current.Session["Planting.plantingds"] = ds;
                 }
                 return ds;
