@@ -175,9 +175,9 @@ namespace Mis.Web.Admin.Modubles.Demo
         }
         public void export(string fileType, string fileName)
         {
+            GridView1.DataSource = plantingds; GridView1.DataBind();
             DisableControls(GridView1);
             GridView1.AllowPaging = false;//屏蔽分页
-            GridView1.DataSource = plantingds; GridView1.DataBind();
             Response.ClearContent();
             Response.AppendHeader("Content-Disposition", "attachment;filename=" + HttpUtility.UrlEncode(fileName, System.Text.Encoding.UTF8).ToString());
             Response.ContentType = fileType;
@@ -198,11 +198,11 @@ namespace Mis.Web.Admin.Modubles.Demo
         private void DisableControls(Control gv)
         {
             LinkButton lb = new LinkButton();
-            Literal l = new Literal();
             string name = String.Empty;
 
             for (int i = 0; i < gv.Controls.Count; i++)
             {
+                Literal l = new Literal();
                 GridView1.Columns[0].Visible = false;
                 GridView1.Columns[9].Visible = false;
                 if (gv.Controls[i].GetType() == typeof(LinkButton))
