@@ -121,6 +121,8 @@ namespace Mis.Web.Tests
             var b = new Browser().LogIn().Get("/Admin/Modubles/Demo/DetailSpecisebreeding.aspx?type=200102&en_id=" + id);
             Assert.Equal("黄海", b.Fields["txtprincipal"]);
             Assert.Equal("水产养殖", b.Fields["txtproduct"]);
+            b.Get("DetailSpecisebreeding.aspx?type=200101&en_id=" + Rows("select en_id from en_info where en_name='河西果园'")[0][0]);
+            Assert.Equal("100102", b.Fields["DropDownList2"]);
             b.Get("ModifyPlanting.aspx?flag=detail&type=200102&en_id=" + id);
             Assert.Equal("清水湾渔场", b.Fields["txtname"]);
             Assert.Equal("2026-05-19", b.Fields["d12"]);

@@ -63,10 +63,12 @@ namespace Mis.Web.Admin.Modubles.Demo
 
                  var info1 = sb.getRegionbycode(Convert.ToInt32(info.Tables[0].Rows[0]["region_id"]));
 
-                 // The city list was filled for the first province, so setting a city from another
-                 // province only works once the province is chosen and the cities reloaded;
-                 // SelectedValue throws if the value is not in the list.
+                 // The unit's region is climbed to the level of the city list; then its province is
+                 // chosen and that province's cities reloaded before the city is chosen.
+                 while (DropDownList1.Items.FindByValue(info1.Tables[0].Rows[0]["data_type"].ToString()) == null)
+                     info1 = sb.getRegionbycode(Convert.ToInt32(info1.Tables[0].Rows[0]["data_type"]));
                  DropDownList1.SelectedValue = info1.Tables[0].Rows[0]["data_type"].ToString();
+                 DropDownList1_SelectedIndexChanged(sender, e);
                  DropDownList2.SelectedValue = info1.Tables[0].Rows[0]["data_code"].ToString(); 
                  #endregion
              }
