@@ -131,7 +131,7 @@ namespace Mis.Web.Admin.Modubles.Demo
                     DataSet bs = sb.getRegionbycode(Convert.ToInt32(xz.Tables[0].Rows[0]["data_type"]));
                     if (bs.Tables[0].Rows.Count > 0)
                     {
-                        DropDownList3.SelectedValue = bs.Tables[0].Rows[0]["data_code"].ToString();//乡镇
+                        DropDownList3.SelectedValue = ds3.Tables[0].Rows[0]["data_code"].ToString();//乡镇
                     }
                     if (bs.Tables[0].Rows.Count > 0)
                     {
