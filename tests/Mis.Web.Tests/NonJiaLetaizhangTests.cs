@@ -83,6 +83,19 @@ namespace Mis.Web.Tests
         }
 
         [Fact]
+        public void AddInADistrictWithoutTownsAsksForARegion()
+        {
+            SqlServerHelper.ExecuteSql("insert into data_map values (100109, '新区', 1001)");
+            try
+            {
+                var b = new Browser().Get(Dialog).Post("DropDownList1", new Dictionary<string, string> { { "DropDownList1", "100109" } });
+                Assert.Contains("请选择地区", b.Post("btn_reg", Form("新区农庄")).Html);
+                Assert.Equal(0, Rows("新区农庄").Rows.Count);
+            }
+            finally { SqlServerHelper.ExecuteSql("delete from data_map where data_code=100109"); }
+        }
+
+        [Fact]
         public void EditSavesWhatWasTypedAndRefusesToCopyAnotherUnit()
         {
             int id = Add("半山居");

@@ -152,6 +152,11 @@ namespace Mis.Web.Admin.Modubles.Demo
             int exeitname;
             int upen1;
             int insert1;
+            if (DropDownList3.SelectedItem.Text == "无数据")
+            {
+                this.Page.ClientScript.RegisterStartupScript(this.GetType(), "", "<script>alert('请选择地区！');</script>");
+                return;
+            }
             if (Request["number"] != null)//修改单位
             {
                 // Exeit1 takes (principal, address, enterprise name, phone).
@@ -269,8 +274,8 @@ namespace Mis.Web.Admin.Modubles.Demo
             int type = Convert.ToInt32(DropDownList1.SelectedItem.Value);
 
             DataSet data = sp.getRegionbytype(type);
-            // With no districts, both lower lists get a single "无数据" placeholder. Its value is not
-            // numeric, so saving then fails in Convert.ToInt32.
+            // With no districts, both lower lists get a single "无数据" placeholder, and saving is
+            // refused until a region with villages is chosen.
             if (data.Tables[0].Rows.Count == 0)
             {
                 DropDownList2.Items.Clear();
