@@ -32,7 +32,8 @@
                     <asp:ListItem Value="4">☆☆☆☆</asp:ListItem>
                     <asp:ListItem Value="5">☆☆☆☆☆</asp:ListItem>
                 </asp:DropDownList></td></tr>
-            <tr><td>建档日期：</td><td><asp:TextBox ID="TextBox1" runat="server" /> (yyyy-MM-dd)</td></tr>
+            <tr><td>建档日期：</td><td><asp:TextBox ID="TextBox1" runat="server" /> (yyyy-MM-dd)
+                <asp:RequiredFieldValidator ID="RequiredFieldValidator6" runat="server" ControlToValidate="TextBox1" ErrorMessage="请输入建档日期" /></td></tr>
         </table>
         <p><asp:Button ID="btn_reg" runat="server" Text="保存" OnClick="btn_reg_Click" />
             <asp:Button ID="btn_return" runat="server" Text="关闭" OnClick="btn_return_Click" CausesValidation="false" /></p>
