@@ -43,6 +43,8 @@ namespace Mis.Web.Tests
             b.Post("Button1", new Dictionary<string, string> { { "ddlchaxuntiaojian", "en_principal" }, { "txt_Tag", "王建国" } });
             Assert.Contains("桃花源山庄", b.Html);
             Assert.DoesNotContain("江边农家乐", b.Html);
+            new Browser().Get(List);
+            Assert.DoesNotContain("江边农家乐", b.Click("首页").Html);
         }
 
         [Fact]
@@ -78,6 +80,19 @@ namespace Mis.Web.Tests
             var b = new Browser().Get(Dialog).Post("btn_reg", Form(""));
             Assert.Contains("请输入名称", b.Html);
             Assert.Equal(0, Rows("").Rows.Count);
+        }
+
+        [Fact]
+        public void AddInADistrictWithoutTownsAsksForARegion()
+        {
+            SqlServerHelper.ExecuteSql("insert into data_map values (100109, '新区', 1001)");
+            try
+            {
+                var b = new Browser().Get(Dialog).Post("DropDownList1", new Dictionary<string, string> { { "DropDownList1", "100109" } });
+                Assert.Contains("请选择地区", b.Post("btn_reg", Form("新区农庄")).Html);
+                Assert.Equal(0, Rows("新区农庄").Rows.Count);
+            }
+            finally { SqlServerHelper.ExecuteSql("delete from data_map where data_code=100109"); }
         }
 
         [Fact]
