@@ -78,6 +78,7 @@ namespace Mis.Web.Tests
         {
             var b = new Browser().Get(List).Post("Button4");
             Assert.Contains("CY-905", b.Html);
+            Assert.DoesNotContain("__doPostBack", b.Html);
             Assert.Equal(SqlServerHelper.Query("select * from en_info where en_type_id in (200402,20040101,20040102,20040103,20040104)").Tables[0].Rows.Count + 1,
                 Regex.Matches(b.Html, "<tr").Count);
         }

@@ -55,6 +55,7 @@ namespace Mis.Web.Tests
                 Assert.Contains("<span id=\"lbnow\">2</span>", b.Html);
                 b.Post("btnexport");
                 Assert.Equal(Rows("select * from en_info where en_type_id=200101").Count + 1, Regex.Matches(b.Html, "<tr").Count);
+                Assert.DoesNotContain("<input", b.Html);
             }
             finally { SqlServerHelper.ExecuteSql("delete from en_info where en_name like '分页基地%'"); }
         }

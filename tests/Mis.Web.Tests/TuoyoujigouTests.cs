@@ -119,6 +119,8 @@ namespace Mis.Web.Tests
             Assert.Contains("13900001301", html);
             Assert.Contains("13900001311", html);
             Assert.DoesNotContain("__VIEWSTATE", html);
+            Assert.DoesNotContain("<input", html);
+            Assert.DoesNotContain("__doPostBack", html);
         }
     }
 }

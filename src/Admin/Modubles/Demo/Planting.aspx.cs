@@ -205,6 +205,7 @@ namespace Mis.Web.Admin.Modubles.Demo
                 Literal l = new Literal();
                 GridView1.Columns[0].Visible = false;
                 GridView1.Columns[9].Visible = false;
+                GridView1.Columns[12].Visible = false;
                 if (gv.Controls[i].GetType() == typeof(LinkButton))
                 {
                     l.Text = (gv.Controls[i] as LinkButton).Text;

@@ -207,11 +207,11 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         {
             string filename = "托幼机构单位台帐" + System.DateTime.Now.ToString("yyyyMMdd") + ".xls";
             string style = "<style> .text { mso-number-format:/@; } </style> ";
-            DisableControls(GridView_Nongzi);
             GridView_Nongzi.AllowPaging = false;
             // Rebinds with every en_info row of type 200404, unpaged and ignoring the "type" query
             // value and any search, so the export is not limited to the current page or filter.
             bind();
+            DisableControls(GridView_Nongzi);
 
             // The name is UTF-8 URL-encoded to carry the Chinese characters in the header, while
             // the body is written as GB2312.
@@ -241,9 +241,11 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
 
             for (int i = 0; i < gv.Controls.Count; i++)
             {
+                l = new Literal();
                 GridView_Nongzi.Columns[0].Visible = false;
                 GridView_Nongzi.Columns[13].Visible = false;
                 GridView_Nongzi.Columns[14].Visible = false;
+                GridView_Nongzi.Columns[15].Visible = false;
                 if (gv.Controls[i].GetType() == typeof(LinkButton))
                 {
                     l.Text = (gv.Controls[i] as LinkButton).Text;

@@ -288,10 +288,10 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         {
             string fileName = "本地餐饮企业报表" + DateTime.Now.ToString("yyyyMMdd") + ".xls";//客户端保存的文件名 
             string setfontgod = "<style> .text { mso-number-format:/@; } </style> ";
-            DisableControls(GridView1);
             GridView1.AllowPaging = false;
             GridView1.DataSource = plantingds;
             this.DataBind();
+            DisableControls(GridView1);
             fileName = HttpUtility.UrlEncode(fileName, Encoding.UTF8);
             Response.Clear();
             Response.ContentEncoding = Encoding.GetEncoding("GB2312");
