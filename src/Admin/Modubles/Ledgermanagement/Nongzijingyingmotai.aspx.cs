@@ -78,7 +78,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             DataSet prid1 = nzjy.getRegionbycode(Convert.ToInt32(bid1.Tables[0].Rows[0]["data_type"]));
             if (prid1.Tables[0].Rows.Count > 0)
             {
-                DropDownList3.SelectedValue = prid1.Tables[0].Rows[0]["data_code"].ToString();
+                DropDownList2.SelectedValue = prid1.Tables[0].Rows[0]["data_code"].ToString();
             }
             if (prid1.Tables[0].Rows.Count > 0)
             {

@@ -109,13 +109,12 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                 }
             }
 
-            // Overwritten below whenever region1 has a row.
             DropDownList3.SelectedValue = ds.Tables[0].Rows[0][2].ToString();//省
             DataSet region1 = tyjg.getRegionbycode(Convert.ToInt32(region2.Tables[0].Rows[0]["data_type"]));
 
             if (region1.Tables[0].Rows.Count > 0)
             {
-                DropDownList3.SelectedValue = region1.Tables[0].Rows[0]["data_code"].ToString();//省
+                DropDownList2.SelectedValue = region1.Tables[0].Rows[0]["data_code"].ToString();//省
             }
             if (region1.Tables[0].Rows.Count > 0)
             {

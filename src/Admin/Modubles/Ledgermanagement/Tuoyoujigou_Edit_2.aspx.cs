@@ -99,7 +99,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             DataSet ds_region_id1 = tyjg.getRegionbycode(Convert.ToInt32(ds3.Tables[0].Rows[0]["data_type"]));
             if (ds_region_id1.Tables[0].Rows.Count > 0)
             {
-                this.DropDownList3.SelectedValue = ds_region_id1.Tables[0].Rows[0]["data_code"].ToString();
+                this.DropDownList2.SelectedValue = ds_region_id1.Tables[0].Rows[0]["data_code"].ToString();
             }
             if (ds_region_id1.Tables[0].Rows.Count > 0)
             {
