@@ -92,6 +92,7 @@ namespace Mis.Web.Tests
             Assert.Contains("删除成功", b.Html);
             Assert.DoesNotContain("删除甲", b.Html);
             Assert.Null(Row("删除甲"));
+            Assert.Contains("<span id=\"lbrowcount\">" + SqlServerHelper.Query("select * from en_info where en_type_id in (200402,20040101,20040102,20040103,20040104)").Tables[0].Rows.Count + "</span>", b.Html);
             b.Post("btn_add", V(GridRow(b, "删除乙") + "$CheckBox2", "on"));
             Assert.Null(Row("删除乙"));
         }

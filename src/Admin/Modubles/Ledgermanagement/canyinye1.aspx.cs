@@ -357,6 +357,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                 {
                     Page.ClientScript.RegisterStartupScript(GetType(), "", "<script>alert('删除成功！');window.returnValue=1;window.close();</script>");
                     bind();
+                    BindData(plantingds);
                 }
             }
         }
@@ -382,6 +383,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
                 }
             }
             bind();
+            BindData(plantingds);
             if (i == 0)
             {
                 Page.ClientScript.RegisterStartupScript(GetType(), "", "<script>alert('请选择要删除的行！');window.returnValue=1;window.close();</script>");
