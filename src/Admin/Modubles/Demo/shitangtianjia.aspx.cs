@@ -54,19 +54,21 @@ namespace Mis.Web.Admin.Modubles.Demo
                 }
                 // An empty level is hidden, as the change handlers do, so saving takes the region
                 // from the deepest list that has items.
-                if (ddl2.Items.Count > 0)
+                if (ddl2.Items.Count == 0)
                 {
-                    int type3 = System.Convert.ToInt32(ddl2.SelectedItem.Value);
-                    DataSet ds3 = tyjg.getRegionbytype(type3);
-                    for (int i = 0; i < ds3.Tables[0].Rows.Count; i++)
-                    {
-                        ListItem item = new ListItem();
-                        item.Value = ds3.Tables[0].Rows[i][0].ToString();
-                        item.Text = ds3.Tables[0].Rows[i][1].ToString();
-                        ddl3.Items.Add(item);
-                    }
+                    ddl2.Visible = false;
+                    ddl3.Visible = false;
+                    return;
                 }
-                ddl2.Visible = ddl2.Items.Count > 0;
+                int type3 = System.Convert.ToInt32(ddl2.SelectedItem.Value);
+                DataSet ds3 = tyjg.getRegionbytype(type3);
+                for (int i = 0; i < ds3.Tables[0].Rows.Count; i++)
+                {
+                    ListItem item = new ListItem();
+                    item.Value = ds3.Tables[0].Rows[i][0].ToString();
+                    item.Text = ds3.Tables[0].Rows[i][1].ToString();
+                    ddl3.Items.Add(item);
+                }
                 ddl3.Visible = ddl3.Items.Count > 0;
 
                 
