@@ -22,7 +22,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
 
                 DataSet ds2 = spjy.getRegionbytype(2003);
                 DataSet ds1 = spjy.getRegionbytype(Convert.ToInt32(ds2.Tables[0].Rows[0][2]));
-                int type = Convert.ToInt32(200301);
+                int type = 200301;
                 DataSet ds = spjy.getRegionbytype(type);
                 int i;
 
@@ -37,7 +37,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
 
                 DataSet ds5 = spjy.getRegionbytype(1);
                 DataSet ds4 = spjy.getRegionbytype(Convert.ToInt32(ds5.Tables[0].Rows[0][2]));
-                int type1 = Convert.ToInt32(1001);
+                int type1 = 1001;
                 DataSet ds3 = spjy.getRegionbytype(type1);
 
                 for (i = 0; i < ds3.Tables[0].Rows.Count; i++)

@@ -25,7 +25,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             ds0 = spjy.getRegionbytype(Convert.ToInt32(ds0.Tables[0].Rows[0][2]));
 
             //取得武汉市下面的所有区下面的
-            int k1 = Convert.ToInt32(200301); 
+            int k1 = 200301; 
             DataSet ds1 = spjy.getRegionbytype(k1);
             //绑定地市州下拉列表
             int i = 0;

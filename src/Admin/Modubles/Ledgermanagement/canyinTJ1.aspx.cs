@@ -23,7 +23,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             Context.Response.Cache.SetCacheability(HttpCacheability.NoCache);
             DataSet s = sb.getRegionbytype(2004);
             s = sb.getRegionbytype(Convert.ToInt32(s.Tables[0].Rows[0][2]));
-            int i = Convert.ToInt32("200401");
+            int i = 200401;
             DataSet dd = sb.getRegionbytype(i);
             for (int i1 = 0; i1 < dd.Tables[0].Rows.Count; i1++)
             {
