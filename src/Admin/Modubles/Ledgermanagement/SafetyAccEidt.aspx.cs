@@ -80,15 +80,15 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             txt_injurant.Text = ds.Tables[0].Rows[0][8].ToString();
             txt_Contaminated_food.Text = ds.Tables[0].Rows[0][9].ToString();
 
-            txt_disease_num.Text = Convert.ToString(ds.Tables[0].Rows[0][10].ToString());
+            txt_disease_num.Text = ds.Tables[0].Rows[0][10].ToString();
 
-            txt_deaths_num.Text = Convert.ToString(ds.Tables[0].Rows[0][11].ToString());
+            txt_deaths_num.Text = ds.Tables[0].Rows[0][11].ToString();
             txt_accident_level.Text = ds.Tables[0].Rows[0][12].ToString();
             txt_rep_person.Text = ds.Tables[0].Rows[0][13].ToString();
             rep_time = Convert.ToDateTime(ds.Tables[0].Rows[0][14].ToString());
             txt_rep_time.Text = rep_time.ToString("yyyy-MM-dd");
             txt_dispose_detail.Text = ds.Tables[0].Rows[0][15].ToString();
-            txt_rec_perseon.Text = Convert.ToString(ds.Tables[0].Rows[0][16].ToString());
+            txt_rec_perseon.Text = ds.Tables[0].Rows[0][16].ToString();
             rec_time = Convert.ToDateTime(ds.Tables[0].Rows[0][17].ToString());
             txt_rec_time.Text = rec_time.ToString("yyyy-MM-dd");
         }

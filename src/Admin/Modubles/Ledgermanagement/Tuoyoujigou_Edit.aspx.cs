@@ -62,7 +62,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             txt_Address.Text = ds1.Tables[0].Rows[0][4].ToString();
             txt_principal.Text = ds1.Tables[0].Rows[0][5].ToString();
             txt_phone.Text = ds1.Tables[0].Rows[0][6].ToString();
-            txt_child_num.Text = Convert.ToString(ds1.Tables[0].Rows[0][13].ToString());
+            txt_child_num.Text = ds1.Tables[0].Rows[0][13].ToString();
             txt_Area.Text = ds1.Tables[0].Rows[0][14].ToString();
             // Setting Text selects by value; a value not among the loaded items throws.
             RadioButtonList1.Text = ds1.Tables[0].Rows[0][15].ToString();

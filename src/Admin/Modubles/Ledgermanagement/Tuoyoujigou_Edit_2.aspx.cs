@@ -52,7 +52,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             this.txt_Address.Text = ds1.Tables[0].Rows[0][4].ToString();            
             this.txt_principal.Text = ds1.Tables[0].Rows[0][5].ToString();           
             this.txt_phone.Text = ds1.Tables[0].Rows[0][6].ToString();          
-            this.txt_child_num.Text = Convert.ToString(ds1.Tables[0].Rows[0][13].ToString());        
+            this.txt_child_num.Text = ds1.Tables[0].Rows[0][13].ToString();        
             this.txt_Area.Text = ds1.Tables[0].Rows[0][14].ToString();           
             this.RadioButtonList1.Text = ds1.Tables[0].Rows[0][15].ToString();          
             this.RadioButtonList2.Text = ds1.Tables[0].Rows[0][16].ToString();   
