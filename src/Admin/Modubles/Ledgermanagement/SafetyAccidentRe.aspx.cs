@@ -277,19 +277,19 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
          protected void Button2_Click1(object sender, EventArgs e)
          {
              int i = 0;
-             foreach (GridViewRow rows in GridView_Nongzi.Rows)
+             foreach (GridViewRow row in GridView_Nongzi.Rows)
              {
                  // Reset for each row so an unchecked row does not repeat the previous row's
                  // reload.
-                 int id = 0;
-                 if (((CheckBox)rows.FindControl("CheckBox1")).Checked == true)
+                 int count = 0;
+                 if (((CheckBox)row.FindControl("CheckBox1")).Checked == true)
                  {
                      i++;
-                     int en_id = Convert.ToInt32(((Label)rows.Cells[1].FindControl("lben_id")).Text);
-                     id = tyjg.delSpeciesBreedinginfo(en_id);
+                     int accident_id = Convert.ToInt32(((Label)row.Cells[1].FindControl("lben_id")).Text);
+                     count = tyjg.delSpeciesBreedinginfo(accident_id);
 
                  }
-                 if (id > 0)
+                 if (count > 0)
                  {
 
                      plantingds = tyjg.getSpeciesBreedinginfo(Convert.ToInt32(Request.QueryString["type"]));

@@ -165,14 +165,14 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         {
             int num = 0; //记录选择数量
             // Rows holds only the visible page, so only checked rows on it are deleted.
-            foreach (GridViewRow grWeatherCloud in GridView_Nongzi.Rows)
+            foreach (GridViewRow row in GridView_Nongzi.Rows)
             {
                 int reuslt = 0;
 
-                if (((CheckBox)(grWeatherCloud.FindControl("CheckBox1"))).Checked == true)
+                if (((CheckBox)(row.FindControl("CheckBox1"))).Checked == true)
                 {
                     num++;
-                    int en_id = Convert.ToInt32(((Label)grWeatherCloud.Cells[1].FindControl("lben_id")).Text);
+                    int en_id = Convert.ToInt32(((Label)row.Cells[1].FindControl("lben_id")).Text);
                     reuslt = tyjg.delSpeciesBreedinginfo(en_id);
                 }
                 // The list is reloaded after each successful delete. The alert reuses the "MsgBox"

@@ -370,14 +370,14 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             int i = 0;
             foreach (GridViewRow dr in GridView1.Rows)
             {
-                int a = 0;
+                int count = 0;
                 if (((CheckBox)dr.FindControl("CheckBox2")).Checked == true)
                 {
                     i = i + 1;
-                    int b = Convert.ToInt32(((Label)dr.Cells[1].FindControl("len_id")).Text);
-                    a = cy.delSpeciesBreedinginfo(b);
+                    int en_id = Convert.ToInt32(((Label)dr.Cells[1].FindControl("len_id")).Text);
+                    count = cy.delSpeciesBreedinginfo(en_id);
                 }
-                if (a > 0)
+                if (count > 0)
                 {
                     Page.ClientScript.RegisterStartupScript(GetType(), "", "<script>alert('删除成功！');window.returnValue=1;window.close();</script>");
                 }
