@@ -25,8 +25,8 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             ds0 = spjy.getRegionbytype(Convert.ToInt32(ds0.Tables[0].Rows[0][2]));
 
             //取得武汉市下面的所有区下面的
-            int k1 = 200301; 
-            DataSet ds1 = spjy.getRegionbytype(k1);
+            int type = 200301; 
+            DataSet ds1 = spjy.getRegionbytype(type);
             //绑定地市州下拉列表
             int i = 0;
             for (; i < ds1.Tables[0].Rows.Count; i++)
@@ -122,8 +122,8 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
 
         protected void DropDownList2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int k1 = Convert.ToInt32(DropDownList2.SelectedItem.Value);
-            DataSet ds1 = spjy.getRegionbytype(k1);
+            int type = Convert.ToInt32(DropDownList2.SelectedItem.Value);
+            DataSet ds1 = spjy.getRegionbytype(type);
             DropDownList3.Items.Clear();
             if (ds1.Tables[0].Rows.Count > 0)
             {
@@ -167,8 +167,8 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
 
         protected void DropDownList3_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int k1 = Convert.ToInt32(DropDownList3.SelectedItem.Value);
-            DataSet ds1 = spjy.getRegionbytype(k1);
+            int type = Convert.ToInt32(DropDownList3.SelectedItem.Value);
+            DataSet ds1 = spjy.getRegionbytype(type);
             if (ds1.Tables[0].Rows.Count > 0)
             {
                 DropDownList4.Items.Clear();

@@ -23,8 +23,8 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             Context.Response.Cache.SetCacheability(HttpCacheability.NoCache);
             DataSet s = sb.getRegionbytype(2004);
             s = sb.getRegionbytype(Convert.ToInt32(s.Tables[0].Rows[0][2]));
-            int i = 200401;
-            DataSet dd = sb.getRegionbytype(i);
+            int type = 200401;
+            DataSet dd = sb.getRegionbytype(type);
             for (int i1 = 0; i1 < dd.Tables[0].Rows.Count; i1++)
             {
                 ListItem ls = new ListItem();
@@ -140,8 +140,8 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         protected void DropDownList2_SelectedIndexChanged(object sender, EventArgs e)
         {
 
-            int a = Convert.ToInt32(DropDownList2.SelectedItem.Value);
-            DataSet ds = sb.getRegionbytype(a);
+            int type = Convert.ToInt32(DropDownList2.SelectedItem.Value);
+            DataSet ds = sb.getRegionbytype(type);
             DropDownList3.Items.Clear();
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -185,8 +185,8 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
 
         protected void DropDownList3_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int a = Convert.ToInt32(DropDownList3.SelectedItem.Value);
-            DataSet ds = sb.getRegionbytype(a);
+            int type = Convert.ToInt32(DropDownList3.SelectedItem.Value);
+            DataSet ds = sb.getRegionbytype(type);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 DropDownList4.Items.Clear();
@@ -210,8 +210,8 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
 
         protected void DropDownList6_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int w = Convert.ToInt32(DropDownList6.SelectedItem.Value);
-            DataSet ds = sb.getRegionbytype(w);
+            int type = Convert.ToInt32(DropDownList6.SelectedItem.Value);
+            DataSet ds = sb.getRegionbytype(type);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 DropDownList2.Visible = true;
