@@ -54,8 +54,8 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         /// <param name="e"></param>
         protected void btn_OK_Click(object sender, EventArgs e)
         {
-            int table4 = jlxs.addSpeciesBreedinginfo(txt_en_name.Text,200302, Convert.ToInt32(DropDownList3.SelectedValue),DropDownList1.SelectedItem.Text+DropDownList2.SelectedItem.Text+DropDownList3.SelectedItem.Text+txt_en_addr.Text.ToString().Trim(),Convert.ToInt32(DropDownList4.SelectedItem.Value),txt_en_principal.Text,txt_phone.Text,txt_business_scope.Text,txt_remarks.Text,Convert.ToDateTime(txt_archive_date.Text));
-            if (table4 > 0)
+            int rows = jlxs.addSpeciesBreedinginfo(txt_en_name.Text,200302, Convert.ToInt32(DropDownList3.SelectedValue),DropDownList1.SelectedItem.Text+DropDownList2.SelectedItem.Text+DropDownList3.SelectedItem.Text+txt_en_addr.Text.ToString().Trim(),Convert.ToInt32(DropDownList4.SelectedItem.Value),txt_en_principal.Text,txt_phone.Text,txt_business_scope.Text,txt_remarks.Text,Convert.ToDateTime(txt_archive_date.Text));
+            if (rows > 0)
             {
                 this.Page.ClientScript.RegisterStartupScript(GetType(), "", "<script>alert('添加成功！！！');;window.returnValue=1;window.close();</script>");
             }

@@ -83,10 +83,10 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             {
                 lbnow.Text = lbcount.Text;
             }
-            int a;
-            a = Convert.ToInt32(lbnow.Text);
-            a--;
-            pds.CurrentPageIndex = a;
+            int index;
+            index = Convert.ToInt32(lbnow.Text);
+            index--;
+            pds.CurrentPageIndex = index;
             if (Convert.ToInt32(lbnow.Text) == 1)
             {
                 lkbfirst.Enabled = true;
