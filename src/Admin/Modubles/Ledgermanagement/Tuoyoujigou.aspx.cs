@@ -231,7 +231,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         /// <summary>
         /// Recursively swaps each LinkButton, DropDownList and CheckBox for a Literal holding its
         /// text, so the export shows values instead of form controls. It also hides grid columns 0,
-        /// 13 and 14.
+        /// 13, 14 and 15.
         /// </summary>
         private void DisableControls(Control gv)
         {
