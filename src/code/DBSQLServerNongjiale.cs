@@ -37,8 +37,7 @@ namespace Mis.Web.code
         {
             SqlCommand comm = CreateCommand(sqlstr);
 
-            object result = comm.ExecuteScalar();
-            return result;
+            return comm.ExecuteScalar();
         }
         public DataSet GetCurrentPage(int pageIndex, int pageSize)
 
@@ -67,8 +66,7 @@ namespace Mis.Web.code
         public object GetAllCount()
         {
             string sqlstr = "select count(*) from en_info where en_type_id='200406' ";
-            object result = GetScalar(sqlstr);
-            return result;
+            return GetScalar(sqlstr);
         }
 
         private void Close()

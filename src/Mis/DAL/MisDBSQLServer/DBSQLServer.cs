@@ -106,9 +106,7 @@ namespace Mis.DAL.MisDBSQLServer
 
             // This passes the plain row query, not a count query, because GetScalar counts the
             // rows returned.
-            Object obj = GetScalar(szSQL);
-
-            return obj;
+            return GetScalar(szSQL);
 
         }
 

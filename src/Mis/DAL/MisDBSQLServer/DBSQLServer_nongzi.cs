@@ -49,8 +49,7 @@ namespace Mis.DAL.MisDBSQLServer
             SqlCommand cmd = CreateCommand(sqlstr);
             // ExecuteScalar gives the first column of the first row, or null when the query
             // returns no rows.
-            object obj = cmd.ExecuteScalar();
-            return obj;
+            return cmd.ExecuteScalar();
         }
 
         /// <summary>
@@ -97,9 +96,7 @@ namespace Mis.DAL.MisDBSQLServer
 
             string szSQL = sql;
 
-            Object obj = GetScalar(szSQL);
-
-            return obj;
+            return GetScalar(szSQL);
 
         }
 

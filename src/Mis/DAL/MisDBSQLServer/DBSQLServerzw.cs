@@ -38,8 +38,7 @@ namespace Mis.DAL.MisDBSQLServer
         public object GetScalar(string sqlstr)
         {
             SqlCommand cmd = CreateCommand(sqlstr);
-            object result = cmd.ExecuteScalar();
-            return result;
+            return cmd.ExecuteScalar();
         }
         public DataSet GetCurrentPage(int pageIndex, int pageSize)
         {
@@ -65,8 +64,7 @@ namespace Mis.DAL.MisDBSQLServer
             // return.
             string strSql = "select count(*) from en_info where (en_type_id in(200402,20040101,20040102,20040103,20040104))";
             // The connection stays open after this call until Dispose.
-            object result = GetScalar(strSql);
-            return result;
+            return GetScalar(strSql);
         }
         private void Close()
         {

@@ -42,8 +42,7 @@ namespace Mis.DAL.MisDBSQLServer
         public object GetScalar(string sqlstr)
         {
             SqlCommand cmd = CreateCommand(sqlstr);
-            object val = cmd.ExecuteScalar();
-            return val;
+            return cmd.ExecuteScalar();
 
         }
        
@@ -69,8 +68,7 @@ namespace Mis.DAL.MisDBSQLServer
         {
             string strSql = "select count(*) from en_info where business_scope='食品生产' ";
             // GetScalar opens the connection and leaves it open.
-            object val = GetScalar(strSql);
-            return val;
+            return GetScalar(strSql);
         }
         /// <summary>
         /// 关闭SqlConnection对象连接
