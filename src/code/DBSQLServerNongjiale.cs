@@ -44,7 +44,7 @@ namespace Mis.Web.code
         {
 
             // pageIndex is zero-based. For example, page 2 with size 10 starts at record 20.
-            int total = pageIndex * pageSize;
+            int start = pageIndex * pageSize;
             string sqlstr = "select * from en_info  where en_type_id='200406' ";
             SqlCommand comm = new SqlCommand(sqlstr);
             DataSet ds = new DataSet();
@@ -54,7 +54,7 @@ namespace Mis.Web.code
 
             // Fill reads and discards the rows before the start record, so the query returns the
             // whole filtered set on every page.
-            sda.Fill(ds, total, pageSize, "en_info");//重要，这里实现了分页功能
+            sda.Fill(ds, start, pageSize, "en_info");//重要，这里实现了分页功能
             comm.Dispose();
             // The shared connection is closed after each page, and a later Open reopens the same
             // object.
