@@ -9,7 +9,7 @@ namespace Mis.DAL.MisDBSQLServer
 {
     /// <summary>
     /// This matches DBSQLServer_nongzi except that GetScalar counts rows instead of reading one
-    /// value.
+    /// value, and GetCurrentPage does not call Open, so it needs an earlier GetAllCount.
     /// </summary>
     public class DBSQLServer
     {

@@ -63,7 +63,7 @@ namespace Mis.DAL.MisDBSQLServer
             // Uses the same type filter as GetCurrentPage, so the count matches the rows the pages
             // return.
             string strSql = "select count(*) from en_info where (en_type_id in(200402,20040101,20040102,20040103,20040104))";
-            // The connection stays open after this call until Dispose.
+            // The connection stays open after this call until GetCurrentPage or Dispose closes it.
             return GetScalar(strSql);
         }
         private void Close()
