@@ -170,7 +170,7 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 
 -- Ledgers and reports: menu rows (module type 2 ledgers, 3 reports) and seed rows
 
--- [4] 种养殖台账
+-- 种养殖台账
 INSERT INTO MIS_Modules VALUES (401, 2, N'种植', N'~/Admin/Modubles/Demo/Planting.aspx?type=200101', N'种植台账', 1, 1);
 INSERT INTO MIS_Modules VALUES (402, 2, N'养殖', N'~/Admin/Modubles/Demo/Planting.aspx?type=200102', N'养殖台账', 1, 1);
 INSERT INTO MIS_UserRights VALUES (2, 401, N'MIS_BROWSE');
@@ -179,7 +179,7 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'城关家禽养殖场', 200102, 1001010101, N'李家村后山', N'刘卫东', N'13800000421', N'家禽养殖', N'ZY-421', N'True', N'已培训', N'', '2025-11-05', 4);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'清水湾渔场', 200102, 1001010201, N'张庄村清水湾', N'黄海', N'13800000422', N'水产养殖', N'ZY-422', N'False', N'', N'', '2026-05-19', 2);
 
--- [5] 本地帮厨
+-- 本地帮厨
 INSERT INTO MIS_Modules VALUES (501, 2, N'本地帮厨', N'~/Admin/Modubles/Demo/BenDiBangChu.aspx', N'本地帮厨人员台账', 1, 1);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'临江大酒店', 200401, 1001010101, N'城关镇人民路8号', N'陈建国', N'13800000501', N'中餐', N'CY-501', N'True', N'', N'', '2025-04-18', 4);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'东城一中食堂', 200403, 1001010201, N'新华镇学府路1号', N'刘红', N'13800000502', N'集体用餐', N'CY-502', N'True', N'', N'', '2026-02-26', 3);
@@ -188,7 +188,7 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'老街小吃', 200405, 1001020101, N'江边路27号', N'周小梅', N'13900000513', N'', N'', N'True', N'2026年春季帮厨培训', N'', '2026-03-20', 5);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'东城一中食堂', 200405, 1001010201, N'一组6号', N'李秀英', N'13900000514', N'', N'', N'True', N'已培训', N'', '2026-05-11', 3);
 
--- [6] 农家乐
+-- 农家乐
 INSERT INTO MIS_Modules VALUES (601, 2, N'农家乐台账', N'~/Admin/Modubles/Demo/NonJiaLetaizhang.aspx?type=200406', N'农家乐台账：列表、查询、添加、修改、查看、删除、导出', 1, 1);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'农家小院', 200406, 1001010101, N'东城区城关镇李家村村口', N'李桂兰', N'13900010001', N'餐饮住宿', N'NJL-002', N'', '2025-04-18', 3);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'桃花源山庄', 200406, 1001010102, N'东城区城关镇王家村桃林路8号', N'王建国', N'13900010002', N'餐饮住宿', N'NJL-003', N'', '2025-05-06', 5);
@@ -201,7 +201,7 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'老屋土菜馆', 200406, 1001010101, N'东城区城关镇李家村老街12号', N'李长生', N'13900010009', N'餐饮住宿', N'NJL-010', N'', '2026-04-27', 2);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, remarks, archive_date, stars) VALUES (N'山里红农家乐', 200406, 1001010201, N'东城区新华镇张庄村山脚', N'张红', N'13900010010', N'餐饮住宿', N'NJL-011', N'', '2026-06-15', 4);
 
--- [7] 食品经营
+-- 食品经营
 INSERT INTO MIS_Modules VALUES (701, 2, N'食品经营', N'~/Admin/Modubles/Demo/ShiPinJingYing.aspx?type=200301', N'食品经营单位台账', 1, 1);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'城关购物中心', 20030101, 1001010101, N'城关镇人民路8号', N'陈建国', N'13907110001', N'预包装食品、散装食品销售', N'JY14201010001', '2025-02-18', 5);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'新华生鲜超市', 20030101, 1001010201, N'张庄村村委会旁', N'刘海燕', N'13907110002', N'生鲜、预包装食品销售', N'JY14201010002', '2026-01-09', 4);
@@ -214,7 +214,7 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'新华农贸市场', 20030103, 1001010201, N'张庄村北', N'周红', N'13907110009', N'农副产品批发零售', N'JY14201010009', '2026-02-27', 3);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'河西农贸市场', 20030103, 1001020101, N'河西村滨江路', N'吴光明', N'13907110010', N'农副产品零售', N'JY14201020010', '2025-08-14', 2);
 
--- [8] 食堂
+-- 食堂
 INSERT INTO MIS_Modules VALUES (801, 2, N'食堂', N'~/Admin/Modubles/Demo/shitangcaiwu.aspx?type=200403', N'食堂台账', 1, 1);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'临江市第一中学食堂', 200403, 1001010101, N'城关镇学府路8号', N'陈建国', N'13900000801', N'ST-2025-001', N'学生食堂，日供餐1200人', '2025-02-18', 5);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'东城区人民医院职工食堂', 200403, 1001010101, N'城关镇人民路21号', N'刘红', N'13900000802', N'ST-2025-002', N'', '2025-03-05', 4);
@@ -229,7 +229,7 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'南湖区第三小学食堂', 200403, 1001030102, N'南湖区育才路12号', N'唐雪', N'13900000811', N'ST-2026-004', N'', '2026-05-06', 4);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, license_number, remarks, archive_date, stars) VALUES (N'河西镇卫生院食堂', 200403, 1001020101, N'河西村卫生院内', N'韩磊', N'13900000812', N'ST-2026-005', N'', '2026-06-20', 1);
 
--- [9] 餐饮
+-- 餐饮
 INSERT INTO MIS_Modules VALUES (901, 2, N'餐饮台账', N'~/Admin/Modubles/Ledgermanagement/canyinye1.aspx', N'餐饮企业台账', 1, 1);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'同福小吃', 200402, 1001010102, N'王家村村口', N'郑红', N'13800000901', N'小吃', N'CY-901', N'True', N'已培训', N'早餐为主', '2026-02-18', 2);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'小城面馆', 20040101, 1001020101, N'河西村南路8号', N'陈晓', N'13800000902', N'面食', N'CY-902', N'True', N'已培训', N'', '2025-03-11', 3);
@@ -237,27 +237,27 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'一品轩酒家', 20040103, 1001010101, N'李家村东路66号', N'黄敏', N'13800000904', N'中餐、宴席', N'CY-904', N'True', N'已培训', N'', '2026-04-22', 5);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'金港大酒店', 20040104, 1001010102, N'王家村滨江大道1号', N'杨帆', N'13800000905', N'中餐、西餐、宴席', N'CY-905', N'True', N'已培训', N'重点监管', '2026-05-27', 5);
 
--- [10] 酒类销售
+-- 酒类销售
 INSERT INTO MIS_Modules VALUES (1001, 2, N'酒类销售台账', N'~/Admin/Modubles/Demo/______/WebForm1.aspx?type=200302', N'酒类销售单位台账', 1, 1);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'醉仙酒行', 200302, 1001010101, N'东城区城关镇李家村商业街12号', N'陈建国', N'13900001001', N'白酒、黄酒零售', N'', '2025-02-18', 4);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'福源烟酒商行', 200302, 1001010201, N'东城区新华镇张庄村张庄路3号', N'刘海燕', N'13900001002', N'白酒、啤酒批发零售', N'持酒类流通备案登记', '2025-09-03', 3);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'河西葡萄酒专卖', 200302, 1001020101, N'西城区河西镇河西村滨江路8号', N'郑晓东', N'13900001003', N'葡萄酒零售', N'', '2026-03-22', 5);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'王家村便民酒铺', 200302, 1001010102, N'东城区城关镇王家村村口', N'王秀兰', N'13900001004', N'散装白酒零售', N'需整改散酒标签', '2026-07-09', 2);
 
--- [11] 农资经营
+-- 农资经营
 INSERT INTO MIS_Modules VALUES (1101, 2, N'农资经营', N'~/Admin/Modubles/Ledgermanagement/motaiAddNongzijingying.aspx?type=200303', N'添加农资经营单位', 1, 1);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'丰收农资店', 200303, 1001010101, N'城关镇李家村农资街3号', N'钱丰收', N'13600020001', N'化肥、农药、种子零售', N'定期检查', '2025-03-22', 4);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'绿野种业', 200303, 1001010201, N'新华镇张庄村路口', N'孙绿野', N'13600020002', N'种子、种苗销售', N'', '2025-10-14', 3);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'惠农农资超市', 200303, 1001020101, N'河西镇河西村集市', N'周惠农', N'13600020003', N'化肥、农膜、农机配件', N'新建档', '2026-02-28', 5);
 
--- [12] 食品生产
+-- 食品生产
 INSERT INTO MIS_Modules VALUES (1201, 2, N'食品生产台账', N'~/Admin/Modubles/Ledgermanagement/PackingHouse.aspx', N'食品生产单位台账', 1, 1);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'临江酱菜厂', 200202, 1001010102, N'东城区城关镇王家村酱园路6号', N'何志明', N'13700002001', N'食品生产', N'SC10633010200011', '2025-04-11', 3);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'城关豆制品厂', 200202, 1001010101, N'东城区城关镇李家村豆坊街2号', N'孔丽华', N'13700002002', N'食品生产', N'SC11133010200027', '2026-01-15', 4);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'新华粮油加工厂', 20020101, 1001010201, N'东城区新华镇张庄村粮站路18号', N'冯卫东', N'13700002003', N'食品生产', N'SC10233010200035', '2025-10-28', 5);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, archive_date, stars) VALUES (N'河西肉联厂', 20020102, 1001020101, N'西城区河西镇河西村屠宰场路1号', N'蒋大海', N'13700002004', N'食品生产', N'SC10433010200048', '2026-06-30', 2);
 
--- [13] 托幼机构
+-- 托幼机构
 INSERT INTO MIS_Modules VALUES (1301, 2, N'托幼机构', N'~/Admin/Modubles/Ledgermanagement/Tuoyoujigou.aspx?type=200404', N'托幼机构单位台帐', 1, 1);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'阳光幼儿园', 200404, 1001010101, N'李家村村委旁', N'陈静', N'13900001301', 120, N'1200平方米', 'Y', 'Y', 'Y', N'', '2025-02-18', 5);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'蓝天幼儿园', 200404, 1001010102, N'王家村学校路', N'刘芳', N'13900001302', 85, N'900平方米', 'Y', 'Y', 'N', N'留样柜待更换', '2025-04-09', 4);
@@ -271,7 +271,7 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'启明星幼儿园', 200404, 1001010102, N'王家村西街', N'谢红', N'13900001310', 110, N'1150平方米', 'Y', 'N', 'Y', N'', '2026-05-30', 4);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, child_num, area, flag1, flag2, flag3, remarks, archive_date, stars) VALUES (N'贝贝托儿所', 200404, 1001010201, N'张庄村北巷', N'唐慧', N'13900001311', 28, N'260平方米', 'N', 'Y', 'Y', N'', '2026-06-18', 2);
 
--- [14] 安全事故
+-- 安全事故
 INSERT INTO MIS_Modules VALUES (1401, 2, N'安全事故', N'~/Admin/Modubles/Ledgermanagement/SafetyAccidentRe.aspx?type=0', N'食品安全事故台帐', 1, 1);
 INSERT INTO accident_info VALUES (1, N'学校周边小吃店食物中毒', 5, N'细菌性', 3001, N'凉拌菜存放时间过长', N'河西镇老街', '2025-03-12', N'河西中学学生', N'凉拌黄瓜', 12, 0, N'一般', N'周平', '2025-03-12', N'已停业整顿，病人治愈出院', N'张伟', '2025-03-13');
 INSERT INTO accident_info VALUES (2, N'农家乐聚餐腹泻', 6, N'细菌性', 3002, N'海鲜未烧熟', N'河西村江边', '2025-05-04', N'游客', N'炒海螺', 8, 0, N'一般', N'吴芳', '2025-05-05', N'责令整改，罚款', N'张伟', '2025-05-06');
@@ -286,7 +286,7 @@ INSERT INTO accident_info VALUES (10, N'超市冷链食品污染', 4, N'细菌�
 INSERT INTO accident_info VALUES (11, N'面粉霉变', 3, N'化学性', 3003, N'仓储受潮', N'城关镇工业路', '2026-07-30', N'', N'面粉', 0, 0, N'一般', N'赵刚', '2026-07-31', N'封存销毁', N'张伟', '2026-08-01');
 INSERT INTO accident_info VALUES (12, N'猪肉瘦肉精检出', 2, N'化学性', 4002, N'饲料违规添加', N'王家村西', '2026-09-11', N'', N'猪肉', 3, 0, N'较大', N'王强', '2026-09-12', N'移送公安', N'李娜', '2026-09-14');
 
--- [15] 统计报表
+-- 统计报表
 INSERT INTO MIS_Modules VALUES (1501, 3, N'年度数量对比', N'~/ReportMade/DataComparison.aspx', N'各类单位历年数量曲线', 1, 1);
 INSERT INTO MIS_Modules VALUES (1502, 3, N'检测合格率趋势', N'~/ReportMade/FoodSafetyInspectionQualifiedRateTrend.aspx', N'各检测项目每月合格率', 1, 1);
 INSERT INTO MIS_Modules VALUES (1503, 3, N'年度数量分析', N'~/ReportMade/LawReport.aspx', N'某年各行业单位数量', 1, 1);
