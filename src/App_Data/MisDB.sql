@@ -238,7 +238,7 @@ INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_p
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, license_number, health_certificate, train_notes, remarks, archive_date, stars) VALUES (N'金港大酒店', 20040104, 1001010102, N'王家村滨江大道1号', N'杨帆', N'13800000905', N'中餐、西餐、宴席', N'CY-905', N'True', N'已培训', N'重点监管', '2026-05-27', 5);
 
 -- [10] 酒类销售
-INSERT INTO MIS_Modules VALUES (1001, 2, N'酒类销售台账', N'~/Admin/Modubles/Demo/______/WebForm1.aspx?type=200302', N'酒类销售单位台账', 1, 1);
+INSERT INTO MIS_Modules VALUES (1001, 2, N'酒类销售台账', N'~/Admin/Modubles/Demo/酒类销售台账/WebForm1.aspx?type=200302', N'酒类销售单位台账', 1, 1);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'醉仙酒行', 200302, 1001010101, N'东城区城关镇李家村商业街12号', N'陈建国', N'13900001001', N'白酒、黄酒零售', N'', '2025-02-18', 4);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'福源烟酒商行', 200302, 1001010201, N'东城区新华镇张庄村张庄路3号', N'刘海燕', N'13900001002', N'白酒、啤酒批发零售', N'持酒类流通备案登记', '2025-09-03', 3);
 INSERT INTO en_info (en_name, en_type_id, region_id, en_addr, en_principal, en_phone, business_scope, remarks, archive_date, stars) VALUES (N'河西葡萄酒专卖', 200302, 1001020101, N'西城区河西镇河西村滨江路8号', N'郑晓东', N'13900001003', N'葡萄酒零售', N'', '2026-03-22', 5);
