@@ -78,8 +78,7 @@ namespace Mis.Web.Admin.Modubles.Demo
                 DataSet ds = tyjg.getSpeciesBreedinginfo(Convert.ToInt32(Request.QueryString["type"]));
                 BindData(ds);
 
-                Button btndelect = btn_Delect;
-                btndelect.Attributes.Add("onclick", "return confirm('确认删除?')");
+                btn_Delect.Attributes.Add("onclick", "return confirm('确认删除?')");
 
             }
         }

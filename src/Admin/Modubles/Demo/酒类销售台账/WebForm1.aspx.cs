@@ -27,8 +27,7 @@ namespace Mis.Web.Admin.Modubles.Demo.酒类销售台账
             {
                 DataSet ds = jlxs.getSpeciesBreedinginfo(Convert.ToInt32(Request.QueryString["type"]));
                 BindData(ds);
-                Button btn1 = btn_Delete;
-                btn1.Attributes.Add("onclick", "return confirm('确认删除?')");
+                btn_Delete.Attributes.Add("onclick", "return confirm('确认删除?')");
             }
         }
 
