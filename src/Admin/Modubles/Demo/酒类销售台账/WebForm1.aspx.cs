@@ -181,7 +181,7 @@ namespace Mis.Web.Admin.Modubles.Demo.酒类销售台账
             lbrowcount.Text = ds.Tables[0].Rows.Count.ToString();
 
             PagedDataSource pds = new PagedDataSource();
-            pds.DataSource = (IEnumerable)ds.Tables[0].DefaultView;
+            pds.DataSource = ds.Tables[0].DefaultView;
             pds.PageSize = 10;
             pds.AllowPaging = true;
             lbcount.Text = pds.PageCount.ToString();
