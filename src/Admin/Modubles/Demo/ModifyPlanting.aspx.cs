@@ -32,7 +32,7 @@ namespace Mis.Web.Admin.Modubles.Demo
                     ds = sb.getRegionbytype(Convert.ToInt32(ds.Tables[0].Rows[0][2]));//市
 
                     //绑定所有区县及下面的乡镇
-                    int pid = Convert.ToInt32(1001);//qx 区县布局
+                    int pid = 1001;//qx 区县布局
                     ds = sb.getRegionbytype(pid);
 
                     for (int i = 0; i < ds.Tables[0].Rows.Count; ++i)

@@ -30,7 +30,7 @@ namespace Mis.Web.Admin.Modubles.Demo
                 DataSet dsss = spjy.getRegionbytype(Convert.ToInt32(ds10.Tables[0].Rows[0][2]));
                 // The business-type list must be filled before DropDownList5.SelectedValue is set
                 // from the record below, because a selected value has to match an existing item.
-                int regioncode0 = Convert.ToInt32(200301);
+                int regioncode0 = 200301;
                 DataSet ds0 = spjy.getRegionbytype(regioncode0);
                 for (int i = 0; i < ds0.Tables[0].Rows.Count; i++)
                 {

@@ -32,7 +32,7 @@ namespace Mis.Web.Admin.Modubles.Demo
                 // This result is also overwritten before it is read. It throws if parent 2 has no
                 // children.
                 regions = cy.getRegionbytype(Convert.ToInt32(regions.Tables[0].Rows[0][2]));
-                int dataid = Convert.ToInt32(1001);
+                int dataid = 1001;
 
                 DataSet regs = cy.getRegionbytype(dataid);
                 for (int i = 0; i < regs.Tables[0].Rows.Count; i++)
