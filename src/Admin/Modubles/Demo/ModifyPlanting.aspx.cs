@@ -225,28 +225,28 @@ namespace Mis.Web.Admin.Modubles.Demo
         }
         protected void Button4_Click1(object sender, EventArgs e)
         {
-            int datenow;
+            int result;
             //----------修改
             if (Request.QueryString["flag"] == "modify")
             {
-                datenow = 0;
+                result = 0;
                 if (DropDownList4.Visible == true)
                 {
-                    datenow = sb.updSpeciesBreedinginfo(Convert.ToInt32(Request.QueryString["en_id"]), txtname.Text, Convert.ToInt32(DropDownList4.SelectedValue), txtaddres.Text,
+                    result = sb.updSpeciesBreedinginfo(Convert.ToInt32(Request.QueryString["en_id"]), txtname.Text, Convert.ToInt32(DropDownList4.SelectedValue), txtaddres.Text,
                     txtprincipal.Text, txtphone.Text, DropDownList5.SelectedValue.ToString(), txtlicense.Text, txtremark.Text.ToString(), d12.Value.ToString(), Convert.ToInt32(DropDownList1.SelectedValue));
                 }
                 else if (DropDownList3.Visible == true)
                 {
-                    datenow = sb.updSpeciesBreedinginfo(Convert.ToInt32(Request.QueryString["en_id"]), txtname.Text, Convert.ToInt32(DropDownList3.SelectedValue), txtaddres.Text,
+                    result = sb.updSpeciesBreedinginfo(Convert.ToInt32(Request.QueryString["en_id"]), txtname.Text, Convert.ToInt32(DropDownList3.SelectedValue), txtaddres.Text,
                     txtprincipal.Text, txtphone.Text, DropDownList5.SelectedValue.ToString(), txtlicense.Text, txtremark.Text.ToString(), d12.Value.ToString(), Convert.ToInt32(DropDownList1.SelectedValue));
                 }
                 else if (DropDownList2.Visible == true)
                 {
-                    datenow = sb.updSpeciesBreedinginfo(Convert.ToInt32(Request.QueryString["en_id"]), txtname.Text, Convert.ToInt32(DropDownList2.SelectedValue), txtaddres.Text,
+                    result = sb.updSpeciesBreedinginfo(Convert.ToInt32(Request.QueryString["en_id"]), txtname.Text, Convert.ToInt32(DropDownList2.SelectedValue), txtaddres.Text,
                     txtprincipal.Text, txtphone.Text, DropDownList5.SelectedValue.ToString(), txtlicense.Text, txtremark.Text.ToString(), d12.Value.ToString(), Convert.ToInt32(DropDownList1.SelectedValue));
 
                 }
-                if (datenow > 0)
+                if (result > 0)
                 {
                     this.Page.RegisterStartupScript("1", "<script>alert('修改成功');window.returnValue=1;window.close();</script>");
                 }
@@ -254,27 +254,27 @@ namespace Mis.Web.Admin.Modubles.Demo
             }
             else if (Request.QueryString["flag"] == "add")
             {
-                datenow = 0;
+                result = 0;
                 //-----------添加企业信息
                 if (DropDownList4.Visible == true)
                 {
-                    datenow = sb.addSpeciesBreedinginfo(txtname.Text, Convert.ToInt32(Request.QueryString["type"]), Convert.ToInt32(DropDownList4.SelectedValue), txtaddres.Text, txtprincipal.Text,
+                    result = sb.addSpeciesBreedinginfo(txtname.Text, Convert.ToInt32(Request.QueryString["type"]), Convert.ToInt32(DropDownList4.SelectedValue), txtaddres.Text, txtprincipal.Text,
                       txtphone.Text, DropDownList5.SelectedValue.ToString(), txtlicense.Text, txtremark.Text, Convert.ToDateTime(d12.Value), Convert.ToInt32(DropDownList1.SelectedValue));
                 }
                 else if (DropDownList3.Visible == true)
                 {
-                    datenow = sb.addSpeciesBreedinginfo(txtname.Text, Convert.ToInt32(Request.QueryString["type"]), Convert.ToInt32(DropDownList3.SelectedValue), txtaddres.Text, txtprincipal.Text,
+                    result = sb.addSpeciesBreedinginfo(txtname.Text, Convert.ToInt32(Request.QueryString["type"]), Convert.ToInt32(DropDownList3.SelectedValue), txtaddres.Text, txtprincipal.Text,
                      txtphone.Text, DropDownList5.SelectedValue.ToString(), txtlicense.Text, txtremark.Text, Convert.ToDateTime(d12.Value), Convert.ToInt32(DropDownList1.SelectedValue));
                 }
 
                 else if (DropDownList2.Visible == true)
                 {
-                    datenow = sb.addSpeciesBreedinginfo(txtname.Text, Convert.ToInt32(Request.QueryString["type"]), Convert.ToInt32(DropDownList2.SelectedValue), txtaddres.Text, txtprincipal.Text,
+                    result = sb.addSpeciesBreedinginfo(txtname.Text, Convert.ToInt32(Request.QueryString["type"]), Convert.ToInt32(DropDownList2.SelectedValue), txtaddres.Text, txtprincipal.Text,
                      txtphone.Text, DropDownList5.SelectedValue.ToString(), txtlicense.Text, txtremark.Text, Convert.ToDateTime(d12.Value), Convert.ToInt32(DropDownList1.SelectedValue));
                 }
 
 
-                if (datenow > 0)
+                if (result > 0)
                 {
                     Response.Write("<script>alert('添加成功');window.returnValue=1;window.close();</script>");
                 }

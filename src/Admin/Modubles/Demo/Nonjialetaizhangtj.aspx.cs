@@ -36,12 +36,12 @@ namespace Mis.Web.Admin.Modubles.Demo
                 if (Request["number"] != null)
                 {
                     Labelt.Text = "修改农家乐信息";
-                    int name = Convert.ToInt32(Request["number"].ToString());
+                    int en_id = Convert.ToInt32(Request["number"].ToString());
                     // en_type_id 200406 limits the lookup to farm-stay businesses. An id of
                     // another type returns no row, and Rows[0] then throws.
                     string upen = "SELECT [en_name], [en_phone], [en_addr], [en_principal], [remarks],[stars],[license_number],[region_id],[archive_date]  FROM [en_info] WHERE ( [en_type_id] =200406 and [en_id]=@en_id) ";
                     SqlDataAdapter upen1 = new SqlDataAdapter(upen, con);
-                    upen1.SelectCommand.Parameters.AddWithValue("@en_id", name);
+                    upen1.SelectCommand.Parameters.AddWithValue("@en_id", en_id);
                     DataSet dsupen = new DataSet();
                     upen1.Fill(dsupen); //调用适配器的fill方法将查询结果添加dateset
                     this.txt_en_name.Text = dsupen.Tables[0].Rows[0][0].ToString();
@@ -97,10 +97,10 @@ namespace Mis.Web.Admin.Modubles.Demo
                 if (Request["number1"] != null)
                 {
                     Labelt.Text = "查看农家乐信息";
-                    int name = Convert.ToInt32(Request["number1"].ToString());
+                    int en_id = Convert.ToInt32(Request["number1"].ToString());
                     string upen = "SELECT [en_name], [en_phone], [en_addr], [en_principal], [remarks],[stars],[license_number],[region_id],[archive_date]  FROM [en_info] WHERE ( [en_type_id] =200406 and [en_id]=@en_id) ";
                     SqlDataAdapter upen1 = new SqlDataAdapter(upen, con);
-                    upen1.SelectCommand.Parameters.AddWithValue("@en_id", name);
+                    upen1.SelectCommand.Parameters.AddWithValue("@en_id", en_id);
                     DataSet dsupen = new DataSet();
                     upen1.Fill(dsupen); //调用适配器的fill方法将查询结果添加dateset
                     this.DropDownList4.Text = dsupen.Tables[0].Rows[0][5].ToString();

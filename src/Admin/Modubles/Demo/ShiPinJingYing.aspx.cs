@@ -171,15 +171,15 @@ namespace Mis.Web.Admin.Modubles.Demo
                 {
                     // Reset for each row so an unchecked row does not repeat the reload triggered
                     // by the previous row.
-                    int id = 0;
+                    int result = 0;
                     if (((CheckBox)rows.FindControl("CheckBox2")).Checked == true)
                     {
                         i++;
                         int en_id = Convert.ToInt32(((Label)rows.Cells[1].FindControl("lal_id")).Text);
-                        id = spjy.delSpeciesBreedinginfo(en_id);
+                        result = spjy.delSpeciesBreedinginfo(en_id);
 
                     }
-                    if (id > 0)
+                    if (result > 0)
                     {
 
                         plantingds = (spjy.getSpeciesBreedinginfo((Convert.ToInt32(Request.QueryString["type"]))));
