@@ -96,10 +96,10 @@ namespace Mis.Web.Admin.Modubles.Demo
             {
                 lbnow.Text = lbcount.Text;
             }
-            int num;
-            num = Convert.ToInt32(lbnow.Text);
-            --num;
-            pds.CurrentPageIndex = num;
+            int currentpageindex;
+            currentpageindex = Convert.ToInt32(lbnow.Text);
+            --currentpageindex;
+            pds.CurrentPageIndex = currentpageindex;
             if (Convert.ToInt32(lbnow.Text) == 1)
             {
                 lkbfirst.Enabled = true;
