@@ -103,7 +103,7 @@ namespace Mis.Web.Admin.Modubles.Demo
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
                 // Cell 10 is overwritten with a raw button. Label1 holds the record id passed to
-                // show1, the same id used at line 115.
+                // show1, the same id passed to show2 below.
                 e.Row.Cells[10].Text = "<input type='button' id=\"modify\" class=\"button\" onclick=\"show1('" + ((Label)e.Row.FindControl("Label1")).Text + "')\"  value=\" 修 改 \"/>";
             }
 
@@ -160,7 +160,7 @@ namespace Mis.Web.Admin.Modubles.Demo
                 if (del_ck.Checked == true)
                 {
                     // Parameter names follow the position in del_ids, so they match the "@id" + j
-                    // names added at line 164. With two rows checked the text is "(@id0,@id1,".
+                    // names added in the loop below. With two rows checked the text is "(@id0,@id1,".
                     del_array += "@id" + del_ids.Count + ",";
                     // DataKeys[i] pairs with Rows[i], and only the rows on the current page are
                     // scanned. Checked rows on other pages are not deleted.
@@ -222,7 +222,7 @@ namespace Mis.Web.Admin.Modubles.Demo
             lbpagenowval--;
             pp.CurrentPageIndex = lbpagenowval;
 
-            // The order matters here. The single-page block at line 224 runs last and overrides
+            // The order matters here. The single-page block below runs last and overrides
             // both earlier blocks. The else branches touch only back and next, so first stays
             // enabled.
             if (Convert.ToInt32(lbnow.Text) == 1)
@@ -342,13 +342,13 @@ namespace Mis.Web.Admin.Modubles.Demo
             }
             else
             {
-                // The short date text can contain '/', which UrlEncode at line 331 turns into %2f.
+                // The short date text can contain '/', which UrlEncode in export turns into %2f.
                 export("application/ms-excel", "本地厨帮人员" + DateTime.Now.ToShortDateString() + ".xls");
             }
         }
         /// <summary>
         /// The empty override skips the check that a control renders inside a server form, which
-        /// GridView1.RenderControl at line 343 would otherwise fail.
+        /// GridView1.RenderControl in export would otherwise fail.
         /// </summary>
         public override void VerifyRenderingInServerForm(Control control)
         {
