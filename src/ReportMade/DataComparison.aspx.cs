@@ -63,14 +63,14 @@ namespace Mis.Web.ReportMade
         /// <returns></returns>
         protected string GetA()
         {
-            string a = "";
+            string setcolors = "";
             if (rd1.SelectedValue == "3")
             {
-                a = " colors: [\r\n                        '#0099CC' //蓝色：修改柱子的颜色（或者修改饼状图，线形图的颜色）\r\n                       \r\n                    ],\t";
+                setcolors = " colors: [\r\n                        '#0099CC' //蓝色：修改柱子的颜色（或者修改饼状图，线形图的颜色）\r\n                       \r\n                    ],\t";
             }
             else
             {
-                a = " colors: [\r\n                        'red' //修改柱子的颜色（或者修改饼状图，线形图的颜色）\r\n                       \r\n                    ],\t";
+                setcolors = " colors: [\r\n                        'red' //修改柱子的颜色（或者修改饼状图，线形图的颜色）\r\n                       \r\n                    ],\t";
             }
             // A is a JavaScript fragment of Highcharts options written into the page. It ends with
             // "});", so the markup must open the chart constructor call. Title is inserted inside
@@ -125,14 +125,14 @@ GROUP BY b.data_type,b.data_name,a.archive_date
                      //拼接行
                      for (int i = 0; i < dataSource.Tables[0].Rows.Count; i++)
                      {
-                         string a = dataSource.Tables[0].Rows[i]["年份1"].ToString();
+                         string year = dataSource.Tables[0].Rows[i]["年份1"].ToString();
                          if (i == 0)
                          {
-                             xAxisValue = xAxisValue + "'" + a + "'";
+                             xAxisValue = xAxisValue + "'" + year + "'";
                          }
                          else
                          {
-                             xAxisValue = xAxisValue + ",'" + a + "'";
+                             xAxisValue = xAxisValue + ",'" + year + "'";
                          }
                      }
                  }
@@ -141,39 +141,39 @@ GROUP BY b.data_type,b.data_name,a.archive_date
                  DataSet ds1 = SqlServerHelper.Query(sql1);
                  // These names are matched against the 单位类别 column in DataTable.Select, so they
                  // must equal the category data_name values exactly.
-                 string[] a1 = { "种养殖", "餐饮消费", "食品生产", "食品流通" };
-                 string A1 = "name:'" + a1[0] + "'," ;
-                 string A2 = "name:'" + a1[1] + "'," ;
-                 string A3 = "name:'" + a1[2] + "',";
-                 string A4 = "name:'" + a1[3] + "',";
-                 string A111 = "";
-                 string A222 = "";
-                 string A333 = "";
-                 string A444 = "";
+                 string[] categories = { "种养殖", "餐饮消费", "食品生产", "食品流通" };
+                 string name1 = "name:'" + categories[0] + "'," ;
+                 string name2 = "name:'" + categories[1] + "'," ;
+                 string name3 = "name:'" + categories[2] + "',";
+                 string name4 = "name:'" + categories[3] + "',";
+                 string data1 = "";
+                 string data2 = "";
+                 string data3 = "";
+                 string data4 = "";
                  foreach (DataRow drs1 in ds1.Tables[0].Rows)
                  {
-                     string ss = drs1["年份1"].ToString();
-                     for (int i = 0; i < a1.Length; i++)
+                     string year = drs1["年份1"].ToString();
+                     for (int i = 0; i < categories.Length; i++)
                      {
                          // A year with no row for a category gets 0, so every series holds exactly
                          // one value per x-axis year.
-                         int num = ds.Tables[0].Select("年份='" + ss + "' and 单位类别='" + a1[i] + "'").Length;
-                         if (num > 0)
+                         int matchCount = ds.Tables[0].Select("年份='" + year + "' and 单位类别='" + categories[i] + "'").Length;
+                         if (matchCount > 0)
                          {
-                             string aa = ds.Tables[0].Select("年份='" + ss + "' and 单位类别='" + a1[i] + "'")[0]["总数量"].ToString();
+                             string total = ds.Tables[0].Select("年份='" + year + "' and 单位类别='" + categories[i] + "'")[0]["总数量"].ToString();
                              switch (i)
                              {
                                  case 0:
-                                     A111 = A111 + "," + aa;
+                                     data1 = data1 + "," + total;
                                      break;
                                  case 1:
-                                     A222 = A222 + "," + aa;
+                                     data2 = data2 + "," + total;
                                      break;
                                  case 2:
-                                     A333 = A333 + "," + aa;
+                                     data3 = data3 + "," + total;
                                      break;
                                  case 3:
-                                     A444 = A444 + "," + aa;
+                                     data4 = data4 + "," + total;
                                      break;
                                  default:
                                      break;
@@ -184,16 +184,16 @@ GROUP BY b.data_type,b.data_name,a.archive_date
                              switch (i)
                              {
                                  case 0:
-                                     A111 = A111 + ",0";
+                                     data1 = data1 + ",0";
                                      break;
                                  case 1:
-                                     A222 = A222 + ",0";
+                                     data2 = data2 + ",0";
                                      break;
                                  case 2:
-                                     A333 = A333 + ",0";
+                                     data3 = data3 + ",0";
                                      break;
                                  case 3:
-                                     A444 = A444 + ",0";
+                                     data4 = data4 + ",0";
                                      break;
                                  default:
                                      break;
@@ -204,19 +204,19 @@ GROUP BY b.data_type,b.data_name,a.archive_date
                  }
                  // This strips the leading comma, for example ",3,0,5" becomes "3,0,5". With no
                  // years the string stays empty.
-                 A111 = A111.TrimStart(',');
-                 A222 = A222.TrimStart(',');
-                 A333 = A333.TrimStart(',');
-                 A444 = A444.TrimStart(',');
+                 data1 = data1.TrimStart(',');
+                 data2 = data2.TrimStart(',');
+                 data3 = data3.TrimStart(',');
+                 data4 = data4.TrimStart(',');
         // For example: series: [{name:'种养殖',data:[3,0]},{name:'餐饮消费',data:[1,2]},...], one entry
-        // per category in a1 order.
-        FinishCount = "series: [{"+ A1 + "data:[" + A111 + "]},{" + A2 + "data:[" + A222
-            + "]},{" + A3 + "data:[" + A333 + "]},{" + A4 + "data:[" + A444 + "]}]";
+        // per category in categories order.
+        FinishCount = "series: [{"+ name1 + "data:[" + data1 + "]},{" + name2 + "data:[" + data2
+            + "]},{" + name3 + "data:[" + data3 + "]},{" + name4 + "data:[" + data4 + "]}]";
         }
         #endregion
         protected string MinOrMax()
         {
-            string a = "0";
+            string min = "0";
             // Only the integer part is kept, so "57.8" becomes "57". A null or empty value
             // converts to 0.
             if (!string.IsNullOrEmpty(ACount))
@@ -226,18 +226,18 @@ GROUP BY b.data_type,b.data_name,a.archive_date
                     ACount = ACount.Substring(0, ACount.IndexOf("."));
                 }
             }
-            int i = Convert.ToInt32(ACount);
+            int max = Convert.ToInt32(ACount);
             // The axis maximum is 100 above the count. For example, 57 gives "min:0,max:157", and
             // a count of 0 gives "min:0,max:100".
-            i += 100;
-            string b = i.ToString();
-            if (a == b)
+            max += 100;
+            string maxA = max.ToString();
+            if (min == maxA)
             {
-                MaxValue = "min:" + 0 + ",max:" + b;
+                MaxValue = "min:" + 0 + ",max:" + maxA;
             }
             else
             {
-                MaxValue = "min:" + a + ",max:" + b;
+                MaxValue = "min:" + min + ",max:" + maxA;
             }
             return MaxValue;
         }

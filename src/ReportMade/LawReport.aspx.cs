@@ -156,25 +156,25 @@ FROM      data_map INNER JOIN
                 {
                     if (i == 0 || Convert.ToInt32(lDs.Tables[0].Rows[i]["总数量"]) > Convert.ToInt32(ACount))
                         ACount = Convert.ToString(lDs.Tables[0].Rows[i]["总数量"]);
-                    string decbsl = lDs.Tables[0].Rows[i]["总数量"].ToString();
+                    string strCount = lDs.Tables[0].Rows[i]["总数量"].ToString();
 
                     if (i == 0)
                     {
-                        FinishCount += decbsl;
+                        FinishCount += strCount;
                     }
                     else
                     {
-                        FinishCount += "," + decbsl;
+                        FinishCount += "," + strCount;
                     }
-                    string DateYear = lDs.Tables[0].Rows[i]["单位类别"].ToString();
+                    string strCategory = lDs.Tables[0].Rows[i]["单位类别"].ToString();
 
                     if (i == 0)
                     {
-                        xAxisValue += "'" + DateYear + "'";
+                        xAxisValue += "'" + strCategory + "'";
                     }
                     else
                     {
-                        xAxisValue += ",'" + DateYear + "'";
+                        xAxisValue += ",'" + strCategory + "'";
                     }
                 }
             }

@@ -139,7 +139,7 @@ window.location.href='../Default.aspx?x='+x+'';
         protected void JsonAgrCustomerData(string filter)
         {
 
-            string date = "";
+            string strSql = "";
             filter = GetFilter();
             // This sets Src, the theme script path, from the same radio value that picks the
             // series colour.
@@ -150,7 +150,7 @@ window.location.href='../Default.aspx?x='+x+'';
             // The percentage is one category's count times 100, divided by the count of all type-3
             // accidents in the chosen year, then rounded to one decimal. For example, 5 of 40 gives
             // "12.5". The result is returned as text for the pie data.
-            date = string.Format(@"SELECT distinct b.data_name AS 类别, COUNT(a.accident_id) AS 数量, CAST(CAST(CAST(COUNT(a.accident_type) * 100 AS decimal(10, 2)) 
+            strSql = string.Format(@"SELECT distinct b.data_name AS 类别, COUNT(a.accident_id) AS 数量, CAST(CAST(CAST(COUNT(a.accident_type) * 100 AS decimal(10, 2)) 
                 / CAST
                     ((SELECT   COUNT(ai.accident_id) AS Expr1
                       FROM      accident_info AS ai INNER JOIN
@@ -160,7 +160,7 @@ window.location.href='../Default.aspx?x='+x+'';
                                     data_map AS b ON a.accident_type = b.data_code
                     WHERE   (b.data_type = 3) and (SUBSTRING(CONVERT(varchar(50),  occur_time, 20), 1, 4) = '" + GetSafeYear() + "')GROUP BY b.data_name ORDER BY 数量 DESC", filter);
             #endregion
-            DataSet ds = SqlServerHelper.Query(date);
+            DataSet ds = SqlServerHelper.Query(strSql);
 
             //柱状图
             FinishCount = "[";
@@ -186,16 +186,16 @@ window.location.href='../Default.aspx?x='+x+'';
                         FinishCount = FinishCount + "," + strCount;
                     }
 
-                    string strMonth = ds.Tables[0].Rows[i]["类别"].ToString();
+                    string strCategory = ds.Tables[0].Rows[i]["类别"].ToString();
                     if (i == 0)
                     {
                         // Category names are placed between single quotes unchanged, making a
                         // JavaScript array such as ['A','B'].
-                        xAxisValue = xAxisValue + "'" + strMonth + "'";
+                        xAxisValue = xAxisValue + "'" + strCategory + "'";
                     }
                     else
                     {
-                        xAxisValue = xAxisValue + ",'" + strMonth + "'";
+                        xAxisValue = xAxisValue + ",'" + strCategory + "'";
                     }
                 }
             }
@@ -300,24 +300,24 @@ window.location.href='../Default.aspx?x='+x+'';
           
             #region 绑定年的下拉框
             IList<string> result = new List<string>();
-            string  date = "";
+            string  strValueColumn = "";
             // Years come back distinct and newest first, so the newest year is selected by default
             // on first load.
             string sqlNo = ("select distinct substring((convert(varchar(50),occur_time,20)),1,4) as year from accident_info order by year desc");
             DataSet ds = SqlServerHelper.Query(sqlNo);
 
               foreach (DataRow dr in ds.Tables[0].Rows){
-                         string newcoldate = "";
+                         string columnValue = "";
                                           
-                            newcoldate = dr["year"].ToString();
-                            result.Add(newcoldate);
+                            columnValue = dr["year"].ToString();
+                            result.Add(columnValue);
                     
                 }
                 drpYear.DataSource = result;
-                // date is empty, so each bound string serves as both the text and the value of its
-                // item.
-                drpYear.DataTextField = date;
-                drpYear.DataValueField = date;
+                // strValueColumn is empty, so each bound string serves as both the text and the value
+                // of its item.
+                drpYear.DataTextField = strValueColumn;
+                drpYear.DataValueField = strValueColumn;
                 drpYear.DataBind();
             #endregion
 

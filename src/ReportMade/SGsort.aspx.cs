@@ -148,39 +148,39 @@ namespace Mis.Web.ReportMade
                     {
                         FinishCount = FinishCount + "," + FCount;
                     }
-                    string time = ds.Tables[0].Rows[i]["事故性质"].ToString();
+                    string nature = ds.Tables[0].Rows[i]["事故性质"].ToString();
                     if (i == 0)
                     {
-                        xAxisValue = xAxisValue + "'" + time + "'";
+                        xAxisValue = xAxisValue + "'" + nature + "'";
                     }
                     else
                     {
-                        xAxisValue = xAxisValue + ",'" + time + "'";
+                        xAxisValue = xAxisValue + ",'" + nature + "'";
                     }
                 }
             }
             FinishCount = FinishCount + "]";
             xAxisValue = xAxisValue + "]";
             //饼图
-            string peiVaue = "[";
-            string sum = "[";
+            string pieValue = "[";
+            string pieHead = "[";
             // Produces "[['a',15.0],['b',6.3]]". With no rows it stays "[" and ends as "[]".
             for (int j = 0; j < ds.Tables[0].Rows.Count; j++)
             {
                 if (j == 0)
                 {
-                    peiVaue = "['" + ds.Tables[0].Rows[j]["事故性质"].ToString().Trim() + "',"
+                    pieValue = "['" + ds.Tables[0].Rows[j]["事故性质"].ToString().Trim() + "',"
                               + ds.Tables[0].Rows[j]["百分比"].ToString() + "]";
                    
-                    peiVaue = sum + peiVaue;
+                    pieValue = pieHead + pieValue;
                 }
                 else
                 {
-                    peiVaue = peiVaue + ",['" + ds.Tables[0].Rows[j]["事故性质"].ToString().Trim() + "',"
+                    pieValue = pieValue + ",['" + ds.Tables[0].Rows[j]["事故性质"].ToString().Trim() + "',"
                               + ds.Tables[0].Rows[j]["百分比"].ToString() + "]";
                 }
             }
-            PiedataValue = peiVaue + "]";
+            PiedataValue = pieValue + "]";
 
         }
          //获取最大值最小值
@@ -189,7 +189,7 @@ namespace Mis.Web.ReportMade
             // The axis minimum is always 0 and the maximum is the largest count plus 100, with any
             // fraction dropped, so "42" gives "min:0,max:142". A null ACount converts to 0, giving
             // max 100.
-            String a = "0";
+            String min = "0";
             if (!string.IsNullOrEmpty(ACount))
             {
                 if(ACount.Contains("."))
@@ -197,16 +197,16 @@ namespace Mis.Web.ReportMade
                     ACount = ACount.Substring(0,ACount.IndexOf("."));
                 }
             }
-            int c = Convert.ToInt32(ACount);
-             c = c + 100;
-            string b = c.ToString();
-            if (a == b)
+            int max = Convert.ToInt32(ACount);
+             max = max + 100;
+            string maxA = max.ToString();
+            if (min == maxA)
             {
-                MaxValue = "min:" + 0 + ",max:" + b;
+                MaxValue = "min:" + 0 + ",max:" + maxA;
             }
             else
             {
-                MaxValue = "min:" + a + ",max:" + b;
+                MaxValue = "min:" + min + ",max:" + maxA;
             }
             return MaxValue;
         }
@@ -225,19 +225,19 @@ namespace Mis.Web.ReportMade
         private void bindDrp()
         {
              IList<string> listModel = new List<string>();
-            string aa = "";
+            string strValueColumn = "";
             string strSql = "select distinct substring((convert(varchar(50),occur_time,20)),1,4) as year from accident_info order by year desc";
             DataSet ds = SqlServerHelper.Query(strSql);
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
-                string topCount="";
-                topCount = dr["year"].ToString();
-                listModel.Add(topCount);             
+                string columnValue="";
+                columnValue = dr["year"].ToString();
+                listModel.Add(columnValue);             
             }
             this.drpYear.DataSource = listModel;
             // Empty field names bind each string itself as both text and value.
-            this.drpYear.DataTextField = aa;
-            this.drpYear.DataValueField = aa;
+            this.drpYear.DataTextField = strValueColumn;
+            this.drpYear.DataValueField = strValueColumn;
             this.drpYear.DataBind();
         }
         protected void btnSelect_Click(object sender, EventArgs e)
