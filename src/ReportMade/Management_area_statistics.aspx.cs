@@ -146,8 +146,7 @@ GROUP BY data_map.data_name";
         }
         private string getAxise()
         {
-            string sql;switch ("1"){
-               case "1":
+            string sql;
                         sql = @"SELECT     data_map.data_name, SUM(t.b) AS '企业数目'
 FROM         data_map INNER JOIN
                           (SELECT     data_map_3.data_code AS a, COUNT(*) AS b
@@ -165,8 +164,6 @@ FROM         data_map INNER JOIN
                                                         WHERE      (data_type = '" + DropDownList1.SelectedValue.Replace("'", "''") + @"')))
                             GROUP BY data_map_2.data_type) AS t ON data_map.data_code = t.a
 GROUP BY data_map.data_name";
-                        break;
-                }
             
             DataSet ds = SqlServerHelper.Query(sql);
             StringBuilder sb = new StringBuilder();
@@ -189,8 +186,7 @@ GROUP BY data_map.data_name";
         {
             // Only MAX of the per-name sums is read, e.g. sums 5, 12 and 0 give +'12' for the axis
             // max.
-            string sql;switch ("1"){
-                case "1":
+            string sql;
                         sql = @"SELECT     MAX(Expr1) AS '最大值'
 FROM         (SELECT     data_map.data_name, SUM(t.b) AS Expr1
                        FROM          data_map INNER JOIN
@@ -209,8 +205,6 @@ FROM         (SELECT     data_map.data_name, SUM(t.b) AS Expr1
                                                                                 WHERE      (data_type = '" + DropDownList1.SelectedValue.Replace("'", "''") + @"')))
                                                     GROUP BY data_map_2.data_type) AS t ON data_map.data_code = t.a
                        GROUP BY data_map.data_name) AS derivedtbl_1";
-                        break;
-                }
             
             DataSet ds = SqlServerHelper.Query(sql);
             StringBuilder sb = new StringBuilder();
