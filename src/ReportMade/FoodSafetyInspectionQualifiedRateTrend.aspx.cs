@@ -57,7 +57,7 @@ namespace Mis.Web.ReportMade
                 defaultSeriesType: 'column'
             },
             title: {
-                text: '"+drp_year.SelectedValue.ToString()+@"年食品安全检验检测趋合格率变化趋势'
+                text: '"+drp_year.SelectedValue+@"年食品安全检验检测趋合格率变化趋势'
             },
             
             xAxis: {
@@ -119,7 +119,7 @@ namespace Mis.Web.ReportMade
                 defaultSeriesType: 'line'
             },
             title: {
-                text: '"+drp_year.SelectedValue.ToString()+@"年食品安全检验检测趋合格率变化趋势'
+                text: '"+drp_year.SelectedValue+@"年食品安全检验检测趋合格率变化趋势'
             },
             
             xAxis: {
@@ -227,8 +227,7 @@ namespace Mis.Web.ReportMade
             // Keep item_name, item_id in this order, because getJsonAgrCustomerData reads item_id
             // by index 1.
             string sql = "select distinct item_name,item_id from detect_item where item_id in (select item_id from detect_task where substring((convert(varchar(50),detect_month,20)),1,4)='"+getSelectedYear()+"')";
-            DataSet ds=SqlServerHelper.Query(sql);
-            return ds;
+            return SqlServerHelper.Query(sql);
         }
         /// <summary>
         /// 获取所选年份（仅数字）
