@@ -287,7 +287,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
         public void ToExcel()
         {
             string fileName = "本地餐饮企业报表" + DateTime.Now.ToString("yyyyMMdd") + ".xls";//客户端保存的文件名 
-            string setfontgod = "<style> .text { mso-number-format:/@; } </style> ";
+            string style = "<style> .text { mso-number-format:/@; } </style> ";
             GridView1.AllowPaging = false;
             GridView1.DataSource = plantingds;
             this.DataBind();
@@ -300,7 +300,7 @@ namespace Mis.Web.Admin.Modubles.Ledgermanagement
             StringWriter tw = new StringWriter();
             HtmlTextWriter hw = new HtmlTextWriter(tw);
             GridView1.RenderControl(hw);
-            Response.Write(setfontgod);
+            Response.Write(style);
             Response.Write(tw);
             Response.End();
             GridView1.AllowPaging = true;
