@@ -307,10 +307,10 @@ window.location.href='../Default.aspx?x='+x+'';
             DataSet ds = SqlServerHelper.Query(sqlNo);
 
               foreach (DataRow dr in ds.Tables[0].Rows){
-                         string columnValue = "";
+                         string newcoldate = "";
                                           
-                            columnValue = dr["year"].ToString();
-                            result.Add(columnValue);
+                            newcoldate = dr["year"].ToString();
+                            result.Add(newcoldate);
                     
                 }
                 drpYear.DataSource = result;

@@ -162,25 +162,25 @@ namespace Mis.Web.ReportMade
             FinishCount = FinishCount + "]";
             xAxisValue = xAxisValue + "]";
             //饼图
-            string pieValue = "[";
+            string peiVaue = "[";
             string pieHead = "[";
             // Produces "[['a',15.0],['b',6.3]]". With no rows it stays "[" and ends as "[]".
             for (int j = 0; j < ds.Tables[0].Rows.Count; j++)
             {
                 if (j == 0)
                 {
-                    pieValue = "['" + ds.Tables[0].Rows[j]["事故性质"].ToString().Trim() + "',"
+                    peiVaue = "['" + ds.Tables[0].Rows[j]["事故性质"].ToString().Trim() + "',"
                               + ds.Tables[0].Rows[j]["百分比"].ToString() + "]";
                    
-                    pieValue = pieHead + pieValue;
+                    peiVaue = pieHead + peiVaue;
                 }
                 else
                 {
-                    pieValue = pieValue + ",['" + ds.Tables[0].Rows[j]["事故性质"].ToString().Trim() + "',"
+                    peiVaue = peiVaue + ",['" + ds.Tables[0].Rows[j]["事故性质"].ToString().Trim() + "',"
                               + ds.Tables[0].Rows[j]["百分比"].ToString() + "]";
                 }
             }
-            PiedataValue = pieValue + "]";
+            PiedataValue = peiVaue + "]";
 
         }
          //获取最大值最小值
